@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Gallerex.MonsterDash.Menu.Shop.Dialog
+{
+	public class RegulationWebViewUIManager : MonoBehaviour
+	{
+	}
+}

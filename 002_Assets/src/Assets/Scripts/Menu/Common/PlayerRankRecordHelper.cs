@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Gallerex.MonsterDash.Codes;
+
+namespace Gallerex.MonsterDash.Menu.Common
+{
+    /// <summary>
+    /// プレイヤーランク記録関連の処理を共通化するヘルパークラス.
+    /// </summary>
+    public static class PlayerRankRecordHelper
+    {
+        /// <summary>
+        /// 記録してあるランクの最大表示数
+        /// </summary>
+        private const int MAX_RANK_RECORD_NUM = 12;
+
+        /// <summary>
+        /// ソートされたプレイヤーランク UIの表示にもちいます。
+        /// </summary>
+        static System.Array sortedPlayerRank = null;
+
+        /// <summary>
+        /// ランク記録の画像のFileName
+        /// </summary>
+        public static readonly Dictionary<Gallerex.MonsterDash.Codes.PlayerRankCode, string> RANK_RECORD_ICON_MAP = new Dictionary<Gallerex.MonsterDash.Codes.PlayerRankCode, string>()
+        {
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.Gold, "rank_badge_mini_gold"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.Platinum, "rank_badge_mini_platinum"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.Legend, "rank_badge_mini_legend"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.Dash, "rank_badge_mini_dash"},
+        };
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+namespace Gallerex.MonsterDash.Packet
+{
+    /// <summary>
+    /// ProtocolModelのクラスと整合性を取る必要があるクラス
+    /// ProtocolModel からJsonに変換するクラスなので、小文字から始まることがあります。
+    /// </summary>
+    public class TimeAttackInfoPacket : Sdk.Api.ApiPacket
+    {
+
+        /// <summary>
+        /// タイムアタックID
+        /// </summary>
+        public int timeAttackId { get; set; }
+
+        /// <summary>
+        /// タイムアタック報酬リスト
+        /// </summary>
+        public List<TimeAttackRewardPacket> timeAttackRewardPacketList { get; set; }
+
+
+        /// <summary>
+        /// deserialize 後に実行される関数
+        /// </summary>
+        public override void OnDeserialized()
+        {
+            this.timeAttackRewardPacketList.ForEach((TimeAttackRewardPacket timeAttackRewardPacket) =>
+            {
+                timeAttackRewardPacket.OnDeserialized();
+            });
+        }
+    }
+}

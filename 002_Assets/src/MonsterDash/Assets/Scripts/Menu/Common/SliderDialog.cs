@@ -1,0 +1,60 @@
+using UnityEngine;
+using Gallerex.MonsterDash.Common.Dialog;
+using Gallerex.MonsterDash.Entity.Happening;
+using Gallerex.MonsterDash.Entity;
+using Gallerex.MonsterDash.Codes;
+using Gallerex.MonsterDash.Menu.Common.Data;
+using Gallerex.MonsterDash.DataDefine;
+using Gallerex.MonsterDash.Menu.Monster.Data;
+using Gallerex.MonsterDash.Manager;
+using Gallerex.MonsterDash.Definition;
+using Gallerex.MonsterDash.Menu.Friend.Data;
+using Gallerex.MonsterDash.Entity.Scene;
+using Gallerex.MonsterDash.Menu.Dictionary.Data;
+using Gallerex.Sdk.NguiEx;
+using UniRx;
+
+using ServerResMypage = Gallerex.MonsterDash.Entity.ServerResMypage;
+
+namespace Gallerex.MonsterDash.Menu.Common
+{
+	/// <summary>
+	/// スライダーダイアログウィンドウ
+	/// </summary>
+	public class SliderDialog : CommonDialog
+	{
+		public const int DEFAULT_WIDTH = 608;
+		public const int DEFAULT_HEIGHT = 320;
+
+		[SerializeField] Slider slider;
+
+		// Use this for initialization
+		void Start () {}
+		
+		// Update is called once per frame
+		void Update () {}
+		
+		/// <summary>
+		/// 初期化
+		/// </summary>
+		/// <param name="title">タイトル</param>
+		/// <param name="sliderLabel">スライダーの表示文言</param>
+		/// <param name="sliderValue">スライダーの値</param>
+		public void initSliderDialog(string title, string sliderLabel, float sliderValue)
+		{
+			base.init(0, DEFAULT_WIDTH, DEFAULT_HEIGHT, title, null);
+			slider.Initialize(sliderLabel, sliderValue);
+		}
+		
+		/// <summary>
+		/// 入力をセットするスライダーボックス
+		/// </summary>
+		/// <value>入力された値</value>
+		public Slider Slider
+		{
+			get { return slider; }
+		}
+
+	}
+	
+}

@@ -1,0 +1,9 @@
+using Gallerex.Sdk.Api;
+
+namespace Gallerex.MonsterDash.Packet
+{
+    public class PlayerInviteFriendPacket: RequestPacket
+    {
+        public string inviteCode {get; set;}
+    }
+}

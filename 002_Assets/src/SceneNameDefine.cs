@@ -1,0 +1,255 @@
+using System.Collections.Generic;
+
+public class SceneNameDefine {
+  public const string ERROR = "Error";
+  public const string TITLE = "Title";
+  public const string START_UP = "StartUp";
+  public const string DOWNLOAD = "Download";
+  public const string LOADING = "Loading";
+  public const string LOGIN_BONUS = "LoginBonus";
+  public const string SEASON_RESULT = "SeasonResult";
+
+  public const string MENU = "Menu";
+
+  public const string HOME = "Home";
+  public const string MAIL_BOX_TOP = "MailBoxTop";
+  public const string MAIL_BOX_DETAIL = "MailBoxDetail";
+  public const string MISSION_TOP = "MissionTop";
+  public const string MISSION_DETAIL = "MissionDetail";
+  public const string TIME_ATTACK_TOP = "TimeAttackTop";
+  public const string TIME_ATTACK_RANKING = "TimeAttackRanking";
+  public const string TIME_ATTACK_REWARD = "TimeAttackReward";
+
+  public const string RACE_TOP = "RaceTop";
+  public const string RACE_STAGE_SELECT = "RaceStageSelect";
+  public const string RACE_TOURNAMENT_ENTRY_SELECT = "RaceTournamentEntrySelect";
+  public const string RACE_TOURNAMENT_CODE_INPUT = "RaceTournamentCodeInput";
+  public const string RACE_HELPER_SELECT = "RaceHelperSelect";
+  public const string RACE_TEAM_SELECT = "RaceTeamSelect";
+  public const string RACE_GLOBAL_MATCHING = "RaceGlobalMatching";
+  public const string RACE_FRIEND_MATCHING = "RaceFriendMatching";
+  public const string RACE_TEAM_HISTORY = "RaceTeamHistory";
+  public const string RACE_PARTY_PUBLISH_CODE = "RacePartyPublishCode";
+  public const string RACE_PARTY_MATCHING = "RacePartyMatching";
+
+  public const string MONSTER_TOP = "MonsterTop";
+  public const string MONSTER_BOX = "MonsterBox";
+  public const string MONSTER_TEAM_EDIT = "MonsterTeamEdit";
+
+  public const string MONSTER_FUSION_TOP = "MonsterFusionTop";
+  public const string MONSTER_FUSION_PRODUCTION = "MonsterFusionProduction";
+  public const string MONSTER_FUSION_RESULT = "MonsterFusionResult";
+
+  public const string MONSTER_EVOLUTION_TOP = "MonsterEvolutionTop";
+  public const string MONSTER_EVOLUTION_PRODUCTION = "MonsterEvolutionProduction";
+  public const string MONSTER_EVOLUTION_RESULT = "MonsterEvolutionResult";
+  public const string MONSTER_EVOLUTION_GOODS = "MonsterEvolutionGoods";
+
+  public const string SHOP = "ShopTop";
+  public const string SHOP_BUY_BILLING_ITEM = "ShopBuyBillingItem";
+  public const string SHOP_SALES_ITEM = "ShopSalesItem";
+  public const string SHOP_RECOVERY_STAMINA = "ShopRecoveryStamina";
+  public const string SHOP_EXTENSION_MONSTER_BOX = "ShopExtensionMonsterBox";
+  public const string SHOP_EXCHANGE_GOLD = "ShopExchangeGold";
+  public const string SHOP_EXCHANGE_MEDAL = "ShopExchangeMedal";
+  public const string SHOP_EXCHANGE_ITEM = "ShopExchangeItem";
+
+  public const string GACHA = "GachaTop";
+  public const string GACHA_CONFIRM = "GachaConfirm";
+  public const string GACHA_PRODUCTION_RUN_GACHA = "GachaProductionRunGacha";
+  public const string GACHA_RUN = "GachaRun";
+  public const string GACHA_PRODUCTION_GENERATE_MONSTER = "GachaProductionGenerateMonster";
+  public const string GACHA_RESULT = "GachaResult";
+
+  public const string FRIEND = "FriendTop";
+  public const string FRIEND_LIST = "FriendList";
+  public const string FRIEND_SEARCH = "FriendSearch";
+  public const string FRIEND_REQUEST_LIST = "FriendRequestList";
+  public const string FRIEND_INVITE = "FriendInvite";
+  public const string FRIEND_DETAIL = "FriendDetail";
+
+  public const string OTHER_TOP = "OtherTop";
+  public const string OTHER_SUB = "OtherSub";
+  public const string OTHER_RECORD = "Record";
+
+  public const string RACE = "Race";
+
+  public const string REGIST = "Regist";
+
+  public static readonly Dictionary<SCENE, string> SceneNameDictionary = new Dictionary<SCENE, string> {
+    {SCENE.MENU_HOME, HOME},
+    {SCENE.MENU_MONSTER, MONSTER_TOP},
+    {SCENE.MENU_SHOP, SHOP},
+    {SCENE.MENU_GACHA, GACHA},
+    {SCENE.MENU_FRIEND, FRIEND},
+    {SCENE.MENU_OTHER, OTHER_TOP},
+    {SCENE.MENU, MENU},
+    {SCENE.LOADING, LOADING},
+
+    {SCENE.MAIN_HOME_MAILBOX_TOP, MAIL_BOX_TOP},
+    {SCENE.MAIN_HOME_MISSION_TOP, MISSION_TOP},
+    {SCENE.MAIN_HOME_MAIL_BOX_DETAIL, MAIL_BOX_DETAIL},
+    {SCENE.MAIN_HOME_MISSION_DETAIL, MISSION_DETAIL},
+    {SCENE.MAIN_HOME_TIME_ATTACK_TOP, TIME_ATTACK_TOP},
+    {SCENE.MAIN_HOME_TIME_ATTACK_RANKING, TIME_ATTACK_RANKING},
+    {SCENE.MAIN_HOME_TIME_ATTACK_REWARD, TIME_ATTACK_REWARD},
+
+    {SCENE.MAIN_RACE_TOP, RACE_TOP},
+    {SCENE.MAIN_RACE_TOURNAMENT_ENTRY_SELECT, RACE_TOURNAMENT_ENTRY_SELECT},
+    {SCENE.MAIN_RACE_STAGE_SELECT, RACE_STAGE_SELECT},
+    {SCENE.MAIN_RACE_TOURNAMENT_CODE_INPUT, RACE_TOURNAMENT_CODE_INPUT},
+    {SCENE.MAIN_RACE_HELPER_SELECT, RACE_HELPER_SELECT},
+    {SCENE.MAIN_RACE_TEAM_SELECT, RACE_TEAM_SELECT},
+    {SCENE.MAIN_RACE_GLOBAL_MATCHING, RACE_GLOBAL_MATCHING},
+    {SCENE.MAIN_RACE_FRIEND_MATCHING, RACE_FRIEND_MATCHING},
+    {SCENE.MAIN_RACE_PARTY_PUBLISH_CODE, RACE_PARTY_PUBLISH_CODE},
+    {SCENE.MAIN_RACE_PARTY_MATCHING, RACE_PARTY_MATCHING},
+
+    {SCENE.MAIN_MONSTER_TOP, MONSTER_TOP},
+    {SCENE.MAIN_MONSTER_TEAM_EDIT, MONSTER_TEAM_EDIT},
+    {SCENE.MAIN_MONSTER_FUSION_TOP, MONSTER_FUSION_TOP},
+    {SCENE.MAIN_MONSTER_FUSION_PRODUCTION, MONSTER_FUSION_PRODUCTION},
+    {SCENE.MAIN_MONSTER_FUSION_RESULT, MONSTER_FUSION_RESULT},
+    {SCENE.MAIN_MONSTER_EVOLUTION_TOP, MONSTER_EVOLUTION_TOP},
+    {SCENE.MAIN_MONSTER_BOX, MONSTER_BOX},
+    {SCENE.MAIN_MONSTER_EVOLUTION_GOODS, MONSTER_EVOLUTION_GOODS},
+    {SCENE.MAIN_MONSTER_EVOLUTION_PRODUCTION, MONSTER_EVOLUTION_PRODUCTION},
+    {SCENE.MAIN_MONSTER_EVOLUTION_RESULT, MONSTER_EVOLUTION_RESULT},
+
+    {SCENE.MAIN_SHOP_BUY_BILLING_ITEM, SHOP_BUY_BILLING_ITEM},
+    {SCENE.MAIN_SHOP_SALES_ITEM, SHOP_SALES_ITEM},
+    {SCENE.MAIN_SHOP_RECOVERY_STAMINA, SHOP_RECOVERY_STAMINA},
+    {SCENE.MAIN_SHOP_EXTENSION_MONSTER_BOX, SHOP_EXTENSION_MONSTER_BOX},
+    {SCENE.MAIN_SHOP_EXCHANGE_GOLD, SHOP_EXCHANGE_GOLD},
+    {SCENE.MAIN_SHOP_EXCHANGE_MEDAL, SHOP_EXCHANGE_MEDAL},
+    {SCENE.MAIN_SHOP_EXCHANGE_ITEM, SHOP_EXCHANGE_ITEM},
+
+
+    {SCENE.MAIN_GACHA_CONFIRM, GACHA_CONFIRM},
+    {SCENE.MAIN_GACHA_PRODUCTION_RUN_GACHA, GACHA_PRODUCTION_RUN_GACHA},
+    {SCENE.MAIN_GACHA_PRODUCTION_GENERATE_MONSTER, GACHA_PRODUCTION_GENERATE_MONSTER},
+    {SCENE.MAIN_GACHA_RESULT, GACHA_RESULT},
+
+    {SCENE.MAIN_FRIEND_LIST, FRIEND_LIST},
+    {SCENE.MAIN_FRIEND_SEARCH, FRIEND_SEARCH},
+    {SCENE.MAIN_FRIEND_REQUEST_LIST, FRIEND_REQUEST_LIST},
+    {SCENE.MAIN_FRIEND_INVITE, FRIEND_INVITE},
+    {SCENE.MAIN_FRIEND_DETAIL, FRIEND_DETAIL},
+
+    {SCENE.MAIN_OTHER_RECORD, OTHER_RECORD},
+    {SCENE.MAIN_OTHER_SUB, OTHER_SUB},
+    {SCENE.RACE, RACE},
+
+    {SCENE.LOGIN_BONUS, LOGIN_BONUS},
+    {SCENE.SEASON_RESULT, SEASON_RESULT},
+    {SCENE.REGIST, REGIST}
+  };
+
+  public enum SCENE {
+    INVALID = -1,
+
+    MENU_HOME = 0,
+    MENU_MONSTER = 1,
+    MENU_SHOP = 2,
+    MENU_GACHA = 3,
+    MENU_FRIEND = 4,
+    MENU_OTHER = 5,
+    MENU_ALL = 6,
+
+    MENU = 10,
+    LOADING = 11,
+
+    MAIN_HOME_BEGIN = 100,
+
+    MAIN_HOME_NOTICE = 101,
+    MAIN_HOME_MAILBOX_TOP = 102,
+    MAIN_HOME_MISSION_TOP = 103,
+    MAIN_HOME_EVENT = 104,
+    MAIN_HOME_MAIL_BOX_DETAIL = 105,
+    MAIN_HOME_MISSION_DETAIL = 106,
+    MAIN_HOME_TIME_ATTACK_TOP = 107,
+    MAIN_HOME_TIME_ATTACK_RANKING = 108,
+    MAIN_HOME_TIME_ATTACK_REWARD = 109,
+
+    MAIN_HOME_ALL = 199,
+
+    MAIN_RACE_BEGIN = 200,
+
+    MAIN_RACE_TOP = 201,
+    MAIN_RACE_TOURNAMENT_ENTRY_SELECT = 202,
+    MAIN_RACE_STAGE_SELECT = 203,
+    MAIN_RACE_TOURNAMENT_CODE_INPUT = 204,
+    MAIN_RACE_HELPER_SELECT = 205,
+    MAIN_RACE_TEAM_SELECT = 206,
+    MAIN_RACE_GLOBAL_MATCHING = 207,
+    MAIN_RACE_FRIEND_MATCHING = 208,
+    MAIN_RACE_TEAM_HISTORY = 209,
+    MAIN_RACE_PARTY_PUBLISH_CODE = 210,
+    MAIN_RACE_PARTY_MATCHING = 211,
+
+    MAIN_RACE_ALL = 299,
+
+    MAIN_MONSTER_BEGIN = 300,
+
+    MAIN_MONSTER_TOP = 301,
+    MAIN_MONSTER_BOX = 302,
+    MAIN_MONSTER_TEAM_EDIT = 303,
+    MAIN_MONSTER_FUSION_TOP = 304,
+    MAIN_MONSTER_EVOLUTION_TOP = 305,
+    MAIN_MONSTER_FUSION_PRODUCTION = 306,
+    MAIN_MONSTER_FUSION_RESULT = 307,
+    MAIN_MONSTER_EVOLUTION_GOODS = 308,
+    MAIN_MONSTER_EVOLUTION_PRODUCTION = 309,
+    MAIN_MONSTER_EVOLUTION_RESULT = 310,
+
+    MAIN_MONSTER_ALL = 399,
+
+    MAIN_SHOP_BEGIN = 400,
+
+    MAIN_SHOP_BUY_BILLING_ITEM = 401,
+    MAIN_SHOP_RECOVERY_STAMINA = 402,
+    MAIN_SHOP_EXTENSION_MONSTER_BOX = 403,
+    MAIN_SHOP_EXCHANGE_GOLD = 404,
+    MAIN_SHOP_SALES_ITEM = 405,
+    MAIN_SHOP_EXCHANGE_MEDAL = 406,
+    MAIN_SHOP_EXCHANGE_ITEM = 407,
+
+    MAIN_SHOP_ALL = 499,
+
+    MAIN_GACHA_BEGIN = 500,
+
+    MAIN_GACHA_CONFIRM = 501,
+    MAIN_GACHA_PRODUCTION_RUN_GACHA = 502,
+    MAIN_GACHA_PRODUCTION_GENERATE_MONSTER = 503,
+    MAIN_GACHA_RESULT = 504,
+
+    MAIN_GACHA_ALL = 599,
+
+    MAIN_FRIEND_BEGIN = 600,
+
+    MAIN_FRIEND_LIST = 601,
+    MAIN_FRIEND_SEARCH = 602,
+    MAIN_FRIEND_REQUEST_LIST = 603,
+    MAIN_FRIEND_INVITE = 604,
+    MAIN_FRIEND_DETAIL = 605,
+
+    MAIN_FRIEND_ALL = 699,
+
+    MAIN_OTHER_BEGIN = 700,
+
+    MAIN_OTHER_TOP = 701,
+    MAIN_OTHER_SUB = 702,
+
+    MAIN_OTHER_RECORD = 710,
+
+    MAIN_OTHER_ALL = 799,
+
+    RACE = 900,
+    LOGIN_BONUS = 901,
+    SEASON_RESULT = 902,
+
+    WEB_SITE = 998,
+
+    REGIST = 999,
+  }
+}

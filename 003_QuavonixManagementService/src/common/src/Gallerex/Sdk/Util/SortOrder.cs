@@ -1,0 +1,9 @@
+namespace Gallerex.Sdk.Util
+{
+    public enum SortOrder
+    {
+        NONE,
+        ASC,
+        DESC
+    }
+}

@@ -1,0 +1,16 @@
+namespace Gallerex.Sdk.Api
+{
+    /// <summary>
+    /// APIリクエストパケット
+    /// </summary>
+    public abstract class RequestPacket
+    {
+        #region リクエストパラメータ
+
+        protected RequestPacket()
+        {
+        }
+
+        #endregion
+    }
+}
