@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Gallerex.MonsterDash.Shared.Codes;
 using Gallerex.Sdk.Codes;
 
 namespace Gallerex.MonsterDash.Codes

@@ -10,11 +10,11 @@ namespace Gallerex.MonsterDash.Codes
         {
             switch (languageCode)
             {
-                case LanguageCode.ja:
+                case LanguageCode.JA:
                     return BuildJA();
-                case LanguageCode.en:
+                case LanguageCode.EN:
                     return BuildEN();
-                case LanguageCode.ko:
+                case LanguageCode.KO:
                     return BuildKO();
             }
 

@@ -2,38 +2,50 @@ using System.Collections.Generic;
 
 namespace Gallerex.Sdk.Codes
 {
-    class BloodTypeCodeDictionaryBuilder : CodeDictionaryBuilder<BloodTypeCode>
-    {
-        public Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> Build(LanguageCode languageCode)
+    /// <summary>BloodTypeCodeDictionaryBuilderクラス</summary>
+    internal class BloodTypeCodeDictionaryBuilder : CodeDictionaryBuilder<BloodTypeCode>{
+    
+        /// <summary>
+        /// 言語コードに沿ったディクショナリを構築する、子クラスで持つこと。
+        /// </summary>
+        /// <param name="languageCode">言語ID</param>
+        /// <returns>言語コードに沿ったディクショナリ</returns>
+        public Dictionary<BloodTypeCode, DocCode<BloodTypeCode>>  Build(LanguageCode languageCode)
         {
             if (languageCode == LanguageCode.JA)
             {
                 return BuildJA();
             }
-            else if (languageCode == LanguageCode.EN)
+            else if (languageCode == LanguageCode.EN) 
             {
                 return BuildEN();
             }
             return null;
         }
-        private Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> BuildEN()
-        {
-            return new Dictionary<BloodTypeCode, DocCode<BloodTypeCode>>()
-            {
-                { BloodTypeCode.INVALID, new DocCode<BloodTypeCode>(BloodTypeCode.INVALID, "--") },
-                { BloodTypeCode.MALE, new DocCode<BloodTypeCode>(BloodTypeCode.MALE, "MALE") },
-                { BloodTypeCode.FEMALE, new DocCode<BloodTypeCode>(BloodTypeCode.FEMALE, "FEMALE") },
-            };
+        
+        /// <summary>同一クラスで構築するDictionaryを切り分けるメソッド</summary>
+        private Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> BuildEN(){
+            Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> ret = new Dictionary<BloodTypeCode, DocCode<BloodTypeCode>>();
+        
+                   ret.Add(BloodTypeCode.INVALID, new DocCode<BloodTypeCode>(BloodTypeCode.INVALID, "--"));
+                    ret.Add(BloodTypeCode.UNKNOWN, new DocCode<BloodTypeCode>(BloodTypeCode.UNKNOWN, "UNKNOWN"));
+                    ret.Add(BloodTypeCode.A, new DocCode<BloodTypeCode>(BloodTypeCode.A, "A"));
+                    ret.Add(BloodTypeCode.B, new DocCode<BloodTypeCode>(BloodTypeCode.B, "B"));
+                    ret.Add(BloodTypeCode.O, new DocCode<BloodTypeCode>(BloodTypeCode.O, "O"));
+                    ret.Add(BloodTypeCode.AB, new DocCode<BloodTypeCode>(BloodTypeCode.AB, "AB"));
+            return ret;
         }
 
-        private Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> BuildJA()
-        {
-            return new Dictionary<BloodTypeCode, DocCode<BloodTypeCode>>()
-                {
-                    { BloodTypeCode.INVALID, new DocCode<BloodTypeCode>(BloodTypeCode.INVALID, "--") },
-                    { BloodTypeCode.MALE, new DocCode<BloodTypeCode>(BloodTypeCode.MALE, "男") },
-                    { BloodTypeCode.FEMALE, new DocCode<BloodTypeCode>(BloodTypeCode.FEMALE, "女") },
-                };
+        private Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> BuildJA(){
+            Dictionary<BloodTypeCode, DocCode<BloodTypeCode>> ret = new Dictionary<BloodTypeCode, DocCode<BloodTypeCode>>();
+        
+                   ret.Add(BloodTypeCode.INVALID, new DocCode<BloodTypeCode>(BloodTypeCode.INVALID, "--"));
+                    ret.Add(BloodTypeCode.UNKNOWN, new DocCode<BloodTypeCode>(BloodTypeCode.UNKNOWN, "不明"));
+                    ret.Add(BloodTypeCode.A, new DocCode<BloodTypeCode>(BloodTypeCode.A, "A"));
+                    ret.Add(BloodTypeCode.B, new DocCode<BloodTypeCode>(BloodTypeCode.B, "B"));
+                    ret.Add(BloodTypeCode.O, new DocCode<BloodTypeCode>(BloodTypeCode.O, "O"));
+                    ret.Add(BloodTypeCode.AB, new DocCode<BloodTypeCode>(BloodTypeCode.AB, "AB"));
+            return ret;
         }
     }
 }

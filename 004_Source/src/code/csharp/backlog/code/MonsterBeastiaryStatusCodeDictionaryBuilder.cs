@@ -5,13 +5,13 @@ namespace Gallerex.MonsterDash.Codes {
     // MonsterBeastiaryStatusCode
     class MonsterBeastiaryStatusCodeDictionaryBuilder : CodeDictionaryBuilder<MonsterBeastiaryStatusCode> {
         public Dictionary<MonsterBeastiaryStatusCode, DocCode<MonsterBeastiaryStatusCode>> Build(LanguageCode languageCode) {
-            if (languageCode == LanguageCode.ja) {
+            if (languageCode == LanguageCode.JA) {
                 return BuildJA();
             }
-            else if (languageCode == LanguageCode.en) {
+            else if (languageCode == LanguageCode.EN) {
                 return BuildEN();
             }
-            else if (languageCode == LanguageCode.ko) {
+            else if (languageCode == LanguageCode.KO) {
                 return BuildKO();
             }
             else {

@@ -5,13 +5,13 @@ namespace Gallerex.MonsterDash.Codes {
     // MonsterCategoryCode
     class MonsterCategoryCodeDictionaryBuilder : CodeDictionaryBuilder<MonsterCategoryCode> {
         public Dictionary<MonsterCategoryCode, DocCode<MonsterCategoryCode>> Build(LanguageCode languageCode) {
-            if (languageCode == LanguageCode.ja) {
+            if (languageCode == LanguageCode.JA) {
                 return BuildJA();
             }
-            else if (languageCode == LanguageCode.en) {
+            else if (languageCode == LanguageCode.EN) {
                 return BuildEN();
             }
-            else if (languageCode == LanguageCode.ko) {
+            else if (languageCode == LanguageCode.KO) {
                 return BuildKO();
             }
             else {

@@ -5,13 +5,13 @@ namespace Gallerex.MonsterDash.Codes {
     // MonsterFamilyCode
     class MonsterFamilyCodeDictionaryBuilder : CodeDictionaryBuilder<MonsterFamilyCode> {
         public Dictionary<MonsterFamilyCode, DocCode<MonsterFamilyCode>> Build(LanguageCode languageCode) {
-            if (languageCode == LanguageCode.ja) {
+            if (languageCode == LanguageCode.JA) {
                 return BuildJA();
             }
-            else if (languageCode == LanguageCode.en) {
+            else if (languageCode == LanguageCode.EN) {
                 return BuildEN();
             }
-            else if (languageCode == LanguageCode.ko) {
+            else if (languageCode == LanguageCode.KO) {
                 return BuildKO();
             }
             else {

@@ -5,13 +5,13 @@ namespace Gallerex.MonsterDash.Codes {
     // MonsterPowerUpTypeCode
     class MonsterPowerUpTypeCodeDictionaryBuilder : CodeDictionaryBuilder<MonsterPowerUpTypeCode> {
         public Dictionary<MonsterPowerUpTypeCode, DocCode<MonsterPowerUpTypeCode>> Build(LanguageCode languageCode) {
-            if (languageCode == LanguageCode.ja) {
+            if (languageCode == LanguageCode.JA) {
                 return BuildJA();
             }
-            else if (languageCode == LanguageCode.en) {
+            else if (languageCode == LanguageCode.EN) {
                 return BuildEN();
             }
-            else if (languageCode == LanguageCode.ko) {
+            else if (languageCode == LanguageCode.KO) {
                 return BuildKO();
             }
             else {

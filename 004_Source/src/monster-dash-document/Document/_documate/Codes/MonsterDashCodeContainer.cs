@@ -107,6 +107,44 @@ namespace Gallerex.MonsterDash.Codes
 
 		public Dictionary<CourseTypeCode, DocCode<CourseTypeCode>> CourseTypeCodeDictionary { get; private set; }
 
+		public Dictionary<AccountStatusCode, DocCode<AccountStatusCode>> AccountStatusCodeDictionary { get; private set; }
+
+		public Dictionary<CourseLaneCode, DocCode<CourseLaneCode>> CourseLaneCodeDictionary { get; private set; }
+
+		public Dictionary<ExtraMemberTypeCode, DocCode<ExtraMemberTypeCode>> ExtraMemberTypeCodeDictionary { get; private set; }
+
+		public Dictionary<FriendRequestApproveCode, DocCode<FriendRequestApproveCode>> FriendRequestApproveCodeDictionary { get; private set; }
+
+		public Dictionary<MailPresentCode, DocCode<MailPresentCode>> MailPresentCodeDictionary { get; private set; }
+
+		public Dictionary<MailStatusCode, DocCode<MailStatusCode>> MailStatusCodeDictionary { get; private set; }
+
+		public Dictionary<MissionStatusCode, DocCode<MissionStatusCode>> MissionStatusCodeDictionary { get; private set; }
+
+		public Dictionary<MonsterBeastiaryStatusCode, DocCode<MonsterBeastiaryStatusCode>> MonsterBeastiaryStatusCodeDictionary { get; private set; }
+
+		public Dictionary<MonsterBoxLicenseCode, DocCode<MonsterBoxLicenseCode>> MonsterBoxLicenseCodeDictionary { get; private set; }
+
+		public Dictionary<MonsterStatusCode, DocCode<MonsterStatusCode>> MonsterStatusCodeDictionary { get; private set; }
+
+		public Dictionary<PartyMatchOpenTypeCode, DocCode<PartyMatchOpenTypeCode>> PartyMatchOpenTypeCodeDictionary { get; private set; }
+
+		public Dictionary<PaymentTypeCode, DocCode<PaymentTypeCode>> PaymentTypeCodeDictionary { get; private set; }
+
+		public Dictionary<RaceClearRateCode, DocCode<RaceClearRateCode>> RaceClearRateCodeDictionary { get; private set; }
+
+		public Dictionary<RaceGroupCode, DocCode<RaceGroupCode>> RaceGroupCodeDictionary { get; private set; }
+
+		public Dictionary<RaceReturnCode, DocCode<RaceReturnCode>> RaceReturnCodeDictionary { get; private set; }
+
+		public Dictionary<RaceReturnStatusCode, DocCode<RaceReturnStatusCode>> RaceReturnStatusCodeDictionary { get; private set; }
+
+		public Dictionary<RaceSeriesStatusCode, DocCode<RaceSeriesStatusCode>> RaceSeriesStatusCodeDictionary { get; private set; }
+
+		public Dictionary<RaceStatusCode, DocCode<RaceStatusCode>> RaceStatusCodeDictionary { get; private set; }
+
+		public Dictionary<TutorialStatusCode, DocCode<TutorialStatusCode>> TutorialStatusCodeDictionary { get; private set; }
+
 		private static Dictionary<LanguageCode, MonsterDashCodeContainer>	codeContainerDictionary = new Dictionary<LanguageCode, MonsterDashCodeContainer>();
 
 		public static MonsterDashCodeContainer GetCodeContainer(LanguageCode languageCode) {
@@ -191,6 +229,25 @@ namespace Gallerex.MonsterDash.Codes
 			PartyTypeCodeDictionary = new PartyTypeCodeDictionaryBuilder().Build( languageCode );
 			PartyPlayEffectTypeCodeDictionary = new PartyPlayEffectTypeCodeDictionaryBuilder().Build( languageCode );
 			CourseTypeCodeDictionary = new CourseTypeCodeDictionaryBuilder().Build( languageCode );
+			AccountStatusCodeDictionary = new AccountStatusCodeDictionaryBuilder().Build( languageCode );
+			CourseLaneCodeDictionary = new CourseLaneCodeDictionaryBuilder().Build( languageCode );
+			ExtraMemberTypeCodeDictionary = new ExtraMemberTypeCodeDictionaryBuilder().Build( languageCode );
+			FriendRequestApproveCodeDictionary = new FriendRequestApproveCodeDictionaryBuilder().Build( languageCode );
+			MailPresentCodeDictionary = new MailPresentCodeDictionaryBuilder().Build( languageCode );
+			MailStatusCodeDictionary = new MailStatusCodeDictionaryBuilder().Build( languageCode );
+			MissionStatusCodeDictionary = new MissionStatusCodeDictionaryBuilder().Build( languageCode );
+			MonsterBeastiaryStatusCodeDictionary = new MonsterBeastiaryStatusCodeDictionaryBuilder().Build( languageCode );
+			MonsterBoxLicenseCodeDictionary = new MonsterBoxLicenseCodeDictionaryBuilder().Build( languageCode );
+			MonsterStatusCodeDictionary = new MonsterStatusCodeDictionaryBuilder().Build( languageCode );
+			PartyMatchOpenTypeCodeDictionary = new PartyMatchOpenTypeCodeDictionaryBuilder().Build( languageCode );
+			PaymentTypeCodeDictionary = new PaymentTypeCodeDictionaryBuilder().Build( languageCode );
+			RaceClearRateCodeDictionary = new RaceClearRateCodeDictionaryBuilder().Build( languageCode );
+			RaceGroupCodeDictionary = new RaceGroupCodeDictionaryBuilder().Build( languageCode );
+			RaceReturnCodeDictionary = new RaceReturnCodeDictionaryBuilder().Build( languageCode );
+			RaceReturnStatusCodeDictionary = new RaceReturnStatusCodeDictionaryBuilder().Build( languageCode );
+			RaceSeriesStatusCodeDictionary = new RaceSeriesStatusCodeCodeDictionaryBuilder().Build( languageCode );
+			RaceStatusCodeDictionary = new RaceStatusCodeDictionaryBuilder().Build( languageCode );
+			TutorialStatusCodeDictionary = new TutorialStatusCodeCodeDictionaryBuilder().Build( languageCode );
 		}
 	}
 }

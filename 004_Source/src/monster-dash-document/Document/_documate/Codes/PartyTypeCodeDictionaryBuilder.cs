@@ -7,9 +7,9 @@ namespace Gallerex.MonsterDash.Codes
 {
 	class PartyTypeCodeDictionaryBuilder : CodeDictionaryBuilder<PartyTypeCode> {
 		public Dictionary<PartyTypeCode, DocCode<PartyTypeCode>> Build(LanguageCode languageCode) {
-			if (languageCode == LanguageCode.JAPANESE)	return BuildJA();
-			if (languageCode == LanguageCode.ENGLISH)	return BuildEN();
-			if (languageCode == LanguageCode.KOREAN)	return BuildKO();
+			if (languageCode == LanguageCode.JA)	return BuildJA();
+			if (languageCode == LanguageCode.EN)	return BuildEN();
+			if (languageCode == LanguageCode.KO)	return BuildKO();
 			return null;
 		}
 

@@ -12,19 +12,19 @@ namespace Gallerex.MonsterDash.Codes
 		//========================================
 		public System.Collections.Generic.Dictionary<CourseLaneCode, DocCode<CourseLaneCode>> Build(LanguageCode languageCode)
 		{	//日本語
-			if(languageCode == LanguageCode.ja)
+			if(languageCode == LanguageCode.JA)
 			{
 				return BuildJA();
 			}
 
 			//英語
-			if(languageCode == LanguageCode.en)
+			if(languageCode == LanguageCode.EN)
 			{
 				return BuildEN();
 			}
 
 			//韓国語
-			if(languageCode == LanguageCode.ko)
+			if(languageCode == LanguageCode.KO)
 			{
 				return BuildKO();
 			}

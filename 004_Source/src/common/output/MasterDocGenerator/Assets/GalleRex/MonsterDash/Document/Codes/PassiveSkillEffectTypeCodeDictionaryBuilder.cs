@@ -15,13 +15,13 @@ namespace Gallerex.MonsterDash.Codes {
 	class PassiveSkillEffectTypeCodeDictionaryBuilder : CodeDictionaryBuilder<PassiveSkillEffectTypeCode> {
 
 		public Dictionary<PassiveSkillEffectTypeCode, DocCode<PassiveSkillEffectTypeCode>> Build(LanguageCode languageCode) {
-			if (languageCode == LanguageCode.jp) {
+			if (languageCode == LanguageCode.JA) {
 				return BuildJA();
 			}
-			if (languageCode == LanguageCode.en) {
+			if (languageCode == LanguageCode.EN) {
 				return BuildEN();
 			}
-			if (languageCode == LanguageCode.kr) {
+			if (languageCode == LanguageCode.KO) {
 				return BuildKO();
 			}
 			return null;

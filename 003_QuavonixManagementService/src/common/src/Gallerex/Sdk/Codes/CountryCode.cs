@@ -1,0 +1,7 @@
+namespace Gallerex.Sdk.Codes
+{
+    public enum CountryCode
+    {
+        INVALID = -1,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Gallerex.Sdk.Codes
+{
+    public enum GenderTypeCode
+    {
+        INVALID = -1,
+
+        MALE = 0,
+        FEMALE = 1,
+    }
+}
