@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace MonsterDash.Example
+{
+    /// <summary>The host: plays Unity's part (engine, scenes, input) and reads typed commands.</summary>
+    static class Program
+    {
+        const float Step = 1f / 30f;
+
+        static readonly string[] GameHosts =
+        {
+            "api.prod.game-server.example", "api.stg.game-server.example", "api-master.example", "api-expo.example",
+            "api.sand.cmn.example", "api.trial.cmn.example", "api.prod.cmn.example",
+        };
+
+        static int Main(string[] args)
+        {
+            Dictionary<string, string> options = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < args.Length; i += 2) options[args[i].TrimStart('-')] = args[i + 1];
+            string value;
+            Engine.DataFolder = options.TryGetValue("data", out value) ? Path.GetFullPath(value)
+                : Path.Combine(Path.GetTempPath(), "MonsterDash", "data");
+            Directory.CreateDirectory(Engine.DataFolder);
+            Engine.DeviceUniqueIdentifier = options.TryGetValue("device", out value) ? value : "example-device";
+            Engine.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+            string server = options.TryGetValue("server", out value) ? value : null;
+            if (server != null)
+            {
+                Uri uri = new Uri(server);
+                foreach (string host in GameHosts) Engine.Hosts[host] = uri.Host + ":" + uri.Port;
+            }
+            Engine.SceneBuilder = SceneTable.Build;
+            Engine.LoadFirstLevel("Intro");
+            Engine.Step(Step);
+
+            TextReader input = options.TryGetValue("script", out value) ? new StreamReader(value) : Console.In;
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.WriteLine("> " + line);
+                string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (parts[0] == "quit") break;
+                try
+                {
+                    Run(parts);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + e.Message);
+                }
+            }
+            return 0;
+        }
+
+        static void Run(string[] parts)
+        {
+            switch (parts[0])
+            {
+                case "wait":
+                    float seconds = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                    for (float t = 0; t < seconds - 1e-4f; t += Step) Engine.Step(Step);
+                    return;
+                case "screen":
+                    foreach (GameObject root in Engine.RootObjects) Print(root, 0);
+                    return;
+                case "click":
+                    Find(parts[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    break;
+                case "hold":
+                    GameObject held = Find(parts[1]);
+                    held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                    for (int i = 0; i < 30; i++) Engine.Step(Step);
+                    held.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                    break;
+                case "type":
+                    Find(parts[1]).SendMessage("OnInput", parts.Length > 2 ? parts[2] : "", SendMessageOptions.DontRequireReceiver);
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, type, wait, screen, quit)");
+                    return;
+            }
+            Engine.Step(Step);
+        }
+
+        /// <summary>An active object by path (a/b/c) or by name.</summary>
+        static GameObject Find(string path)
+        {
+            GameObject found = Engine.AllObjects.FirstOrDefault(g => g.activeInHierarchy && PathOf(g).EndsWith(path)
+                && (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
+            if (found == null) throw new ArgumentException("no active object " + path);
+            return found;
+        }
+
+        static string PathOf(GameObject go)
+        {
+            return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+        }
+
+        static void Print(GameObject go, int depth)
+        {
+            if (!go.activeInHierarchy) return;
+            Console.WriteLine(new string(' ', depth * 2) + go.name);
+            foreach (Transform child in go.transform) Print(child.gameObject, depth + 1);
+        }
+    }
+}
