@@ -10,8 +10,6 @@ using Gallerex;
 using Gallerex.Sdk.NguiEx;
 using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Common.Dialog;
-using GREE.MGLobby;
-using M2H.XAssetData;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Manager;
 

@@ -1,7 +1,6 @@
 using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Common.Data;
 using Gallerex.MonsterDash.Menu.Common.Data;
-using Tapjoy;
 using UnityEngine;
 using Gallerex.MonsterDash.Menu.Common;
 using System.Collections;

@@ -8,7 +8,6 @@ using Gallerex.MonsterDash.Codes;
 using Gallerex.MonsterDash.Definition;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Entity;
-using UniRx;
 
 /// <summary>
 /// その他メニュー画面ダイアログマネージャ

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Gallerex.Sdk.Net;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.ZPrefab.Script;
-using LitJson;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

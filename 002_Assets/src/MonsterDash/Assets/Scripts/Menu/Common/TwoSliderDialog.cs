@@ -12,7 +12,6 @@ using Gallerex.MonsterDash.Menu.Friend.Data;
 using Gallerex.MonsterDash.Entity.Scene;
 using Gallerex.MonsterDash.Menu.Dictionary.Data;
 using Gallerex.Sdk.NguiEx;
-using UniRx;
 
 using ServerResMypage = Gallerex.MonsterDash.Entity.ServerResMypage;
 

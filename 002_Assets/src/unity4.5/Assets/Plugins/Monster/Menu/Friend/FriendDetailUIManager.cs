@@ -6,7 +6,6 @@ using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Common.Dialog;
 using Assets.Script.ApiClient;
-using TapjoyUnity;
 using Gallerex.MonsterDash.Codes;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.Sdk.NguiEx;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
-using TapjoyUnity;
 using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.SNS;
