@@ -279,7 +279,7 @@ public class DownloadManager : MonoBehaviour {
 		}
 		Settings.NetworkTimeOut = 10.0f;
 		Settings.CurrentAppVersion = 16;
-		Settings.marketType = MARKET_TYPE.GooglePlay;
+		Settings.marketType = MARKET_TYPE.GOOGLE_PLAY;
 		Settings.Initialize(19, string.Empty, RuntimePlatform.Android, ENV_TYPE.PRODUCTION);
 		Version.CheckUpdate();
 

@@ -596,7 +596,7 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 						ApiClientConfig.appId,
 						/*	userID */							playerIdStr,
 						RuntimePlatform.Android,
-						ENV_TYPE.STABLE);
+						ENV_TYPE.PRODUCTION);
 
 					// Bank設定
 					GallerexBridge mb = GallerexBridge.Instance;

@@ -45,7 +45,7 @@ namespace Gallerex.MonsterDash.Common
         /// <summary>
         /// 環境
         /// </summary>
-        public const Gallerex.GALLANO.ENV_TYPE ENV = Gallerex.GALLANO.ENV_TYPE.A;
+        public const Gallerex.GALLANO.ENV_TYPE ENV = Gallerex.GALLANO.ENV_TYPE.EXPO;
 
         /// <summary>
         /// 課金テストモード
