@@ -9,6 +9,7 @@ namespace Gallerex.MonsterDash.Packet
 		public int inviteFriendId { get; set;}
 
 		// Serializeをしないようにする別法がないため、privateで回避
+		[Newtonsoft.Json.JsonProperty]
 		private List<InviteFriendRewardPacket> inviteFriendRewardPacketList { get; set;}
 
 		public override void OnDeserialized()

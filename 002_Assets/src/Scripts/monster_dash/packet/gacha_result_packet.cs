@@ -40,9 +40,9 @@ namespace Gallerex.MonsterDash.Packet
             {
                 playerMissionPacketList.ForEach(playerMissionPacket => playerMissionPacket.OnDeserialized());
             }
-            dailyPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
-            weeklyPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
-            seasonPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
+            if (dailyPlayerTermMissionPacketList != null) dailyPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
+            if (weeklyPlayerTermMissionPacketList != null) weeklyPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
+            if (seasonPlayerTermMissionPacketList != null) seasonPlayerTermMissionPacketList.ForEach(playerTermMissionPacket => playerTermMissionPacket.OnDeserialized());
             playerGachaPacketList.ForEach(playerGachaPacket => playerGachaPacket.OnDeserialized());
         }
     }

@@ -18,7 +18,7 @@ namespace Gallerex.MonsterDash.Packet
         {
             get
             {
-                return this.missionStatusCode == MissionStatusCode.ACHIEVE || this.missionStatusCode == MissionStatusCode.RECEIVED;
+                return this.missionStatusCode == MissionStatusCode.CLEAR || this.missionStatusCode == MissionStatusCode.RECIEVED;
             }
         }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Gallerex.MonsterDash.Documents.RewardEntity;
+using static Gallerex.MonsterDash.Documents.RewardEntity;
 
 using Newtonsoft.Json;
 

@@ -33,7 +33,7 @@ namespace Gallerex.MonsterDash.Packet
                     return false;
                 }
 
-                if(scheduleTypeCode == ScheduleTypeCode.Repeat && DayOfWeekUtil.GetDayOfWeekCode(nowDate.DayOfWeek) != dayOfWeekCode)
+                if(scheduleTypeCode == ScheduleTypeCode.WEEKLY && DayOfWeekUtil.GetDayOfWeekCode(nowDate.DayOfWeek) != dayOfWeekCode)
                 {
                     return false;
                 }
