@@ -27,12 +27,9 @@ namespace MonsterDash.Example
             Directory.CreateDirectory(Engine.DataFolder);
             Engine.DeviceUniqueIdentifier = options.TryGetValue("device", out value) ? value : "example-device";
             Engine.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
-            string server = options.TryGetValue("server", out value) ? value : null;
-            if (server != null)
-            {
-                Uri uri = new Uri(server);
-                foreach (string host in GameHosts) Engine.Hosts[host] = uri.Host + ":" + uri.Port;
-            }
+            StandIn.GameServer inProcess = options.ContainsKey("server") ? null : StandIn.GameServer.Start();
+            Uri server = new Uri(inProcess != null ? inProcess.BaseUrl : options["server"]);
+            foreach (string host in GameHosts) Engine.Hosts[host] = server.Host + ":" + server.Port;
             Engine.SceneBuilder = SceneTable.Build;
             Engine.LoadFirstLevel("Intro");
             Engine.Step(Step);
@@ -55,6 +52,7 @@ namespace MonsterDash.Example
                     Console.WriteLine("error: " + e.Message);
                 }
             }
+            if (inProcess != null) inProcess.Dispose();
             return 0;
         }
 

@@ -1,0 +1,127 @@
+// Stand-in for the game server: its state in memory, seeded from the JSON files of a data folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+
+namespace StandIn
+{
+    /// <summary>
+    /// Objects in the shape of the client's packets (C# property names). A date in the files may be
+    /// written relative to the start, "now", "now+7d", "now-2h", "now+30m".
+    /// </summary>
+    public sealed class ServerState
+    {
+        /// <summary>
+        /// A MaintenancePacket {startDate, endDate, isEndDateFixed, title, message}: while set, every cmd answers MAINTENANCE.
+        /// </summary>
+        public JObject Maintenance { get; set; }
+
+        /// <summary>
+        /// Packages {assetName, version, files[]} served blank at /assets/assetName.
+        /// </summary>
+        public JArray Assets { get; set; }
+
+        /// <summary>
+        /// GameDataPacket's lists, with flat stageSchedulePacketList and gachaSchedulePacketList.
+        /// </summary>
+        public JObject GameData { get; set; }
+
+        /// <summary>
+        /// The MasterDataPacket as sent (its short JSON names m0.., p0..).
+        /// </summary>
+        public JObject Master { get; set; }
+
+        /// <summary>
+        /// Each: uid, lastAccessDate, parentPlayerId, friendIds, friendRequestIds (players who asked), and the login packet's parts.
+        /// </summary>
+        public List<JObject> Players { get; set; }
+
+        /// <summary>
+        /// Server time, to the second (no time zone, as the client reads it).
+        /// </summary>
+        public static DateTime Now
+        {
+            get
+            {
+                DateTime n = DateTime.Now;
+                return new DateTime(n.Year, n.Month, n.Day, n.Hour, n.Minute, n.Second);
+            }
+        }
+
+        public static ServerState Load(string folder)
+        {
+            DateTime now = Now;
+            Func<string, JToken> read = name => Dated(JToken.Parse(File.ReadAllText(Path.Combine(folder, name))), now);
+            var server = read("server.json");
+            return new ServerState
+            {
+                Maintenance = server["maintenance"] as JObject,
+                Assets = (JArray)server["assets"],
+                GameData = (JObject)read("game-data.json"),
+                Master = (JObject)read("master.json"),
+                Players = read("players.json").Cast<JObject>().ToList(),
+            };
+        }
+
+        private static JToken Dated(JToken json, DateTime now)
+        {
+            foreach (var value in ((JContainer)json).Descendants().OfType<JValue>().Where(v => v.Type == JTokenType.String).ToList())
+            {
+                var m = Regex.Match((string)value, @"^now(?:([+-]\d+)([dhm]))?$");
+                if (!m.Success) continue;
+                int n = m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : 0;
+                value.Value = now + (m.Groups[2].Value == "d" ? TimeSpan.FromDays(n) : m.Groups[2].Value == "h" ? TimeSpan.FromHours(n) : TimeSpan.FromMinutes(n));
+            }
+            return json;
+        }
+
+        public JObject Player(int playerId)
+        {
+            return Players.FirstOrDefault(p => (int)p["playerProfilePacket"]["playerId"] == playerId);
+        }
+
+        /// <summary>
+        /// A list of the player's state, empty when the files leave it out.
+        /// </summary>
+        public static JArray List(JObject player, string name)
+        {
+            return player[name] as JArray ?? new JArray();
+        }
+
+        /// <summary>
+        /// PlayerSnapshotPacket: how other players see this one (its current team's leader monster).
+        /// </summary>
+        public JObject Snapshot(JObject player)
+        {
+            var status = player["playerStatusPacket"];
+            var profile = player["playerProfilePacket"];
+            var team = List(player, "teamPacketList").FirstOrDefault(t => (int)t["monsterTeamId"] == (int)status["monsterTeamId"]);
+            long leader = team == null ? -1 : (long)team["playerMonsterMuidList"][0];
+            var monster = List(player, "playerMonsterPacketList").FirstOrDefault(m => (long)m["muid"] == leader) as JObject;
+            string[] snapshot = { "muid", "monsterId", "level", "speedPowerUp", "staminaPowerUp", "actionSkillLevel", "dash", "dashLevel" };
+            return new JObject
+            {
+                ["extraMemberId"] = profile["playerId"],
+                ["playerId"] = profile["playerId"],
+                ["playerName"] = profile["playerName"],
+                ["level"] = status["level"],
+                ["playerSubRankCode"] = status["PlayerSubRankCode"],
+                ["playerMonsterSnapshot"] = monster == null ? null : new JObject(monster.Properties().Where(p => snapshot.Contains(p.Name))),
+                ["lastAccessDate"] = player["lastAccessDate"],
+                ["playerRankRecordList"] = List(player, "playerRankRecordList"),
+            };
+        }
+
+        /// <summary>
+        /// PlayerFriendPacket: the player's friends and the players who asked to be.
+        /// </summary>
+        public JObject FriendPacket(JObject player)
+        {
+            Func<string, JArray> snapshots = name => new JArray(List(player, name).Select(id => Player((int)id)).Where(p => p != null).Select(Snapshot));
+            return new JObject { ["friendList"] = snapshots("friendIds"), ["friendRequestList"] = snapshots("friendRequestIds") };
+        }
+    }
+}
