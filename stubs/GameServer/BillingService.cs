@@ -2,19 +2,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using System.Web;
 using Newtonsoft.Json.Linq;
 
 namespace StandIn
 {
-    public sealed class BillingService : IDisposable
+    public sealed class BillingService
     {
         /// <summary>The free currency that a new app user starts with; paid currency only comes from a paid transaction.</summary>
         public const long FreeGrant = 100;
@@ -33,30 +28,32 @@ namespace StandIn
         /// <summary>"app/appuid/market product id" store payments that a test made.</summary>
         private readonly List<string> payments = new List<string>();
 
-        private HttpListener listener;
-
-        public int Port { get; private set; }
-
         /// <summary>A test's own call: the store took that user's payment for that product, so the next purchase of it completes.</summary>
         public void MarkPaid(int appId, string appuid, string marketProductId)
         {
             lock (this) payments.Add(appId + "/" + appuid + "/" + marketProductId);
         }
 
-        /// <summary>Answers one request with its JSON and HTTP status; errors are {"error_code": service code}.</summary>
-        public string Answer(string method, string path, NameValueCollection query, NameValueCollection headers, string body, out int status)
+        /// <summary>The paths of the ENV URL templates that this service answers.</summary>
+        public static bool Serves(string path)
         {
-            NameValueCollection form = HttpUtility.ParseQueryString(body ?? "");
-            status = 200;
+            return Regex.IsMatch(path, "^/(auth|currency|app_version)/");
+        }
+
+        /// <summary>Answers one request with its JSON and HTTP status; errors are {"error_code": service code}.</summary>
+        public string Answer(HttpRequest http, out string status)
+        {
+            NameValueCollection form = HttpUtility.ParseQueryString(http.Body ?? "");
+            status = "200 OK";
             lock (this)
             {
                 try
                 {
-                    return Route(method, path, query, headers, form).ToString(Newtonsoft.Json.Formatting.None);
+                    return Route(http.Method, http.Path, http.Query, http.Headers, form).ToString(Newtonsoft.Json.Formatting.None);
                 }
                 catch (Refusal e)
                 {
-                    status = 400;
+                    status = "400 Bad Request";
                     return new JObject { ["error_code"] = e.Code }.ToString(Newtonsoft.Json.Formatting.None);
                 }
             }
@@ -134,48 +131,6 @@ namespace StandIn
         private sealed class Refusal : Exception
         {
             public long Code;
-        }
-
-        /// <summary>Serves on 127.0.0.1 at a free port (until the game server routes these paths to Answer).</summary>
-        public static BillingService Start()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var service = new BillingService { Port = ((IPEndPoint)probe.LocalEndpoint).Port };
-            probe.Stop();
-            service.listener = new HttpListener();
-            service.listener.Prefixes.Add("http://127.0.0.1:" + service.Port + "/");
-            service.listener.Start();
-            Task.Run(() => service.Accept());
-            return service;
-        }
-
-        private void Accept()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                Serve(context.Request, context.Response);
-            }
-        }
-
-        /// <summary>One request of an HttpListener: its JSON reply.</summary>
-        public void Serve(HttpListenerRequest request, HttpListenerResponse response)
-        {
-            string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
-            int status;
-            byte[] reply = Encoding.UTF8.GetBytes(Answer(request.HttpMethod, request.Url.AbsolutePath, request.QueryString, request.Headers, body, out status));
-            response.StatusCode = status;
-            response.ContentType = "application/json";
-            response.OutputStream.Write(reply, 0, reply.Length);
-            response.Close();
-        }
-
-        public void Dispose()
-        {
-            if (listener != null) listener.Close();
         }
     }
 }

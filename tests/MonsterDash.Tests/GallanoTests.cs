@@ -12,18 +12,18 @@ namespace MonsterDash.Tests
     [Collection("Engine")]
     public class GallanoTests : IDisposable
     {
-        readonly BillingService billing = BillingService.Start();
+        readonly GameServer server = GameServer.Start();
         readonly string player = "p" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         public GallanoTests()
         {
             foreach (var f in typeof(GallerexEventManager).GetFields()) if (f.IsStatic && !f.IsLiteral) f.SetValue(null, null);
-            Engine.Hosts["api.prod.cmn.example"] = "127.0.0.1:" + billing.Port;
+            Engine.Hosts["api.prod.cmn.example"] = "127.0.0.1:" + server.Port;
             Settings.CurrentAppVersion = 16;
             Settings.Initialize(19, player, RuntimePlatform.Android, ENV_TYPE.PRODUCTION);
         }
 
-        public void Dispose() { billing.Dispose(); }
+        public void Dispose() { server.Dispose(); }
 
         static void Until(Func<bool> done)
         {
@@ -94,7 +94,7 @@ namespace MonsterDash.Tests
             Until(() => error != 0);
             Assert.Equal(ErrorCode.ConvertCodeExToIn(10120107), error);
             Assert.Null(paid);
-            billing.MarkPaid(19, player, "crystal_5");
+            server.Billing.MarkPaid(19, player, "crystal_5");
             GallerexBridge.Instance.purchase(product);
             Until(() => paid != null);
             Assert.Equal("tx2", paid);
