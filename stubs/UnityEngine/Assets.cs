@@ -47,12 +47,16 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
+        public Vector2 mainTextureOffset { get; set; }
+        public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public int renderQueue { get; set; }
 
         public void SetColor(string propertyName, Color value) { color = value; }
         public Color GetColor(string propertyName) { return color; }
         public void SetFloat(string propertyName, float value) { }
         public void SetTexture(string propertyName, Texture value) { mainTexture = value; }
+        public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
+        public void SetTextureScale(string propertyName, Vector2 scale) { mainTextureScale = scale; }
     }
 
     public class Sprite : Object

@@ -16,6 +16,8 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
 
+        public Renderer renderer { get { return gameObject.renderer; } }
+
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }

@@ -28,6 +28,7 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
+        public Bounds localBounds { get; set; }
     }
 
     public class SpriteRenderer : Renderer
@@ -276,6 +277,28 @@ namespace UnityEngine
         public GameObject gameObject { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return gameObject.transform; } }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; set; }
+    }
+
+    public static class Physics2D
+    {
+        /// <summary>Nothing is drawn, so a ray hits nothing.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
+    }
+
+    public struct LayerMask
+    {
+        public static int NameToLayer(string layerName) { return 0; }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
     public class Light : Behaviour

@@ -52,6 +52,13 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer));
+        }
+
         public void SetActive(bool value)
         {
             if (selfActive == value) return;
@@ -187,6 +194,16 @@ namespace UnityEngine
         {
             return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
+    }
+
+    public enum PrimitiveType
+    {
+        Sphere = 0,
+        Capsule = 1,
+        Cylinder = 2,
+        Cube = 3,
+        Plane = 4,
+        Quad = 5,
     }
 
     public enum SendMessageOptions

@@ -156,6 +156,13 @@ namespace UnityEngine
         public static float dpi { get { return 326f; } }
         public static int sleepTimeout { get; set; }
         public static bool fullScreen { get; set; }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+            fullScreen = fullscreen;
+        }
     }
 
     public static class SleepTimeout
