@@ -27,6 +27,7 @@ namespace MonsterDash.Example
             Directory.CreateDirectory(Engine.DataFolder);
             Engine.DeviceUniqueIdentifier = options.TryGetValue("device", out value) ? value : "example-device";
             Engine.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+            PlayMakerFSM.GraphFolder = Path.Combine(AppContext.BaseDirectory, "Fsm");
             StandIn.GameServer inProcess = options.ContainsKey("server") ? null : StandIn.GameServer.Start();
             Uri server = new Uri(inProcess != null ? inProcess.BaseUrl : options["server"]);
             foreach (string host in GameHosts) Engine.Hosts[host] = server.Host + ":" + server.Port;
@@ -68,16 +69,16 @@ namespace MonsterDash.Example
                     foreach (GameObject root in Engine.RootObjects) Print(root, 0);
                     return;
                 case "click":
-                    Find(parts[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    UICamera.Click(Find(parts[1]));
                     break;
                 case "hold":
                     GameObject held = Find(parts[1]);
-                    held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                    UICamera.Press(held, true);
                     for (int i = 0; i < 30; i++) Engine.Step(Step);
-                    held.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                    UICamera.Press(held, false);
                     break;
                 case "type":
-                    Find(parts[1]).SendMessage("OnInput", parts.Length > 2 ? parts[2] : "", SendMessageOptions.DontRequireReceiver);
+                    UICamera.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : "");
                     break;
                 default:
                     Console.WriteLine("unknown command: " + parts[0] + " (click, hold, type, wait, screen, quit)");
@@ -103,7 +104,11 @@ namespace MonsterDash.Example
         static void Print(GameObject go, int depth)
         {
             if (!go.activeInHierarchy) return;
-            Console.WriteLine(new string(' ', depth * 2) + go.name);
+            UILabel label = go.GetComponent<UILabel>();
+            UISprite sprite = go.GetComponent<UISprite>();
+            UIInput input = go.GetComponent<UIInput>();
+            Console.WriteLine(new string(' ', depth * 2) + go.name + (label != null ? " \"" + label.text + "\"" : "")
+                + (sprite != null ? " [" + sprite.spriteName + "]" : "") + (input != null ? " <" + input.value + ">" : ""));
             foreach (Transform child in go.transform) Print(child.gameObject, depth + 1);
         }
     }
