@@ -38,7 +38,7 @@ public class UICamera : MonoBehaviour
         Collider c = go.GetComponent<Collider>();
         Collider2D c2 = go.GetComponent<Collider2D>();
         UIButton b = go.GetComponent<UIButton>();
-        return (c == null || c.enabled) && (c2 == null || c2.enabled) && (b == null || b.isEnabled);
+        return (c == null || c.enabled) && (c2 == null || c2.enabled) && (b == null || b.touchable);
     }
 
     static void Notify(GameObject go, string message, object value)
@@ -68,12 +68,21 @@ public class UIButton : UIButtonColor
     public string hoverSprite;
     public string pressedSprite;
     string normal;
-    bool buttonEnabled = true;
+    internal bool touchable = true;
 
+    /// <summary>As in NGUI, a disabled button takes no touches (its collider is switched off with it).</summary>
     public bool isEnabled
     {
-        get { return enabled && buttonEnabled; }
-        set { buttonEnabled = value; SetState(value ? State.Normal : State.Disabled, true); }
+        get { return enabled && touchable; }
+        set
+        {
+            touchable = value;
+            Collider c = GetComponent<Collider>();
+            Collider2D c2 = GetComponent<Collider2D>();
+            if (c != null) c.enabled = value;
+            if (c2 != null) c2.enabled = value;
+            SetState(value ? State.Normal : State.Disabled, true);
+        }
     }
 
     /// <summary>The sprite shown in the normal state; NGUI sets it on the button's UISprite.</summary>
