@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.Script.ApiClient;
 using Gallerex.MonsterDash.Packet;
 using UnityEngine;
+using Gallerex.MonsterDash.Menu.Common;
 
 namespace Gallerex.MonsterDash.Common
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Common.Data;
 using Gallerex.MonsterDash.Manager;
+using Gallerex.MonsterDash.Menu.Common;
 
 [PrefabAttribute("Prefabs/DialogUIRoot")]
 public sealed class CommonDialogUIManager :  Singleton<CommonDialogUIManager> {

@@ -7,6 +7,7 @@ using Manager = Gallerex.MonsterDash.Manager;
 using Menu = Gallerex.MonsterDash.Menu;
 using MenuDialog = Gallerex.MonsterDash.Menu.Monster.Dialog;
 using Packet = Gallerex.MonsterDash.Packet;
+using Gallerex.MonsterDash.Menu.Common;
 
 namespace Gallerex.MonsterDash.Menu.Monster
 {
