@@ -8,6 +8,7 @@ using Menu = Gallerex.MonsterDash.Menu;
 using MenuDialog = Gallerex.MonsterDash.Menu.Monster.Dialog;
 using Packet = Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Menu.Common;
+using Gallerex.MonsterDash.Menu.Monster.Data;
 
 namespace Gallerex.MonsterDash.Menu.Monster
 {
