@@ -1,3 +1,5 @@
+using Gallerex.Sdk.NguiEx;
+
 namespace Gallerex.MonsterDash
 {
 	/// <summary>
@@ -10,7 +12,7 @@ namespace Gallerex.MonsterDash
 		/// </summary>
 		public static string ReplaceKey(string locKey, string tag, string value)
 		{
-			return ReplaceText(Localization.Get(locKey), tag, value);
+			return ReplaceText(ExLocalization.Get(locKey), tag, value);
 		}
 
 		/// <summary>
