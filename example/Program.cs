@@ -90,8 +90,8 @@ namespace MonsterDash.Example
         /// <summary>An active object by path (a/b/c) or by name.</summary>
         static GameObject Find(string path)
         {
-            GameObject found = Engine.AllObjects.FirstOrDefault(g => g.activeInHierarchy && PathOf(g).EndsWith(path)
-                && (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
+            GameObject found = Engine.AllObjects.Where(g => g.activeInHierarchy).Select(g => new { g, p = PathOf(g) })
+                .Where(x => x.p == path || x.p.EndsWith("/" + path)).Select(x => x.g).FirstOrDefault();
             if (found == null) throw new ArgumentException("no active object " + path);
             return found;
         }

@@ -20,7 +20,7 @@ namespace StandIn
         /// </summary>
         public static JObject Date(ApiRequest request)
         {
-            request.Player.ToString();
+            JObject player = request.Player; // an unknown player answers an ErrorPacket
             return new JObject { ["date"] = request.Now };
         }
     }
