@@ -9,7 +9,7 @@ using Gallerex.MonsterDash.Common.Monster;
 using Gallerex.MonsterDash.Common.Data;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Documents.PacketEntity;
-using Gallerex.MonsterDash.Documents.RewardEntity;
+using static Gallerex.MonsterDash.Documents.RewardEntity;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
 using Gallerex.MonsterDash.Menu.Monster;

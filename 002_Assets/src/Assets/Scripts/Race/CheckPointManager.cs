@@ -3,7 +3,7 @@ using System.Collections.Generic;
 //=== [ MonsterDash.Packet ] =====
 using Gallerex.MonsterDash.Codes;
 using Gallerex.MonsterDash.Packet;
-using Gallerex.MonsterDash.Packet.CourseLayout;
+using static Gallerex.MonsterDash.Packet.CourseLayout;
 using Gallerex.MonsterDash.Manager;
 
 namespace Gallerex.MonsterDash.Race

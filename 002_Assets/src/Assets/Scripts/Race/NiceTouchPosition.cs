@@ -1,6 +1,6 @@
 using UnityEngine;
 using Gallerex.MonsterDash.Codes;
-using Gallerex.MonsterDash.Packet.CourseLayout;
+using static Gallerex.MonsterDash.Packet.CourseLayout;
 
 namespace Gallerex.MonsterDash.Race
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 using Gallerex.MonsterDash.Common.Data;
 using Gallerex.MonsterDash.Common.Monster;
-using Gallerex.MonsterDash.Documents.RewardEntity;
+using static Gallerex.MonsterDash.Documents.RewardEntity;
 
 namespace Gallerex.MonsterDash.Menu.TimeAttack {
 	/// <summary>

@@ -10,7 +10,7 @@ using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Menu.Home;
-using Gallerex.MonsterDash.Documents.RewardEntity;
+using static Gallerex.MonsterDash.Documents.RewardEntity;
 using Assets.Script.ApiClient;
 
 namespace Gallerex.MonsterDash.Menu.TimeAttack {

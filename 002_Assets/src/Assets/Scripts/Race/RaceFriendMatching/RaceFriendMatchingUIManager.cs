@@ -26,7 +26,7 @@ namespace Gallerex.MonsterDash.Menu.Race.RaceFriendMatching
         #region フィールド(SerializeField)
 
         [SerializeField]
-        Object cupInformationPref;
+        UnityEngine.Object cupInformationPref;
 
         /// <summary>
         /// CupInformationの位置調節

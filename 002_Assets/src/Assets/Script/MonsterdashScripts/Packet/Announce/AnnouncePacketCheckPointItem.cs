@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Gallerex.MonsterDash.Race.CheckPoint;
+using static Gallerex.MonsterDash.Race.CheckPoint;
 
 namespace Gallerex.MonsterDash.Race{
     public class AnnouncePacketCheckPointItem : MonsterDashAnnouncePacket{

@@ -6,7 +6,7 @@ using UnityEngine;
 
 using Gallerex.Coffee.UI;
 using Gallerex.Coffee.Mask;
-using Gallerex.MonsterDash.Documents.RewardEntity;
+using static Gallerex.MonsterDash.Documents.RewardEntity;
 using Gallerex.MonsterDash.Common.Data;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.Sdk.NguiEx;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Common.Data;
+using Gallerex.MonsterDash.Menu.Common.Data;
 using Gallerex.MonsterDash.Common.Monster;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Manager;
