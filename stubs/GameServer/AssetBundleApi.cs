@@ -34,7 +34,7 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The package as DownloadManager reads it: "ABBC", file count, "INFO", (size, name) per file, "DATA"; every file blank.
+        /// The package as DownloadManager reads it: "ABBC", file count, "INFO", (size, name) per file, "DATA", the files.
         /// Null for an unknown package.
         /// </summary>
         public static byte[] Package(ServerState state, string assetName)
@@ -46,12 +46,15 @@ namespace StandIn
             writer.Write(Encoding.ASCII.GetBytes("ABBC"));
             writer.Write(asset["files"].Count());
             writer.Write(Encoding.ASCII.GetBytes("INFO"));
-            foreach (var file in asset["files"])
+            var files = asset["files"].Select(f => (string)f).ToList();
+            var contents = files.Select(f => Path.Combine(state.Folder, "assets", f)).Select(f => File.Exists(f) ? File.ReadAllBytes(f) : new byte[0]).ToList();
+            for (int i = 0; i < files.Count; i++)
             {
-                writer.Write(0);
-                writer.Write((string)file);
+                writer.Write(contents[i].Length);
+                writer.Write(files[i]);
             }
             writer.Write(Encoding.ASCII.GetBytes("DATA"));
+            contents.ForEach(writer.Write);
             return bytes.ToArray();
         }
     }

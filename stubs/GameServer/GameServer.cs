@@ -25,6 +25,11 @@ namespace StandIn
             { "login-api/login", LoginApi.Login },
             { "master-data-api/master", LoginApi.Master },
             { "assetbundle/list", AssetBundleApi.List },
+            { "regist-api/regist-data", RegistApi.RegistData },
+            { "regist-api/regist", RegistApi.Regist },
+            { "system-api/validate", SystemApi.Validate },
+            { "system-api/data-migration", SystemApi.DataMigration },
+            { "race-api/race-return", RaceApi.RaceReturn },
         };
 
         private readonly TcpListener listener;

@@ -66,10 +66,23 @@ namespace StandIn
         /// </summary>
         public static JObject Login(ApiRequest request)
         {
-            var state = request.State;
             var player = request.FindPlayer();
             if (player == null) throw new ApiError(300, 0, "not registered");
+            return Login(request, player);
+        }
+
+        /// <summary>
+        /// The LoginPacket of a player. The first login since the day's change (4:00) carries the login bonus of
+        /// server.json; a season result waiting in the player's state is sent once.
+        /// </summary>
+        public static JObject Login(ApiRequest request, JObject player)
+        {
+            var state = request.State;
+            DateTime dayStart = request.Now.AddHours(-4).Date.AddHours(4);
+            bool firstLoginInDay = (DateTime)player["lastAccessDate"] < dayStart;
             player["lastAccessDate"] = request.Now;
+            var seasonResult = player["seasonResultPacket"];
+            player.Remove("seasonResultPacket");
             int playerId = (int)player["playerProfilePacket"]["playerId"];
             var monsters = ServerState.List(player, "playerMonsterPacketList");
             var status = (JObject)player["playerStatusPacket"].DeepClone();
@@ -113,12 +126,16 @@ namespace StandIn
                     ["seasonPlayerTermMissionPacketList"] = new JArray(),
                 },
                 ["playerExtraMemberResultPacket"] = new JObject { ["playerExtraMemberPacketList"] = extraMembers },
-                ["raceReturnStatusPacket"] = new JObject { ["raceReturnStatusCode"] = "NONE" },
+                ["raceReturnStatusPacket"] = player["raceReturnStatusPacket"] ?? new JObject { ["raceReturnStatusCode"] = "NONE" },
                 ["playerFriendPacket"] = state.FriendPacket(player),
                 ["playerStageRecordPacketList"] = ServerState.List(player, "playerStageRecordPacketList"),
                 ["mailPacketList"] = new JArray(ServerState.List(player, "mailPacketList").Where(m => (string)m["mailStatusCode"] != "DELETE")),
-                // no login bonus runs here: a first login of the day would lead to the LoginBonus scene
-                ["playerLoginBonusPacket"] = new JObject { ["isFirstLoginInDay"] = false },
+                ["playerLoginBonusPacket"] = new JObject
+                {
+                    ["isFirstLoginInDay"] = firstLoginInDay,
+                    ["playerLoginBonusDetailPacket"] = firstLoginInDay ? state.LoginBonus : null,
+                },
+                ["seasonResultPacket"] = seasonResult,
                 ["allPlayerBeastiaryPacket"] = new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary },
                 ["playerMedalExtensionPacket"] = new JObject { ["playerMedalExtensionPacketList"] = ServerState.List(player, "playerMedalExtensionPacketList") },
                 ["parentPlayerId"] = player["parentPlayerId"] ?? -1,

@@ -40,6 +40,21 @@ namespace StandIn
         public List<JObject> Players { get; set; }
 
         /// <summary>
+        /// The monsters a new player chooses from (server.json).
+        /// </summary>
+        public int[] StarterMonsterIds { get; set; }
+
+        /// <summary>
+        /// The PlayerLoginBonusDetailPacket of a first login of the day (server.json).
+        /// </summary>
+        public JObject LoginBonus { get; set; }
+
+        /// <summary>
+        /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
+        /// </summary>
+        public string Folder { get; set; }
+
+        /// <summary>
         /// Server time, to the second (no time zone, as the client reads it).
         /// </summary>
         public static DateTime Now
@@ -63,6 +78,9 @@ namespace StandIn
                 GameData = (JObject)read("game-data.json"),
                 Master = (JObject)read("master.json"),
                 Players = read("players.json").Cast<JObject>().ToList(),
+                StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
+                LoginBonus = (JObject)server["loginBonus"],
+                Folder = folder,
             };
         }
 
