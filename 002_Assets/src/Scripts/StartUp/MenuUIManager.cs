@@ -1258,7 +1258,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 				btnObj = iconObjList[(int)MENU_BUTTON_KIND.SHOP];
 				addObj = iconAdditiveObjList[(int)MENU_BUTTON_KIND.SHOP];
 
-			} else if (nowScene == SceneNameDefine.SCENE.MENU_GACHA || (500 <= ((int)nowScene) && ((int)nowScene) <= 500))
+			} else if (nowScene == SceneNameDefine.SCENE.MENU_GACHA || (500 <= ((int)nowScene) && ((int)nowScene) <= 599))
 			{
 				// ガチャ画面
 				btnObj = iconObjList[(int)MENU_BUTTON_KIND.GACHA];

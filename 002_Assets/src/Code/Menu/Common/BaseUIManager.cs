@@ -222,7 +222,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 	}
 
     public virtual void OnMaintenance() {
-        MenuUIManager.Instance.IsMenuButtonTapEnabled = false;
+        if (MenuUIManager.Instance != null) MenuUIManager.Instance.IsMenuButtonTapEnabled = false;
 
         string title = ExLocalization.Get ("Common_Maintenance_Title");
         string detail = string.Empty;
@@ -244,6 +244,7 @@ namespace Gallerex.MonsterDash.Menu.Common
     public void OnGoStartUp() {
 		CommonUIManager cui = CommonUIManager.Instance;
 		cui.FadeUI.FadeOut (MenuConstants.SCENE_FADE_TIME);
+		isFadeOut = true;
     }
 
 	public virtual void OnOpenedNetworkDialog() {

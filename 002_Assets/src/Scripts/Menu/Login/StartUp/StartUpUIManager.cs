@@ -891,6 +891,8 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 			} else {
 				// メンテナンスチェック
 				if (raceReturnApiClient.CheckMaintenance ()) {
+					maintenancePacket = raceReturnApiClient.MaintenancePacket;
+					errKind = ERROR_KIND.MAINTENANCE;
 					nextState = NEXT_STATE.MAINTENANCE;
 					commonDialogUIManager.OnCloseDialog ();
 				} else {
