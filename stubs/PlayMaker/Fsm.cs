@@ -9,7 +9,8 @@ namespace HutongGames.PlayMaker
     /// <summary>
     /// Runs a graph read from lines such as
     /// <c>state Name</c> (the first one starts), <c>call Method</c>, <c>load Scene</c>, <c>add Scene</c>,
-    /// <c>wait Seconds</c>, <c>send Fsm EVENT</c>, <c>on EVENT State</c>; <c>#</c> starts a comment.
+    /// <c>wait Seconds</c>, <c>send Fsm EVENT</c>, <c>destroy</c> (the FSM's scene root), <c>on EVENT State</c>;
+    /// <c>#</c> starts a comment.
     /// </summary>
     public class Fsm
     {
@@ -92,6 +93,7 @@ namespace HutongGames.PlayMaker
                         break;
                     case "load": Application.LoadLevel(Value(a[1])); break;
                     case "add": Application.LoadLevelAdditive(Value(a[1])); break;
+                    case "destroy": Object.Destroy(owner.transform.root.gameObject); break;
                     case "send":
                         PlayMakerFSM other = PlayMakerFSM.Find(a[1]);
                         if (other != null) other.Fsm.Event(a[2]);

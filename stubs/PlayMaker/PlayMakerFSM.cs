@@ -29,12 +29,15 @@ public class PlayMakerFSM : MonoBehaviour
 
     void Update() { Fsm.Update(); }
 
-    /// <summary>The graph of this FSM: its scene is the host's scene root (the object's root) or the loaded level.</summary>
+    /// <summary>
+    /// The graph of this FSM: its scene is the host's scene root (the object's root) or the loaded level; else the graph
+    /// that all scenes share, <c>&lt;FsmName&gt;.txt</c>.
+    /// </summary>
     string GraphFile()
     {
         if (GraphFolder == null) return null;
-        return new[] { transform.root.name, Application.loadedLevelName }.Where(scene => scene != null)
-            .Select(scene => Path.Combine(GraphFolder, scene + "." + FsmName + ".txt")).FirstOrDefault(File.Exists);
+        return new[] { transform.root.name + ".", Application.loadedLevelName + ".", "" }
+            .Select(scene => Path.Combine(GraphFolder, scene + FsmName + ".txt")).FirstOrDefault(File.Exists);
     }
 
     /// <summary>An active FSM by its name.</summary>
