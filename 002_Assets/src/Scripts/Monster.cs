@@ -292,7 +292,7 @@ namespace Gallerex.MonsterDash.Race
         public void SwitchGroundEffect(AttributeTypeCode attr)
         {
             // ノーマルは全て表示しない
-            if( attr == AttributeTypeCode.NORMAL )
+            if( attr == AttributeTypeCode.INVALID )
             {
                 // Disable All
                 foreach( GameObject obj in GroundEffectDictionary.Values )

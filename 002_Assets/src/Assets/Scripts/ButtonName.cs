@@ -105,12 +105,12 @@ namespace Gallerex.MonsterDash.Menu.Common
 					}
 					break;
 
-				case MenuStatusCode.DELETE:
+				case MenuStatusCode.SUSPEND:
 					gameObject.SetActive(false);
 					break;
 
 				// 押せない表示
-				case MenuStatusCode.UNABLE:
+				case MenuStatusCode.DISABLE:
 					gameObject.SetActive(true);
 					if (uiButton != null)
 					{

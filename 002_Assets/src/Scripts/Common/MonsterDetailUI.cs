@@ -409,12 +409,12 @@ namespace Gallerex.MonsterDash.Common {
 
 			// 属性相性
 			index = 0;
-			for (AttributeTypeCode attributeTypeCode = AttributeTypeCode.FIRE; attributeTypeCode <= AttributeTypeCode.YAMI; attributeTypeCode++) {
+			for (AttributeTypeCode attributeTypeCode = AttributeTypeCode.FIRE; attributeTypeCode <= AttributeTypeCode.DARK; attributeTypeCode++) {
 				AttributeMatchCode matchCode = monsterMasterPacket.attributeMatchCodeMap[attributeTypeCode];
 				attributeMatchValueList[index].text = string.Format("{0}", ((int)matchCode) + 1);
 				switch (matchCode) {
 				// 相性クリティカル
-				case AttributeMatchCode.CRITICAL:
+				case AttributeMatchCode.POOR:
 					attributeMatchValueList[index].alpha = ATTRIBUTE_ALPHA_POOR;
 					break;
 				default:
@@ -478,11 +478,11 @@ namespace Gallerex.MonsterDash.Common {
 			
 			// モンスターに見合ったエフェクトを表示する
 			AttributeTypeCode attributeType = monsterMasterPacket.attributeTypeCode;
-			if (rareCode >= RareCode.SR) {
+			if (rareCode >= RareCode.RARE_4) {
 				if (highRareMonsterBGEffectList != null) {
 					highRareMonsterBGEffectList[(int)attributeType].SetActive(true);
 				}
-			} else if (rareCode >= RareCode.R && monsterMasterPacket.rareCode <= RareCode.RRR_N4) {
+			} else if (rareCode >= RareCode.RARE_2 && monsterMasterPacket.rareCode <= RareCode.RARE_3) {
 				if (middleRareMonsterBGEffectList != null) {
 					middleRareMonsterBGEffectList[(int)attributeType].SetActive(true);
 				}
@@ -827,7 +827,7 @@ namespace Gallerex.MonsterDash.Common {
 		/// </summary>
 		/// <param name="attributeTypeCode">アトリビュート種別</param>
 		private void SetMainAttribute(AttributeTypeCode attributeTypeCode) {
-			if (attributeTypeCode >= AttributeTypeCode.FIRE && attributeTypeCode <= AttributeTypeCode.YAMI) {
+			if (attributeTypeCode >= AttributeTypeCode.FIRE && attributeTypeCode <= AttributeTypeCode.DARK) {
 				// 使われているアイコンのフォルダは"spriteName = icon00"
 				mainAttribute.spriteName = string.Format("icon{0:00}", (int)attributeTypeCode);
 			} else {

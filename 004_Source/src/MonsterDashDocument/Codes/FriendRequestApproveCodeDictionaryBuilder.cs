@@ -35,6 +35,7 @@ namespace Gallerex.MonsterDash.Codes
                 { FriendRequestApproveCode.INVALID, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.INVALID, "----") },
                 { FriendRequestApproveCode.APPROVE, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.APPROVE, "approve") },
                 { FriendRequestApproveCode.DENY, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.DENY, "denial") },
+                { FriendRequestApproveCode.CANCEL, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.CANCEL, "cancel") },
             };
         }
 
@@ -49,6 +50,7 @@ namespace Gallerex.MonsterDash.Codes
                 { FriendRequestApproveCode.INVALID, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.INVALID, "----") },
                 { FriendRequestApproveCode.APPROVE, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.APPROVE, "承認する") },
                 { FriendRequestApproveCode.DENY, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.DENY, "否認する") },
+                { FriendRequestApproveCode.CANCEL, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.CANCEL, "キャンセル") },
             };
         }
 
@@ -63,6 +65,7 @@ namespace Gallerex.MonsterDash.Codes
                 { FriendRequestApproveCode.INVALID, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.INVALID, "----") },
                 { FriendRequestApproveCode.APPROVE, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.APPROVE, "approve") },
                 { FriendRequestApproveCode.DENY, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.DENY, "denial") },
+                { FriendRequestApproveCode.CANCEL, new DocCode<FriendRequestApproveCode>(FriendRequestApproveCode.CANCEL, "cancel") },
             };
         }
     }

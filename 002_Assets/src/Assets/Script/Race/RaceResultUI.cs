@@ -47,10 +47,10 @@ namespace Gallerex.MonsterDash.Race
 
 		[SerializeField] private PlayTypeCode playType;							// ゲームタイプ
 		[SerializeField] private RaceStatusCode raceStatus = RaceStatusCode.CLEAR;					// レース成功状態
-		[SerializeField] private RaceClearRateCode raceCleaRate = RaceClearRateCode.TIMEOVER; // レースクリア状態
+		[SerializeField] private RaceClearRateCode raceCleaRate = RaceClearRateCode.NONE; // レースクリア状態
 		[SerializeField] private RewardBoxTypeCode rewardBoxTypeCode;								// 報酬宝箱タイプコード
 
-		[SerializeField] private RaceSeriesStatusCode raceSeriesStatusCode = RaceSeriesStatusCode.RENZOKU;	// 連戦状態
+		[SerializeField] private RaceSeriesStatusCode raceSeriesStatusCode = RaceSeriesStatusCode.RESULT;	// 連戦状態
 
 		public enum Mode {
 			Invalid = -1,
@@ -131,7 +131,7 @@ namespace Gallerex.MonsterDash.Race
 					break;
 
 				case Mode.PartyWait:
-					if(raceSeriesStatusCode == RaceSeriesStatusCode.RENZOKU){
+					if(raceSeriesStatusCode == RaceSeriesStatusCode.RESULT){
 						return;
 					}
 					// 0秒を超えてていたら経過した分をマイナスしていく
@@ -222,7 +222,7 @@ namespace Gallerex.MonsterDash.Race
 
 				//
 				RaceResultPacket ret = raceResultList.Find(packet => packet.playerId == raceManager.GetUserPlayer().PlayerId);
-				if( ret.raceResultCode == RaceResultCode.LOSETIME ) {
+				if( ret.raceResultCode == RaceResultCode.TIME_OVER ) {
 					clearTimeParam.text = ExLocalization.Get("Raca_Result_TimeOver");
 				}else {
 					clearTimeParam.text = LapTime.ConverLapTime(ret.timeRecord);
@@ -253,7 +253,7 @@ namespace Gallerex.MonsterDash.Race
 					var stageId = RaceEntryDataCache.GetInstance().stageId;
 					var stagePacket = StageDataContainer.GetInstance().StagePacketDictionary[stageId];
 					List<SkeletonAnimation> skeltonList;
-					if (stagePacket.partyTypeCode == PartyTypeCode.PARTY2) {
+					if (stagePacket.partyTypeCode == PartyTypeCode.CPU_2_VS_PLAYER_2) {
 						skeltonList = party2SkeltonAnimationList;
 					} else {
 						skeltonList = party3SkeltonAnimationList;
@@ -308,10 +308,10 @@ namespace Gallerex.MonsterDash.Race
 			foreach( RaceStatusPacket packet in race.raceStatusPacketList ) {
 				if( packet.playerId == PlayerObject.getInstance().PlayerId && packet.rewardBoxTypeCodeList != null) {
 					// 獲得した宝箱数を数える
-					bronzeBoxNum   = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.BRONZE ).Count;
-					silverBoxNum   = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.SILVER ).Count;
-					goldBoxNum     = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.GOLD ).Count;
-					platinumBoxNum = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.PLATINUM ).Count;
+					bronzeBoxNum   = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.BRONZE_SMALL ).Count;
+					silverBoxNum   = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.SILVER_SMALL ).Count;
+					goldBoxNum     = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.GOLD_SMALL ).Count;
+					platinumBoxNum = packet.rewardBoxTypeCodeList.FindAll( box => box == RewardBoxTypeCode.PLATINUM_SMALL ).Count;
 				}
 			}
 
@@ -322,16 +322,16 @@ namespace Gallerex.MonsterDash.Race
 				if (playType == PlayTypeCode.SINGLE && raceStatus == RaceStatusCode.CLEAR){
                     // 中断したレースの宝箱を獲得前に戻す
                     switch (rewardBoxTypeCode){
-                        case RewardBoxTypeCode.BRONZE:
+                        case RewardBoxTypeCode.BRONZE_SMALL:
                             bronzeBoxNum--;
                             break;
-                        case RewardBoxTypeCode.SILVER:
+                        case RewardBoxTypeCode.SILVER_SMALL:
                             silverBoxNum--;
                             break;
-                        case RewardBoxTypeCode.GOLD:
+                        case RewardBoxTypeCode.GOLD_SMALL:
                             goldBoxNum--;
                             break;
-                        case RewardBoxTypeCode.PLATINUM:
+                        case RewardBoxTypeCode.PLATINUM_SMALL:
                             platinumBoxNum--;
                             break;
                     }
@@ -404,7 +404,7 @@ namespace Gallerex.MonsterDash.Race
 						clearBoxAnimator.Play( "Wait" );
 					}
 					singleObject.SetActive( true );
-					if(raceSeriesStatusCode == RaceSeriesStatusCode.RENZOKU){
+					if(raceSeriesStatusCode == RaceSeriesStatusCode.RESULT){
 						multiObject.SetActive( true );
 					}
 					break;
@@ -501,19 +501,19 @@ namespace Gallerex.MonsterDash.Race
 			string boxAnimationStr = "Wait";
 
 			switch( rewardBoxTypeCode ) {
-				case RewardBoxTypeCode.BRONZE:
+				case RewardBoxTypeCode.BRONZE_SMALL:
 					bronzeBoxNum++;
 					boxAnimationStr = "GetBronze";
 					break;
-				case RewardBoxTypeCode.SILVER:
+				case RewardBoxTypeCode.SILVER_SMALL:
 					silverBoxNum++;
 					boxAnimationStr = "GetSilver";
 					break;
-				case RewardBoxTypeCode.GOLD:
+				case RewardBoxTypeCode.GOLD_SMALL:
 					goldBoxNum++;
 					boxAnimationStr = "GetGold";
 					break;
-				case RewardBoxTypeCode.PLATINUM:
+				case RewardBoxTypeCode.PLATINUM_SMALL:
 					platinumBoxNum++;
 					boxAnimationStr = "GetPlatinum";
 					break;
@@ -547,7 +547,7 @@ namespace Gallerex.MonsterDash.Race
 		private void SetMultiReadyTimer( float time )
 		{
 			// フレンド募集の場合は次レースは始まらないので、何もしない。
-			if(raceSeriesStatusCode != RaceSeriesStatusCode.RENZOKU){
+			if(raceSeriesStatusCode != RaceSeriesStatusCode.RESULT){
 				multiReadyTimer = time;
 				readyTimerObject.SetActive( true );
 				readyTimerParam.text = multiReadyTimer.ToString( "0" );
@@ -569,7 +569,7 @@ namespace Gallerex.MonsterDash.Race
 		{
 			Debug.Log("raceSeriesStatusCode:" + raceSeriesStatusCode);
 
-			if( raceSeriesStatusCode == RaceSeriesStatusCode.RENZOKU ) {
+			if( raceSeriesStatusCode == RaceSeriesStatusCode.RESULT ) {
 				raceUI.StartMultiResult();
 				mode = Mode.Invalid;
 			} else {
@@ -617,7 +617,7 @@ namespace Gallerex.MonsterDash.Race
 						case PlayTypeCode.SINGLE:
 							if (raceStatus == RaceStatusCode.CLEAR) {
 								Debug.Log("raceSeriesStatusCode:" + resultDetailPacket.raceSeriesStatusCode);
-								if( raceSeriesStatusCode == RaceSeriesStatusCode.RENZOKU ) {
+								if( raceSeriesStatusCode == RaceSeriesStatusCode.RESULT ) {
 									raceUI.StartSingleResult();
 								} else {
 									raceUI.StartNextRace(true);
@@ -641,7 +641,7 @@ namespace Gallerex.MonsterDash.Race
 
 						case PlayTypeCode.PARTY:
 							if (raceStatus == RaceStatusCode.CLEAR) {
-								if( raceSeriesStatusCode == RaceSeriesStatusCode.RENZOKU ) {
+								if( raceSeriesStatusCode == RaceSeriesStatusCode.RESULT ) {
 									raceUI.StartPartyResult();
 								} else {
 									// 連戦準備OKを他プレイヤーに通知する

@@ -714,7 +714,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
             // 遷移先ステージＩＤ
             int transViewStageId = -1;
 
-            if (challengeMission != null && challengeMission.transViewCode == TransViewCode.MISSION_STAGE) {
+            if (challengeMission != null && challengeMission.transViewCode == TransViewCode.RACE_STAGE) {
                 // ミッションチャレンジからステージ遷移
                 transViewStageId = challengeMission.transViewStageId;
                 Debug.Log("challengeMission.transViewStageId [" + challengeMission.transViewStageId + "]");
@@ -734,7 +734,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                 if (stageDataContainer.StagePacketDictionary.ContainsKey(transViewStageId)) {
                     StagePacket stagePacket = stageDataContainer.StagePacketDictionary[transViewStageId];
     				switch (stagePacket.playTypeCode) {
-                    case PlayTypeCode.SOLO:
+                    case PlayTypeCode.SINGLE:
                         RaceMode = MenuUIInfo.RACE_MODE.SOLO_PLAY;
                         break;
     				case PlayTypeCode.MULTI:

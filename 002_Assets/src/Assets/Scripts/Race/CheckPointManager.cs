@@ -237,7 +237,7 @@ namespace Gallerex.MonsterDash.Race
 
             Codes.CheckPointItemEffectTypeCode effectType = checkPointItemMasterPacket.checkPointItemEffectTypeCode;
             Codes.RewardBoxTypeCode rewardBoxType = (Codes.RewardBoxTypeCode)(-1);
-            if (effectType == CheckPointItemEffectTypeCode.TYPE_5)
+            if (effectType == CheckPointItemEffectTypeCode.REWARD_BOX)
             {
                 p.DropRewardBoxIdList.Add(checkPointItemMasterPacket.rewardBoxId);
                 rewardBoxType = checkPointItemMasterPacket.rewardBoxTypeCode;

@@ -57,7 +57,7 @@ namespace Gallerex.MonsterDash.Race
                 }
             }
 
-            if (effectType == Codes.CheckPointItemEffectTypeCode.TYPE_5)
+            if (effectType == Codes.CheckPointItemEffectTypeCode.REWARD_BOX)
             {
                 var eventScript = itemLwf.transform.gameObject.GetComponent<LwfAnimFunction>();
                 eventScript.Event1Func = () =>

@@ -1288,7 +1288,7 @@ namespace Gallerex.MonsterDash.Race
                                         goalEffect = true;
                                         raceUI.RaceFinishUI.PlayFinishAnimation(player.Rank);
                                         // 着順に応じたジングルを再生
-                                        if ((int)p.RaceResult == (int)RaceResultCode.GOAL)       // 1着
+                                        if ((int)p.RaceResult == (int)RaceResultCode.RANK_1)       // 1着
                                         {
                                             soundManager.StopBgm(0);
                                             soundManager.PlaySe("se54");
@@ -1419,7 +1419,7 @@ namespace Gallerex.MonsterDash.Race
                             if (distance <= RaceDesign.photoFinishRange)
                             {
                                 float eta = distance / player.Runner.Speed;
-                                if (player.RaceResult != RaceResultCode.GOAL || eta <= RaceDesign.photoFinishTimeRange)
+                                if (player.RaceResult != RaceResultCode.RANK_1 || eta <= RaceDesign.photoFinishTimeRange)
                                 {
                                     Players.ForEach(delegate(Player p)
                                     {
@@ -1431,8 +1431,8 @@ namespace Gallerex.MonsterDash.Race
                                             // フォトフィニッシュ判定
                                             if (Mathf.Abs(eta - otherEta) < RaceDesign.photoFinishGoalTimeRange)
                                             {
-                                                if ((player.RaceResult == RaceResultCode.GOAL && eta <= RaceDesign.photoFinishTimeRange)
-                                                    || (p.RaceResult == RaceResultCode.GOAL && otherEta <= RaceDesign.photoFinishTimeRange))
+                                                if ((player.RaceResult == RaceResultCode.RANK_1 && eta <= RaceDesign.photoFinishTimeRange)
+                                                    || (p.RaceResult == RaceResultCode.RANK_1 && otherEta <= RaceDesign.photoFinishTimeRange))
                                                 {
                                                     IsPhotoFinish = true;
                                                     this.RaceUI.StartSlowEffect();
@@ -1562,26 +1562,26 @@ namespace Gallerex.MonsterDash.Race
                                     // 地形による効果音
                                     switch( ground.LandformEffectType )
                                     {
-                                        case LandformEffectTypeCode.SAND:
+                                        case LandformEffectTypeCode.DAMAGE:
                                             if (!soundManager.CheckPlayingSe("se52"))
                                             {
                                                 soundManager.PlaySe("se52");
                                             }
                                             break;
 
-                                        case LandformEffectTypeCode.MUD:
+                                        case LandformEffectTypeCode.STAMINA_DOWN:
                                             if (!soundManager.CheckPlayingSe("se50"))
                                             {
                                                 soundManager.PlaySe("se50");
                                             }
                                             break;
-                                        case LandformEffectTypeCode.WATER:
+                                        case LandformEffectTypeCode.POWER:
                                             if (!soundManager.CheckPlayingSe("se53"))
                                             {
                                                 soundManager.PlaySe("se53");
                                             }
                                             break;
-                                        case LandformEffectTypeCode.ICE:
+                                        case LandformEffectTypeCode.SLIP:
                                             if (!soundManager.CheckPlayingSe("se51"))
                                             {
                                                 soundManager.PlaySe("se51");
@@ -2870,7 +2870,7 @@ namespace Gallerex.MonsterDash.Race
         /// </summary>
         private void CheckRaceResultStatusCode(RaceStatusCode raceStatusCode)
         {
-            if (raceStatusCode == RaceStatusCode.CONTINUE)
+            if (raceStatusCode == RaceStatusCode.FAILED)
             {
                 continuable = true;
             }
@@ -3413,7 +3413,7 @@ namespace Gallerex.MonsterDash.Race
                 }
                 player.isRankDefined = true;
 
-                if (raceResultCode == RaceResultCode.GOAL)
+                if (raceResultCode == RaceResultCode.RANK_1)
                 {
                     isGoal = true;
                     winnerGoalTime = raceLapTime;
@@ -3436,7 +3436,7 @@ namespace Gallerex.MonsterDash.Race
 
                 switch (raceResultCode)
                 {
-                    case RaceResultCode.GOAL:
+                    case RaceResultCode.RANK_1:
                     case RaceResultCode.CONTINUE:
                     case RaceResultCode.RETIRE:
                     case RaceResultCode.REQUEST_CONTINUE:
@@ -3563,7 +3563,7 @@ namespace Gallerex.MonsterDash.Race
         {
             if (this.TutorialStatus == RaceManager.RaceTutorialStatus.RACE_WAIT)
             {
-                if (this.GetUserPlayer().RaceResult != RaceResultCode.GOAL)
+                if (this.GetUserPlayer().RaceResult != RaceResultCode.RANK_1)
                 {
                     this.TutorialStatus = RaceManager.RaceTutorialStatus.RACE_CONTINUE_WAIT;
                     Status = RaceStatus.WaitingForOtherPlayers;
@@ -3588,7 +3588,7 @@ namespace Gallerex.MonsterDash.Race
 
             CheckRaceResultStatusCode(raceEndResultDetailPacket.raceStatusCode);
 
-            if (raceEndResultDetailPacket.raceSeriesStatusCode == RaceSeriesStatusCode.CONTINUE)
+            if (raceEndResultDetailPacket.raceSeriesStatusCode == RaceSeriesStatusCode.RESULT)
             {
                 Status = RaceStatus.WaitingRaceSeriesEndApi;
             }

@@ -365,7 +365,7 @@ namespace Gallerex.MonsterDash.Menu.Common
         }
 
 		TransViewCode currentTransViewCode = currentBannerItemPacket.transViewCode;
-        if (currentTransViewCode == TransViewCode.TV_WINDOW) {
+        if (currentTransViewCode == TransViewCode.WEB_VIEW) {
 
 			menuUIInfo.IsButtonTapEnabled = false;
 			SoundManager.Instance.PlaySe("se00", false, 1f);
@@ -382,11 +382,11 @@ namespace Gallerex.MonsterDash.Menu.Common
 			webViewUIManager.UIRootPanel = menuUIManager.MenuUIRootPanel;
 			webViewUIManager.Initialize(reserveUrl, reserveTitle, null);
 			webViewUIManager.Show(0, 0, 610, 800, WebViewUIManager.WEBVIEW_MODE.WINDOW);
-        } else if (currentTransViewCode == TransViewCode.TV_OUTSIDE) {
+        } else if (currentTransViewCode == TransViewCode.WEB_SITE) {
             string reserveUrl = currentBannerItemPacket.transViewUrl;
             Application.OpenURL(reserveUrl);
             //アウトサイド表示後お知らせ画面に戻るので、ボタンの有効無効切り替えは行わない
-        } else if (currentTransViewCode != TransViewCode.TV_UNDEFINED) {
+        } else if (currentTransViewCode != TransViewCode.INVALID) {
 
 			menuUIInfo.IsButtonTapEnabled = false;
 			SoundManager.Instance.PlaySe("se00", false, 1f);
@@ -721,7 +721,7 @@ namespace Gallerex.MonsterDash.Menu.Common
     public void SetNextSceneNameByTransViewCode(MissionMasterPacket mission=null, BannerItemPacket banner=null) {
         nextSceneName = new NextSceneName();
 
-        TransViewCode transViewCode = TransViewCode.TV_UNDEFINED;
+        TransViewCode transViewCode = TransViewCode.INVALID;
         int transViewStageId = -1;
         if (mission != null) {
             transViewCode = mission.transViewCode;
@@ -744,22 +744,22 @@ namespace Gallerex.MonsterDash.Menu.Common
         }
            
         switch (transViewCode) {
-            case TransViewCode.TV_PARTY_EVENT_STAGE:
+            case TransViewCode.RACE_PARTY_MATCH_TOP:
                 menuInfo.RaceMode = MenuUIInfo.RACE_MODE.PARTY_PLAY;
                 menuInfo.RaceKind = MenuUIInfo.RACE_KIND.EVENT_RACE;
                 break;
-            case TransViewCode.TV_VS_EVENT_STAGE:
+            case TransViewCode.RACE_FRIEND_MATCH_TOP:
                 menuInfo.RaceMode = MenuUIInfo.RACE_MODE.FRIEND_MULTI_PLAY;
                 menuInfo.RaceKind = MenuUIInfo.RACE_KIND.EVENT_RACE;
                 break;
-            case TransViewCode.TV_MESSAGE:
+            case TransViewCode.GACHA:
                 if (mission != null) {
                     menuInfo.ChallengeMission = mission;
                 } else {
                     menuInfo.SelectedBannerItem = banner;
                 }
                 break;
-            case TransViewCode.TV_RACE:
+            case TransViewCode.RACE_STAGE:
                 SetNextSceneForRaceStage(transViewStageId);
                 if (mission != null) {
                     menuInfo.ChallengeMission = mission;
@@ -775,7 +775,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 		List<PlayerMonsterPacket> playerMonsterPacketList = po.PlayerMonsterList;
 		int monsterCount = 0;
 		foreach (PlayerMonsterPacket playerMonsterPacket in playerMonsterPacketList) {
-			if (playerMonsterPacket.monsterStatusCode == MonsterStatusCode.BOX) {
+			if (playerMonsterPacket.monsterStatusCode == MonsterStatusCode.SET) {
 				monsterCount += 1;
 			}
 		}
@@ -803,17 +803,17 @@ namespace Gallerex.MonsterDash.Menu.Common
 		if (stageDataContainer.StagePacketDictionary.ContainsKey(stageId)) {
 			StagePacket sp = stageDataContainer.StagePacketDictionary[stageId];
 			switch (sp.playTypeCode) {
-			case PlayTypeCode.SOLO_PLAY:
+			case PlayTypeCode.SINGLE:
 				raceMode = MenuUIInfo.RACE_MODE.SOLO_PLAY;
 				break;
-			case PlayTypeCode.MULTI_PLAY:
+			case PlayTypeCode.MULTI:
 				if (sp.isFriend) {
 					raceMode = MenuUIInfo.RACE_MODE.FRIEND_MULTI_PLAY;
 				} else {
 					raceMode = MenuUIInfo.RACE_MODE.GLOBAL_MULTI_PLAY;
 				}
 				break;
-			case PlayTypeCode.PARTY_PLAY:
+			case PlayTypeCode.PARTY:
 				raceMode = MenuUIInfo.RACE_MODE.PARTY_PLAY;
 				break;
 			default:

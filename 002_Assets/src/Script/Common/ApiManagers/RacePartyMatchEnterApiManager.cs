@@ -85,7 +85,7 @@ namespace Gallerex.MonsterDash.Common
 			int matchRaceSeriesId = -1;
 			string matchPartyMatchCode = null;
 
-			if (partyMatchOpenTypeCode == PartyMatchOpenTypeCode.QUICK) {
+			if (partyMatchOpenTypeCode == PartyMatchOpenTypeCode.ANYBODY) {
 				matchRaceSeriesId = raceSeriesId;	
 			} else {
 				matchPartyMatchCode = partyMatchCode;

@@ -112,11 +112,11 @@ namespace Gallerex.MonsterDash.Common.Monster {
 			int result = 0;
 			AttributeTypeCode code0 = packet0.attributeTypeCode;
 			AttributeTypeCode code1 = packet1.attributeTypeCode;
-			if (code0 == AttributeTypeCode.NONE && code1 == AttributeTypeCode.NONE) {
+			if (code0 == AttributeTypeCode.INVALID && code1 == AttributeTypeCode.INVALID) {
 				return 0;
-			} else if (code0 == AttributeTypeCode.NONE) {
+			} else if (code0 == AttributeTypeCode.INVALID) {
 				return 1;
-			} else if (code1 == AttributeTypeCode.NONE) {
+			} else if (code1 == AttributeTypeCode.INVALID) {
 				return -1;
 			}
 			
@@ -262,11 +262,11 @@ namespace Gallerex.MonsterDash.Common.Monster {
 		private static int compareMonsterRarity(MonsterMasterPacket packet0, MonsterMasterPacket packet1, bool desc) {
 			RareCode code0 = packet0.rareCode;
 			RareCode code1 = packet1.rareCode;
-			if (code0 == RareCode.NONE && code1 == RareCode.NONE) {
+			if (code0 == RareCode.INVALID && code1 == RareCode.INVALID) {
 				return 0; //どちらもレアリティが未設定
-			} else if (code0 == RareCode.NONE) {
+			} else if (code0 == RareCode.INVALID) {
 				return 1; //先頭のレアリティが未設定
-			} else if (code1 == RareCode.NONE) {
+			} else if (code1 == RareCode.INVALID) {
 				return -1; //先頭のレアリティが未設定
 			}
 			
@@ -318,8 +318,8 @@ namespace Gallerex.MonsterDash.Common.Monster {
 			if (playerBeasiaryDic != null && playerBeasiaryDic.ContainsKey(packet.monsterId)) {
 				PlayerBeastiaryPacket beasiary = playerBeasiaryDic[packet.monsterId];
 				switch (beasiary.monsterBeastiaryStatusCode) {
-				case MonsterBeastiaryStatusCode.DISCOVERED:
-				case MonsterBeastiaryStatusCode.REGISTERED:
+				case MonsterBeastiaryStatusCode.EXTRA_MEMBER:
+				case MonsterBeastiaryStatusCode.APPEAR:
 					result = packet.speedEachLevelList[0];
 					break;
 				default:
@@ -365,8 +365,8 @@ namespace Gallerex.MonsterDash.Common.Monster {
 			if (playerBeasiaryDic != null && playerBeasiaryDic.ContainsKey(packet.monsterId)) {
 				PlayerBeastiaryPacket beasiary = playerBeasiaryDic[packet.monsterId];
 				switch (beasiary.monsterBeastiaryStatusCode) {
-				case MonsterBeastiaryStatusCode.DISCOVERED:
-				case MonsterBeastiaryStatusCode.REGISTERED:
+				case MonsterBeastiaryStatusCode.EXTRA_MEMBER:
+				case MonsterBeastiaryStatusCode.APPEAR:
 					result = packet.staminaEachLevelList[0];
 					break;
 				default:

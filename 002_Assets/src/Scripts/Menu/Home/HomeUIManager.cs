@@ -241,7 +241,7 @@ namespace Gallerex.MonsterDash.Menu.Home
             }
 
             if (menuUIInfo.BeforeScene == SceneNameDefine.SCENE.LOGIN_BONUS &&
-                menuStatusCode == MenuStatusCode.SUCCESS)
+                menuStatusCode == MenuStatusCode.ENABLE)
             {
                 isShowNoticeWebView = true;
             }
@@ -673,7 +673,7 @@ namespace Gallerex.MonsterDash.Menu.Home
 	        if (menuPacketDictionary.ContainsKey(ButtonNameDefine.BUTTON.MONSTER_TEAM_EDIT))
 	        {
 	            MenuPacket menuPacket = menuPacketDictionary[ButtonNameDefine.BUTTON.MONSTER_TEAM_EDIT];
-	            if (menuPacket.menuStatusCode != MenuStatusCode.SUCCESS)
+	            if (menuPacket.menuStatusCode != MenuStatusCode.ENABLE)
 	            {
 	                return;
 	            }
@@ -713,7 +713,7 @@ namespace Gallerex.MonsterDash.Menu.Home
 
             switch (code)
             {
-                case TransViewCode.WEBVIEW:
+                case TransViewCode.WEB_VIEW:
                     Singleton<SoundManager>.Instance.PlaySe("se00", false, 1f);
 
                     menuUIInfo.IsButtonTapEnabled = false;
@@ -887,7 +887,7 @@ namespace Gallerex.MonsterDash.Menu.Home
             else
             {
                 //メイン属性
-                SetMainAttribute(AttributeTypeCode.UNKNOWN);
+                SetMainAttribute(AttributeTypeCode.INVALID);
 
                 // モンスター名
                 monsterNameLabel.text = string.Empty;
@@ -1055,7 +1055,7 @@ namespace Gallerex.MonsterDash.Menu.Home
                 {
                     unreadMailNum++;
 
-                    if (mailPacket.mailAttachmentStatusCode == MailPresentCode.PRESENT_EXIST)
+                    if (mailPacket.mailAttachmentStatusCode == MailPresentCode.ATTACHED)
                     {
                         isNotice = true;
                     }
@@ -1106,7 +1106,7 @@ namespace Gallerex.MonsterDash.Menu.Home
 
             // 受取可能な状態のミッションがあるか
             IEnumerable<PlayerMissionPacket> availableMissionList = MissionTopUIManager.GetAvailableMissionList();
-            isNotice = (availableMissionList.Any(a => { return a.missionStatusCode == MissionStatusCode.RECEIVED; }));
+            isNotice = (availableMissionList.Any(a => { return a.missionStatusCode == MissionStatusCode.CLEAR; }));
 
             // 未読のミッションがあるか
             unavailableMissionNum = availableMissionList.Count(a => { return !readMissionList.Contains(a.missionId); });
@@ -1186,7 +1186,7 @@ namespace Gallerex.MonsterDash.Menu.Home
             if (menuDictionary.ContainsKey(ButtonNameDefine.BUTTON.HOME_BANNER))
             {
                 var menuPacket = menuDictionary[ButtonNameDefine.BUTTON.HOME_BANNER];
-                if (menuPacket.menuStatusCode != MenuStatusCode.SUCCESS)
+                if (menuPacket.menuStatusCode != MenuStatusCode.ENABLE)
                 {
                     homeBannerPagedView.gameObject.SetActive(false);
                     return;

@@ -105,7 +105,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
                     }
                     bool flag = false;
                     bool flag2 = false;
-                    if (monsterMasterPacket2.monsterCategoryCode == MonsterCategoryCode.COMMON)
+                    if (monsterMasterPacket2.monsterCategoryCode == MonsterCategoryCode.PARAM_POWER_UP)
                     {
                         flag = true;
                     }

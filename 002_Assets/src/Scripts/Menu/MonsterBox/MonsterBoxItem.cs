@@ -256,8 +256,8 @@ namespace Gallerex.MonsterDash.Menu.Monster
         {
             if (monsterBoxStatus == MenuConstants.MONSTER_BOX_STATUS.BEASTIARY) {
                 if (playerBeastiaryPacket == null ||
-                    (playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.MISSION_COMPLETE
-                    && playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.HAVE)) {
+                    (playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.APPEAR
+                    && playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.EXTRA_MEMBER)) {
                     return;
                 }
             }
@@ -281,8 +281,8 @@ namespace Gallerex.MonsterDash.Menu.Monster
         {
             if (monsterBoxStatus == MenuConstants.MONSTER_BOX_STATUS.BEASTIARY) {
                 if (playerBeastiaryPacket == null ||
-                    (playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.MISSION_COMPLETE
-                    && playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.HAVE)) {
+                    (playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.APPEAR
+                    && playerBeastiaryPacket.monsterBeastiaryStatusCode != MonsterBeastiaryStatusCode.EXTRA_MEMBER)) {
                     return;
                 }
             }
@@ -456,11 +456,11 @@ namespace Gallerex.MonsterDash.Menu.Monster
             } else {
                 if (playerBeastiaryPacket != null) {
                     switch(playerBeastiaryPacket.monsterBeastiaryStatusCode) {
-                    case MonsterBeastiaryStatusCode.MISSION_COMPLETE:
+                    case MonsterBeastiaryStatusCode.APPEAR:
                         closeObj.SetActive(false);
                         monsterIcon.SetColor(Color.white);
                         break;
-                    case MonsterBeastiaryStatusCode.HAVE:
+                    case MonsterBeastiaryStatusCode.EXTRA_MEMBER:
                         closeObj.SetActive(false);
                             monsterIcon.SetColor(MenuConstants.BEASTIARY_MONSTER_ICON_EXTRA_MEMBER_COLOR);
                         break;

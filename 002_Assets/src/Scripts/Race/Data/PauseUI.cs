@@ -136,7 +136,7 @@ namespace Gallerex.MonsterDash.Race
 			this.tweener.PlayForward();
 			this.commonDialogUIManager.NotifyObj = this.gameObject;
 			switch (this.raceManager.PlayType) {
-				case PlayTypeCode.NORMAL:
+				case PlayTypeCode.SINGLE:
 				this.raceManager.Paused = true;
 				this.mode = Mode.Single;
 				this.InitShow(ShowType.Single);

@@ -57,7 +57,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 			
 			
 			int attributeIndex = 0;
-			for(AttributeTypeCode attributeTypeCode=AttributeTypeCode.START;attributeTypeCode <= AttributeTypeCode.DRAGON; attributeTypeCode++)
+			for(AttributeTypeCode attributeTypeCode=AttributeTypeCode.FIRE;attributeTypeCode <= AttributeTypeCode.DARK; attributeTypeCode++)
 			{
 				AttributeMatchCode matchCode = evolutionMonster.attributeMatchCodeMap[attributeTypeCode];
 				evolutionMonsterAttributeMatchValueList[attributeIndex].text = string.Format("{0}", (int)matchCode + 1);

@@ -43,6 +43,9 @@ namespace Gallerex.MonsterDash.Codes {
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, "top speed runner"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, "top stamina runner"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.ALL_RUNNER, 			new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ALL_RUNNER, "all runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, "bottom runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, "lowest speed runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, "lowest stamina runner"));
 
 			return dictionary;
 		}
@@ -62,6 +65,9 @@ namespace Gallerex.MonsterDash.Codes {
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, "スピード最大(自分以外で現在スピードが最大)"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, "スタミナ最大(自分以外で現在スタミナが最大)"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.ALL_RUNNER, 			new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ALL_RUNNER, "全員(自分も含む走行中モンスター全員)"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, "最下位(自分以外の走行中モンスターの最下位)"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, "スピード最小(自分以外で現在スピードが最小)"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, "スタミナ最小(自分以外で現在スタミナが最小)"));
 
 			return dictionary;
 		}
@@ -81,6 +87,9 @@ namespace Gallerex.MonsterDash.Codes {
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_SPEED_RUNNER, "top speed runner"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.TOP_STAMINA_RUNNER, "top stamina runner"));
 			dictionary.Add(CheckPointItemBombEffectTargetCode.ALL_RUNNER, 			new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ALL_RUNNER, "all runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM, "bottom runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED, "lowest speed runner"));
+			dictionary.Add(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, 	new DocCode<CheckPointItemBombEffectTargetCode>(CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA, "lowest stamina runner"));
 
 			return dictionary;
 		}

@@ -40,5 +40,9 @@ namespace Gallerex.MonsterDash.Codes
         /// 闇
         /// </summary>        
         DARK = 6,
+        /// <summary>
+        /// ライバル
+        /// </summary>
+        RIVAL = 7,
    }
 }

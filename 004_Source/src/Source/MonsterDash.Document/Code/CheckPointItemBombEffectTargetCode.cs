@@ -43,5 +43,17 @@ namespace Gallerex.MonsterDash.Codes
         /// 全員
         /// </summary>
         ALL_RUNNER = 7,
+        /// <summary>
+        /// 最下位
+        /// </summary>
+        ITEM_OF_BOMB_TO_BOTTOM = 8,
+        /// <summary>
+        /// 最下位(スピード)
+        /// </summary>
+        ITEM_OF_BOMB_TO_LOWEST_SPEED = 9,
+        /// <summary>
+        /// 最下位(スタミナ)
+        /// </summary>
+        ITEM_OF_BOMB_TO_LOWEST_STAMINA = 10,
     }
 }

@@ -20,5 +20,9 @@ namespace Gallerex.MonsterDash.Codes
         /// 拒否
         /// </summary>
         DENY = 1,
+        /// <summary>
+        /// キャンセル
+        /// </summary>
+        CANCEL = 2,
      }
 }

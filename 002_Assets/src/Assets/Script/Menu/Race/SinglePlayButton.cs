@@ -34,7 +34,7 @@ public class SinglePlayButton : MonoBehaviour {
         if (menuDic.ContainsKey(ButtonNameDefine.BUTTON.RACE_SINGLE_PLAY)) {
             MenuPacket menuPacket = menuDic[ ButtonNameDefine.BUTTON.RACE_SINGLE_PLAY ];
             menuStatus = menuPacket.menuStatusCode;
-            if (menuStatus == MenuStatusCode.RELEASE) {
+            if (menuStatus == MenuStatusCode.ENABLE) {
                 isEnabled = true;
             }
         }

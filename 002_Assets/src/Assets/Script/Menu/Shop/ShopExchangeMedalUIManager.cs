@@ -254,7 +254,7 @@ namespace Gallerex.MonsterDash.Menu.Shop {
 			PlayerInfoResultPacket playerInfoResultPacket = this.playerInfoApiManager.GetResult();
 			this.SetDataFromPlayerInfoResultPacket(playerInfoResultPacket, PLAYER_MONSTER_UPDATE_MODE.NORMAL);
 
-			if (MedalShopItemTypeCode.CRYSTAL == this.medalShopItemPacket.medalShopItemTypeCode) {		// クリスタル交換の場合
+			if (MedalShopItemTypeCode.EXTRA_MEMBER_EXTENSION == this.medalShopItemPacket.medalShopItemTypeCode) {		// クリスタル交換の場合
 				this.SetUIManagerFsmEvent("DO_NEXT");
 			} else {																	// 他アイテム交換の場合
 				this.SetMainRootFsmString("NextSceneName", "ShopExchangeMedal");

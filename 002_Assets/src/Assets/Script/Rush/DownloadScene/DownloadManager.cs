@@ -141,7 +141,7 @@ public class DownloadManager : MonoBehaviour {
 		ApiClientConfig.LanguageCode = Gallerex.Sdk.Codes.LanguageCode.JA;
 		ApiClientConfig.server = "https://api.prod.game-server.example/monster-dash/";
 		ApiClientConfig.appId = 19;
-		ApiClientConfig.PlatformCode = Gallerex.Sdk.Codes.PlatformCode.GP;
+		ApiClientConfig.PlatformCode = Gallerex.Sdk.Codes.PlatformCode.ANDROID;
 	}
 
 	void Start() {

@@ -61,7 +61,7 @@ namespace Gallerex.MonsterDash.Menu.Common
         /// </summary>
         public static int GetPartyCapacity(PartyTypeCode partyTypeCode)
         {
-            if (partyTypeCode == PartyTypeCode.Coop)
+            if (partyTypeCode == PartyTypeCode.CPU_1_VS_PLAYER_3)
             {
                 return PARTYPLAY_PLAYER3_NUM;
             }

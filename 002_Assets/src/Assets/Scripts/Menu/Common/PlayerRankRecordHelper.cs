@@ -23,10 +23,10 @@ namespace Gallerex.MonsterDash.Menu.Common
         /// </summary>
         public static readonly Dictionary<Gallerex.MonsterDash.Codes.PlayerRankCode, string> RANK_RECORD_ICON_MAP = new Dictionary<Gallerex.MonsterDash.Codes.PlayerRankCode, string>()
         {
-            {Gallerex.MonsterDash.Codes.PlayerRankCode.Gold, "rank_badge_mini_gold"},
-            {Gallerex.MonsterDash.Codes.PlayerRankCode.Platinum, "rank_badge_mini_platinum"},
-            {Gallerex.MonsterDash.Codes.PlayerRankCode.Legend, "rank_badge_mini_legend"},
-            {Gallerex.MonsterDash.Codes.PlayerRankCode.Dash, "rank_badge_mini_dash"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.GOLD, "rank_badge_mini_gold"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.PLATINUM, "rank_badge_mini_platinum"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.LEGEND, "rank_badge_mini_legend"},
+            {Gallerex.MonsterDash.Codes.PlayerRankCode.DASH, "rank_badge_mini_dash"},
         };
     }
 }

@@ -314,7 +314,7 @@ namespace Gallerex.MonsterDash.Menu.Friend
                 }
 
                 // 表示可能な曜日ではない場合はスルー
-                if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.WEEK && DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) != schedulePacket.dayOfWeekCode)
+                if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.WEEKLY && DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) != schedulePacket.dayOfWeekCode)
                 {
                     continue;
                 }
@@ -322,7 +322,7 @@ namespace Gallerex.MonsterDash.Menu.Friend
                 var bannerPacket = bannerSchedulePacket.bannerPacket;
 
                 // メニュー画面フレンド以外はスルー
-                if (bannerPacket.displayLocationCode != DisplayLocationCode.MENU_FRIEND)
+                if (bannerPacket.displayLocationCode != DisplayLocationCode.FRIEND)
                 {
                     continue;
                 }

@@ -82,9 +82,9 @@ namespace Gallerex.MonsterDash.Race {
 		private RewardResult		rewardResult			= null;			//報酬時
 
 		[SerializeField]
-		private RaceSeriesTrophyCode	raceSeriesTrophyCode	= RaceSeriesTrophyCode.gold;
+		private RaceSeriesTrophyCode	raceSeriesTrophyCode	= RaceSeriesTrophyCode.GOLD;
 		[SerializeField]
-		private RaceResultCode			raceResultCode			= RaceResultCode.first;
+		private RaceResultCode			raceResultCode			= RaceResultCode.RANK_1;
 		[SerializeField]
 		private int						raceWinningStreak		= 5;	//連勝数
 		[SerializeField]
@@ -206,8 +206,8 @@ namespace Gallerex.MonsterDash.Race {
 			this.playType = raceMgr.PlayType;
 			switch ( playType )
 			{
-				case PlayTypeCode.single:		//1P（バトル報酬）
-				case PlayTypeCode.practice:		//THE1P
+				case PlayTypeCode.SINGLE:		//1P（バトル報酬）
+				case PlayTypeCode.PARTY:		//THE1P
 				{
 					float exp  = raceRewardEffectEntity == null ? 1.0f : raceRewardEffectEntity.exp;
 					float gold = raceRewardEffectEntity == null ? 1.0f : raceRewardEffectEntity.gold;
@@ -250,7 +250,7 @@ namespace Gallerex.MonsterDash.Race {
 							timeBonus.gameObject.SetActive(false);
 						}
 					}
-					if ( raceSeriesTrophyCode > RaceSeriesTrophyCode.none )
+					if ( raceSeriesTrophyCode > RaceSeriesTrophyCode.NONE )
 					{
 						singleTimeClearBonusList[(int)raceSeriesTrophyCode].Initialize(resultPlayerDetailPacket.tropyRaceSeriesRewardBoxPacket, false);
 						singleTimeClearBonusList[(int)raceSeriesTrophyCode].gameObject.SetActive(true);
@@ -260,7 +260,7 @@ namespace Gallerex.MonsterDash.Race {
 					this.MultiObject.SetActive(false);
 					break;
 				}
-				case PlayTypeCode.multi:		//2P/3P（バトル報酬）
+				case PlayTypeCode.MULTI:		//2P/3P（バトル報酬）
 				{
 					//倍率の取得
 					float medal      = raceRewardEffectEntity == null ? 1.0f : raceRewardEffectEntity.medal;
@@ -304,7 +304,7 @@ namespace Gallerex.MonsterDash.Race {
 					this.raceWinningStreak = resultPlayerDetailPacket.multiWinCount;
 					
 					//順位が圏外の場合は表示しない
-					if ( raceResultCode == RaceResultCode.na )
+					if ( raceResultCode == RaceResultCode.RETIRE )
 					{
 						this.multiClearRankParam.text = string.Empty;
 					}
@@ -333,14 +333,14 @@ namespace Gallerex.MonsterDash.Race {
 			switch ( playType )
 			{
 				//1P(バトル報酬演出)
-				case PlayTypeCode.single:
-				case PlayTypeCode.practice:
+				case PlayTypeCode.SINGLE:
+				case PlayTypeCode.PARTY:
 				{
 					this.startAnimator.Play("bonusResultSingleStart");
 					break;
 				}
 				//2P/3P（バトル報酬演出）
-				case PlayTypeCode.multi:
+				case PlayTypeCode.MULTI:
 				{
 					this.startAnimator.Play("bonusResultMultiStart");
 					if ( this.isFriend == true )
@@ -351,7 +351,7 @@ namespace Gallerex.MonsterDash.Race {
 					else
 					{
 						//1位
-						if ( raceResultCode == RaceResultCode.first )
+						if ( raceResultCode == RaceResultCode.RANK_1 )
 						{
 							if ( resultPlayerDetailPacket.multiWinRaceSeriesRewardBoxPacket != null )
 							{
@@ -447,7 +447,7 @@ namespace Gallerex.MonsterDash.Race {
 				case Mode.OpenSingleClear:
 					{
 						//トロフィー報酬があれば
-						if ( raceSeriesTrophyCode > RaceSeriesTrophyCode.none )
+						if ( raceSeriesTrophyCode > RaceSeriesTrophyCode.NONE )
 						{
 							mode = Mode.OpenSingleTime;
 							singleTimeClearBonusList[(int)raceSeriesTrophyCode].PlayOpen();
@@ -552,18 +552,18 @@ namespace Gallerex.MonsterDash.Race {
 			switch ( playType )
 			{
 				//１Pはトロフィー報酬表示
-				case PlayTypeCode.single:
-				case PlayTypeCode.practice:
+				case PlayTypeCode.SINGLE:
+				case PlayTypeCode.PARTY:
 				{
 					mode = Mode.OpenSingleClear;
 					singleClearBonus.PlayOpen();
 					break;
 				}
 				//マルチバトル演出
-				case PlayTypeCode.multi:
+				case PlayTypeCode.MULTI:
 				{
 					//圏外なら
-					if ( raceResultCode == RaceResultCode.na )
+					if ( raceResultCode == RaceResultCode.RETIRE )
 					{
 						//連勝が負けか引き分け以外でかつ上限以下かつフレンドでなければ連勝演出
 						if ( isWinEffect == true && this.isFriend == false )

@@ -35,7 +35,7 @@ namespace Gallerex.MonsterDash.Race {
 		private GameObject				tapNextObject		= null;					//タップ促
 		
 		[SerializeField]
-		private RaceResultCode			raceResultCode		= RaceResultCode.first;	//自身の順位
+		private RaceResultCode			raceResultCode		= RaceResultCode.RANK_1;	//自身の順位
 
 		private Mode					mode				= Mode.Invalid;			//現モード
 
@@ -104,7 +104,7 @@ namespace Gallerex.MonsterDash.Race {
 				}
 				
 				//プレイヤー情報の初期化
-				playerRankList[i].Initialize(PlayTypeCode.multi, racePacketSet, bResultPacket, raceAfterResultList[i], raceTeam, true);
+				playerRankList[i].Initialize(PlayTypeCode.MULTI, racePacketSet, bResultPacket, raceAfterResultList[i], raceTeam, true);
 				
 				//自身の順位を保持
 				if ( raceAfterResultList[i].playerId == raceMgr.GetUserPlayer().PlayerId )

@@ -34,7 +34,7 @@ namespace Gallerex.MonsterDash.Race
         #endregion
         #region Member
         private ResourceManager resMng; // Resourceマネージャー.
-        private RewardTypeCode rewardTypeCode = RewardTypeCode.Non; // 報酬タイプコード.
+        private RewardTypeCode rewardTypeCode = RewardTypeCode.INVALID; // 報酬タイプコード.
         private int monsterId; // モンスターID.
         private bool isNew; // 初取得.
         private string itemTextureName = string.Empty; // アイテムテクスチャ用AB&ファイル名.
@@ -89,7 +89,7 @@ namespace Gallerex.MonsterDash.Race
 
             switch (rewardTypeCode)
             {
-                case RewardTypeCode.EvolutionGoods:
+                case RewardTypeCode.EVOLUTION_GOODS:
                     Debug.Log("rewardBox:eg " + rewardBoxPacket.evolutionGoodsId);
                     itemTextureName = "eg" + rewardBoxPacket.evolutionGoodsId.ToString("00000");
 
@@ -121,15 +121,15 @@ namespace Gallerex.MonsterDash.Race
 
                     break;
 
-                case RewardTypeCode.Gold:
+                case RewardTypeCode.GOLD:
                     bonusParam.text = rewardBoxPacket.amount.ToString();
                     break;
 
-                case RewardTypeCode.GachaCoin:
+                case RewardTypeCode.GACHA_POINT:
                     bonusParam.text = rewardBoxPacket.amount.ToString();
                     break;
 
-                case RewardTypeCode.Monster:
+                case RewardTypeCode.MONSTER:
                     Debug.Log("rewardBox:mons " + rewardBoxPacket.monsterId);
                     Debug.Log("rewardBox:amount : " + rewardBoxPacket.amount);
                     MasterDataContainer masterContainer = MasterDataContainer.GetInstance();
@@ -187,19 +187,19 @@ namespace Gallerex.MonsterDash.Race
             switch (rewardTypeCode)
             {
                 // Item.
-                case RewardTypeCode.EvolutionGoods:
+                case RewardTypeCode.EVOLUTION_GOODS:
                     this.itemTexture.enabled = true;
                     this.bonusParam.enabled = true;
                     break;
 
                 // Gold.
-                case RewardTypeCode.Gold:
+                case RewardTypeCode.GOLD:
                     this.goldSprite.enabled = true;
                     this.bonusParam.enabled = true;
                     break;
 
                 // Monster.
-                case RewardTypeCode.Monster:
+                case RewardTypeCode.MONSTER:
 
                     this.monsterIcon.gameObject.SetActive(true);
 
@@ -213,7 +213,7 @@ namespace Gallerex.MonsterDash.Race
                     break;
 
                 // GachaCoin.
-                case RewardTypeCode.GachaCoin:
+                case RewardTypeCode.GACHA_POINT:
                     this.gachaPointSprite.enabled = true;
                     this.bonusParam.enabled = true;
                     break;

@@ -23,7 +23,7 @@ namespace Gallerex.MonsterDash.Race
         private UILabel nameParam; // 名前ラベル.
         #endregion
         #region Member
-        private PlayTypeCode playType = PlayTypeCode.Non; // プレイモード.
+        private PlayTypeCode playType = PlayTypeCode.INVALID; // プレイモード.
         #endregion
         #region MonoBehaviour Functions
         /// <summary>
@@ -57,11 +57,11 @@ namespace Gallerex.MonsterDash.Race
             switch (playType)
             {
                 // SinglePlay.
-                case PlayTypeCode.Single:
+                case PlayTypeCode.SINGLE:
                     break;
 
                 // TeamPlay.
-                case PlayTypeCode.Team:
+                case PlayTypeCode.PARTY:
                     if (nameParam != null)
                     {
                         nameParam.text = raceManager.Players.Find(val => val.PlayerId == raceResult.playerId).RaceTeamPacket.playerName;

@@ -189,7 +189,7 @@ namespace Gallerex.MonsterDash.Race
 
             switch (rewardBoxPacket.rewardTypeCode)
             {
-                case RewardTypeCode.EvolutionGoods:
+                case RewardTypeCode.EVOLUTION_GOODS:
                     Debug.Log("rewardBox:eg " + rewardBoxPacket.evolutionGoodsId);
                     itemTextureName = "eg" + rewardBoxPacket.evolutionGoodsId.ToString("00000");
 
@@ -214,7 +214,7 @@ namespace Gallerex.MonsterDash.Race
                     rewardLabel.text = MasterDataContainer.GetInstance().EvolutionGoodsDictionary[rewardBoxPacket.evolutionGoodsId].evolutionGoodsName;
                     break;
 
-                case RewardTypeCode.Monster:
+                case RewardTypeCode.MONSTER:
                     Debug.Log("rewardBox:mons " + rewardBoxPacket.monsterId);
                     // モンスター表示.
                     MasterDataContainer masterContainer = MasterDataContainer.GetInstance();
@@ -243,7 +243,7 @@ namespace Gallerex.MonsterDash.Race
                     rewardLabel.text = monsterMasterDictionary[rewardBoxPacket.monsterId].monsterName;
                     break;
 
-                case RewardTypeCode.Monpoint:
+                case RewardTypeCode.CRYSTAL:
                     crystalObject.gameObject.SetActive(true);
                     rewardLabel.text = ExLocalization.Get("Race_Result_Up_Crystal");
                     break;

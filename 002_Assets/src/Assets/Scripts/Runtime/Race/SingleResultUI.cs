@@ -28,7 +28,7 @@ namespace Gallerex.MonsterDash.Race
         private RaceUI raceUI;
 
         [SerializeField]
-        private RaceSeriesTrophyCode raceSeriesTrophyCode = RaceSeriesTrophyCode.Non;
+        private RaceSeriesTrophyCode raceSeriesTrophyCode = RaceSeriesTrophyCode.NONE;
 
         [SerializeField]
         private UILabel tournamentTitleParam; // トーナメント名ラベル.
@@ -157,7 +157,7 @@ namespace Gallerex.MonsterDash.Race
 
                 // データセット.
                 string roundName = ExLocalization.Get("Race_Result_Round") + (i + 1);
-                resultRaceTime.Initialize(PlayTypeCode.Single, roundName, entity.raceResultPacketList[i]);
+                resultRaceTime.Initialize(PlayTypeCode.SINGLE, roundName, entity.raceResultPacketList[i]);
             }
             
             // 称号.

@@ -242,7 +242,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 
 			switch (selectedGachaInfo.GachaType)
 			{
-			case GachaTypeCode.NORMAL_FREE:
+			case GachaTypeCode.NORMAL:
 				// 無料ガチャ
 				if (menuUIInfo.GachaKind == MenuUIInfo.GACHA_KIND.NORMAL_FREE)
 				{
@@ -268,7 +268,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 				}
 				break;
 
-			case GachaTypeCode.PREMIUM:
+			case GachaTypeCode.PREMIER:
 				// 通常ガチャ(クリスタル)
 				if (haveCrystal < selectedGachaInfo.Crystal * gachaCount)
 				{
@@ -283,9 +283,9 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 				strDetail = ReplaceTagText.ReplaceText(strDetail, "[GachaCount]", string.Format("{0}", gachaCount));
 				break;
 
-			case GachaTypeCode.PICK_UP:
+			case GachaTypeCode.EVENT:
 				// イベントガチャ
-				if (selectedGachaInfo.PaymentType == PaymentTypeCode.CRYSTAL_ONE)
+				if (selectedGachaInfo.PaymentType == PaymentTypeCode.CRYSTAL)
 				{
 					// クリスタルで購入
 					if (haveCrystal < selectedGachaInfo.Crystal * gachaCount)
@@ -307,7 +307,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 				}
 
 				strTitle = ExLocalization.Get("Menu_Gacha_TitleEvent");
-				if (selectedGachaInfo.PaymentType == PaymentTypeCode.CRYSTAL_ONE)
+				if (selectedGachaInfo.PaymentType == PaymentTypeCode.CRYSTAL)
 				{
 					strDetail = ExLocalization.Get("Menu_Gacha_DetailCrystal");
 					strDetail = ReplaceTagText.ReplaceText(strDetail, "[CrystalNum]", string.Format("{0}", gachaCount * selectedGachaInfo.Crystal));
@@ -422,7 +422,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 			foreach (PlayerMonsterPacket monPacket in playerObj.PlayerMonsterList)
 			{
 				if (monPacket.monsterId == -1) {//モンスター削除ポインター
-					monPacket.attributeTypeCode = AttributeTypeCode.NONE;
+					monPacket.attributeTypeCode = AttributeTypeCode.INVALID;
 					continue;
 				}
 

@@ -110,8 +110,8 @@ namespace Gallerex.MonsterDash.Race
 
                 switch (RaceManager.Instance.PlayType)
                 {
-                    case PlayTypeCode.MULTI_ASYNC:
-                    case PlayTypeCode.MULTI_SYNC:
+                    case PlayTypeCode.MULTI:
+                    case PlayTypeCode.PARTY:
                         for (int i = 0; i < raceManager.Players.Count; i++)
                         {
                             if (raceManager.Players[i].isPickedFirstRunner)

@@ -630,7 +630,7 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 					//それぞれモンスターの情報を当てはめておく
 					foreach (PlayerMonsterPacket playerMonster in playerMonsterList) {
 						if (playerMonster.monsterId == -1) {
-							playerMonster.attributeTypeCode = AttributeTypeCode.None;
+							playerMonster.attributeTypeCode = AttributeTypeCode.INVALID;
 						} else {
 							//ロック情報が最新になるように更新
 							if (playerMonster.block && !lockMonsterMuIdList.Contains (playerMonster.muid)) {
@@ -726,11 +726,11 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 					// レースのステータスチェック
 					raceReturnStatusPacket = login.raceReturnStatusPacket;
 
-					if (raceReturnStatusPacket.raceReturnStatusCode == RaceReturnStatusCode.RACE_PLAY
+					if (raceReturnStatusPacket.raceReturnStatusCode == RaceReturnStatusCode.EXIST
 						&& !playerPrefsUtil.IsRaceRetire) {
 						isRaceResume = true;
 						isRaceDisconnect = false;
-					} else if (raceReturnStatusPacket.raceReturnStatusCode == RaceReturnStatusCode.RACE_DISCONNECT
+					} else if (raceReturnStatusPacket.raceReturnStatusCode == RaceReturnStatusCode.DISCONNECT
 							   && !playerPrefsUtil.IsRaceRetire) {
 						isRaceResume = false;
 						isRaceDisconnect = true;
@@ -861,9 +861,9 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 
 			RaceReturnPacket raceReturnPacket = new RaceReturnPacket ();
 			if (globalParam.isRaceSuspend) {
-				raceReturnPacket.raceReturnCode = RaceReturnCode.CONTINUE;
+				raceReturnPacket.raceReturnCode = RaceReturnCode.RETURN_RACE;
 			} else {
-				raceReturnPacket.raceReturnCode = RaceReturnCode.END;
+				raceReturnPacket.raceReturnCode = RaceReturnCode.RETIRE;
 			}
 			raceReturnPacket.rsuid = login.raceReturnStatusPacket.rsuid;
 			raceReturnApiClient.Request (raceReturnPacket);

@@ -390,7 +390,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                     // キャンペーンオブジェクト
                     switch(campaignPacket.campaignTypeCode)
                     {
-                        case CampaignTypeCode.STAMINA_HALF:
+                        case CampaignTypeCode.HALF_STAMINA:
                             this.IsHalfStamina = true; //フラグ立て(外から見える情報に変更)
                             this.campaignStr = ExLocalization.Get("Menu_Race_StaminaHalf");
                             this.campaignEndTime = campaignPacket.schedulePacket.endDate;
@@ -407,7 +407,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                             this.campaignStr = ExLocalization.Get("Menu_Race_MedalDouble");
                             this.campaignEndTime = campaignPacket.schedulePacket.endDate;
                             break;
-                        case CampaignTypeCode.SPECIAL_ENTRY_RULE:
+                        case CampaignTypeCode.SPECIAL_CAMPAIGN:
                             entryRule2Label.text = campaignPacket.showText;
                             this.displayRuleTypes.Add(DISPLAY_RULE_TYPE.EntryRule2);
                             specialCampaignEndTime = campaignPacket.schedulePacket.endDate;
@@ -645,8 +645,8 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                  // スケジュールタイプ
                 switch (schedulePacket.scheduleTypeCode)
                 {
-                    case ScheduleTypeCode.LIMITED_TERM_EVENT:    // 期間限定
-                    case ScheduleTypeCode.EVENT_ALL_DAY:         // 終日開催
+                    case ScheduleTypeCode.DIRECT:    // 期間限定
+                    case ScheduleTypeCode.DAILY:         // 終日開催
                         TimeSpan ts = schedulePacket.endDate - nowTime;
                         this.afterDateLabel.text = GetEventAfterTimeStr(ts);
                         break;

@@ -39,7 +39,7 @@ namespace Gallerex.MonsterDash.Race {
 		private List<ResultRaceTime> raceTimeList = null;
         
         [SerializeField]
-        private RaceSeriesTrophyCode raceSeriesTrophyCode = RaceSeriesTrophyCode.Race03;
+        private RaceSeriesTrophyCode raceSeriesTrophyCode = RaceSeriesTrophyCode.GOLD;
 
 		[SerializeField]
 		private GameObject tapNextObject = null;
@@ -131,7 +131,7 @@ namespace Gallerex.MonsterDash.Race {
 				this.raceTimeList.Add( rt );
 
                 string tournamentName = ExLocalization.Get( "Race_Result_Round" ) + (index + 1);
-                rt.Initialize(PlayTypeCode.matching, tournamentName, raceSeriesResultEntity.raceResultPacketList[index]);
+                rt.Initialize(PlayTypeCode.PARTY, tournamentName, raceSeriesResultEntity.raceResultPacketList[index]);
 			}
 
             this.raceSeriesTrophyCode = raceSeriesResultEntity.raceSeriesTrophyCode;
@@ -170,7 +170,7 @@ namespace Gallerex.MonsterDash.Race {
 		
 		public void OnTotalEffectEndEvent() {
 
-            if (this.raceSeriesTrophyCode > RaceSeriesTrophyCode.None) {
+            if (this.raceSeriesTrophyCode > RaceSeriesTrophyCode.NONE) {
 				this.bonusAnimator.Play( "partyResultBonus" + (int)this.raceSeriesTrophyCode );
 			} else {
 				this.OnBonusEffectEndEvent();

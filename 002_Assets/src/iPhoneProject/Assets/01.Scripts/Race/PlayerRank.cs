@@ -36,7 +36,7 @@ namespace Gallerex.MonsterDash.Race {
 		//--------------------------------------------------------------------
 		// クラス変数
 		//--------------------------------------------------------------------
-		private PlayTypeCode playType = PlayTypeCode.Invalid;
+		private PlayTypeCode playType = PlayTypeCode.INVALID;
 		private int playerId = 0;
 		public int PlayerId { get { return this.playerId; } }
 		
@@ -92,7 +92,7 @@ namespace Gallerex.MonsterDash.Race {
 				this.frameSprite.enabled = false;
 			}
             switch (playType) {
-                case PlayTypeCode.single: {
+                case PlayTypeCode.SINGLE: {
 
                     this.rankSprite.spriteName = "re_ranking" + string.Format("{0:D2}", (int)resultPacket.raceResultCode);
 					this.timeParam.text = LapTime.ConverLapTime( resultPacket.timeRecord );
@@ -101,7 +101,7 @@ namespace Gallerex.MonsterDash.Race {
 						this.multiObject.SetActive( false );
 					}
                     break; }
-                case PlayTypeCode.multiRace: {
+                case PlayTypeCode.MULTI: {
 						
 					if( isTotal ) {
 						this.rankSprite.spriteName = "re_ranking" + string.Format("{0:D2}", (int)afterResultPacket.raceResultCode);
@@ -135,7 +135,7 @@ namespace Gallerex.MonsterDash.Race {
 						this.multiObject.SetActive( true );
 					}
 				break; }
-				case PlayTypeCode.matching: {
+				case PlayTypeCode.PARTY: {
 					
                     // グループが一緒系のオンライン
                     if (player.RaceGroupCode == teamPacket.raceGroupCode) {

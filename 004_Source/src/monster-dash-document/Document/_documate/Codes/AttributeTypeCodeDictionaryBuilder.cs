@@ -23,6 +23,7 @@ namespace Gallerex.MonsterDash.Codes
 				{ AttributeTypeCode.METAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.METAL, "metal") },
 				{ AttributeTypeCode.LIGHT, new DocCode<AttributeTypeCode>(AttributeTypeCode.LIGHT, "light") },
 				{ AttributeTypeCode.DARK, new DocCode<AttributeTypeCode>(AttributeTypeCode.DARK, "dark") },
+				{ AttributeTypeCode.RIVAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.RIVAL, "rival") },
 			};
 		}
 
@@ -36,6 +37,7 @@ namespace Gallerex.MonsterDash.Codes
 				{ AttributeTypeCode.METAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.METAL, "鋼") },
 				{ AttributeTypeCode.LIGHT, new DocCode<AttributeTypeCode>(AttributeTypeCode.LIGHT, "光") },
 				{ AttributeTypeCode.DARK, new DocCode<AttributeTypeCode>(AttributeTypeCode.DARK, "闇") },
+				{ AttributeTypeCode.RIVAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.RIVAL, "ライバル") },
 			};
 		}
 
@@ -49,6 +51,7 @@ namespace Gallerex.MonsterDash.Codes
 				{ AttributeTypeCode.METAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.METAL, "metal") },
 				{ AttributeTypeCode.LIGHT, new DocCode<AttributeTypeCode>(AttributeTypeCode.LIGHT, "light") },
 				{ AttributeTypeCode.DARK, new DocCode<AttributeTypeCode>(AttributeTypeCode.DARK, "dark") },
+				{ AttributeTypeCode.RIVAL, new DocCode<AttributeTypeCode>(AttributeTypeCode.RIVAL, "rival") },
 			};
 		}
 	}

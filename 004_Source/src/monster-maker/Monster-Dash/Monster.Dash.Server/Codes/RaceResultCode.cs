@@ -16,6 +16,21 @@ namespace Gallerex.MonsterDash.Codes
         RETIRE = 99,
 
         /// <summary>
+        /// タイムオーバー
+        /// </summary>
+        TIME_OVER = 100,
+
+        /// <summary>
+        /// コンティニュー
+        /// </summary>
+        CONTINUE = 101,
+
+        /// <summary>
+        /// コンティニュー要求
+        /// </summary>
+        REQUEST_CONTINUE = 102,
+
+        /// <summary>
         /// 1位
         /// </summary>
         RANK_1 = 1,

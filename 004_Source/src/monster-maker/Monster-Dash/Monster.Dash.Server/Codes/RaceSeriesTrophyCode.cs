@@ -10,5 +10,6 @@ namespace Gallerex.MonsterDash.Codes
         BRONZE = 1,
         SILVER = 2,
         GOLD = 3,
+        PLATINUM = 4,
     }
 }

@@ -410,7 +410,7 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
             {
                 switch (this.playerMissionPacket.missionStatusCode)
                 {
-                    case MissionStatusCode.NOT_CLEARED:
+                    case MissionStatusCode.NONE:
                         if (TransViewDefine.TransViewDictionary.ContainsKey(this.missionMasterPacket.transViewCode))
                         {
                             this.challengeBtnObj.SetActive(true);
@@ -423,12 +423,12 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
 
                         this.statusLabel.text = ExLocalization.Get("Menu_Home_MissionDetail_NotClear");
                         break;
-                    case MissionStatusCode.CLEARED:
+                    case MissionStatusCode.CLEAR:
                         this.challengeBtnObj.SetActive(false);
                         this.ReceiveRewardBtnObj.SetActive(true);
                         this.statusLabel.text = ExLocalization.Get("Menu_Home_MissionDetail_Cleared");
                         break;
-                    case MissionStatusCode.RECEIVED_REWARD:
+                    case MissionStatusCode.RECIEVED:
                         this.challengeBtnObj.SetActive(false);
                         this.ReceiveRewardBtnObj.SetActive(false);
                         this.statusLabel.text = ExLocalization.Get("Menu_Home_MissionDetail_Cleared");

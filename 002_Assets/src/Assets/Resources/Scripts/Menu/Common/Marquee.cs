@@ -98,7 +98,7 @@ namespace Gallerex.MonsterDash.Menu.Common
                         continue;
 
                     //ｽｹｼﾞｭｰﾙ指定が曜日オブジェクトが含まれている場合に当日の曜日を算出し、ｽｹｼﾞｭｰﾙ曜日と比較します｡
-                    if (schedule.scheduleTypeCode == ScheduleTypeCode.DAY_OF_WEEK && DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) != schedule.dayOfWeekCode)
+                    if (schedule.scheduleTypeCode == ScheduleTypeCode.WEEKLY && DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) != schedule.dayOfWeekCode)
                         continue;
 
                     //ﾏﾘｰ以外は終了

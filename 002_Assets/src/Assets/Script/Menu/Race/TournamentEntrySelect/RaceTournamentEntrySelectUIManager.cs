@@ -84,7 +84,7 @@ public class RaceTournamentEntrySelectUIManager : BaseUIManager {
         List<PlayerMonsterPacket> playerMonsterList = playerObject.PlayerMonsterList;
         int validPlayerMonsterCount = 0;
         foreach (PlayerMonsterPacket playerMonsterPacket in playerMonsterList) {
-            if (playerMonsterPacket.monsterStatusCode == MonsterStatusCode.RELEASE) {
+            if (playerMonsterPacket.monsterStatusCode == MonsterStatusCode.SET) {
                 validPlayerMonsterCount ++;
             }
         }
@@ -163,7 +163,7 @@ public class RaceTournamentEntrySelectUIManager : BaseUIManager {
                 menuUIInfo.RaceOwnerGuest = MenuUIInfo.RACE_OWNER_GUEST.GUEST;
                 RaceEntryDataCache.GetInstance().raceOwnerGuest = MenuUIInfo.RACE_OWNER_GUEST.GUEST;
                 if (menuUIInfo.RaceMode == MenuUIInfo.RACE_MODE.PARTY_PLAY) {
-                    RaceEntryDataCache.GetInstance().partyMatchOpenType = PartyMatchOpenTypeCode.PARTY_MATCH;
+                    RaceEntryDataCache.GetInstance().partyMatchOpenType = PartyMatchOpenTypeCode.MATCH_CODE;
                 }
 
                 SetMainRootFsmString("NextSceneName", "RaceTournamentCodeInput");
@@ -177,7 +177,7 @@ public class RaceTournamentEntrySelectUIManager : BaseUIManager {
 
                 menuUIInfo.RaceOwnerGuest = MenuUIInfo.RACE_OWNER_GUEST.GUEST;
                 RaceEntryDataCache.GetInstance().raceOwnerGuest = MenuUIInfo.RACE_OWNER_GUEST.GUEST;
-                RaceEntryDataCache.GetInstance().partyMatchOpenType = PartyMatchOpenTypeCode.PARTY_MATCH_OTHER;
+                RaceEntryDataCache.GetInstance().partyMatchOpenType = PartyMatchOpenTypeCode.ANYBODY;
 
                 SetMainRootFsmString("NextSceneName", "RaceStageSelect");
                 SetMainRootFsmEvent("DO_SCENE_SWITCH");
@@ -206,10 +206,10 @@ public class RaceTournamentEntrySelectUIManager : BaseUIManager {
 
         DisplayLocationCode displayLocationCode;
         if (menuUIInfo.RaceMode == MenuUIInfo.RACE_MODE.PARTY_PLAY) {
-            displayLocationCode = DisplayLocationCode.RACE_PARTY_ENTRY_SELECT;
+            displayLocationCode = DisplayLocationCode.PARTY_MATCH;
             participateBtn2Obj.SetActive(true);
         } else {
-            displayLocationCode = DisplayLocationCode.RACE_TOURNAMENT_ENTRY_SELECT;
+            displayLocationCode = DisplayLocationCode.FRIEND_MATCH;
         }
 
         if (displayLocationCode != DisplayLocationCode.INVALID) {

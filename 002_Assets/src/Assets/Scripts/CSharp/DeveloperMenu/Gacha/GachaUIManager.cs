@@ -407,10 +407,10 @@ namespace Gallerex.MonsterDash.Menu.Gacha
                 SetMainRootFsmEvent("DO_SCENE_SWITCH");
             }
             // 選択したガシャ種別がプレミアムガシャ
-            else if (selectedGachaInfo.GachaType == GachaTypeCode.PREMIUM)
+            else if (selectedGachaInfo.GachaType == GachaTypeCode.PREMIER)
             {
                 menuUIInfo.GachaKind = MenuUIInfo.GACHA_KIND.PREMIUM_SINGLE;
-                menuUIInfo.GachaType = GachaTypeCode.PREMIUM;
+                menuUIInfo.GachaType = GachaTypeCode.PREMIER;
                 menuUIInfo.IsButtonTapEnabled = false;
                 // 効果音再生
                 SoundManager.Instance.PlaySe("se00", false, 1.0f);
@@ -458,11 +458,11 @@ namespace Gallerex.MonsterDash.Menu.Gacha
                 SetMainRootFsmEvent("DO_SCENE_SWITCH");
             }
             // 選択したガシャ種別がプレミアムガシャ
-            else if (selectedGachaInfo.GachaType == GachaTypeCode.PREMIUM)
+            else if (selectedGachaInfo.GachaType == GachaTypeCode.PREMIER)
             {
                 menuUIInfo.GachaKind = MenuUIInfo.GACHA_KIND.PREMIUM_MULTI;
                 menuUIInfo.GachaCount = 10;
-                menuUIInfo.GachaType = GachaTypeCode.PREMIUM;
+                menuUIInfo.GachaType = GachaTypeCode.PREMIER;
                 menuUIInfo.IsButtonTapEnabled = false;
                 // 効果音再生
                 SoundManager.Instance.PlaySe("se00", false, 1.0f);

@@ -143,7 +143,7 @@ namespace Gallerex.MonsterDash.Menu.Monster{
 							var monsterEvolutionMaterialEntityList = monsterEvolutionEntity.monsterEvolutionMaterialEntityList;
 
 							foreach(var monsterEvolutionMaterialEntity in monsterEvolutionMaterialEntityList) {
-								if (monsterEvolutionMaterialEntity.evolutionMaterialTypeCode == EvolutionMaterialTypeCode.EVOLUTION_GOODS) {
+								if (monsterEvolutionMaterialEntity.evolutionMaterialTypeCode == EvolutionMaterialTypeCode.GOODS) {
 									var materialId = monsterEvolutionMaterialEntity.materialId;
 									// どうぐ.
 									PlayerEvolutionGoodsPacket playerEvolutionGoodsPacket = null;
@@ -350,7 +350,7 @@ namespace Gallerex.MonsterDash.Menu.Monster{
 					var playerMonsterList = playerObj.PlayerMonsterList;
 					foreach(var playerMonsterPacketView in playerMonsterList) {
 						if (playerMonsterPacketView.monsterId == -1) {
-							playerMonsterPacketView.attributeTypeCode = AttributeTypeCode.NONE;
+							playerMonsterPacketView.attributeTypeCode = AttributeTypeCode.INVALID;
 						} else {
 							MonsterMasterPacket monsterMasterPacket = monsterMasterDictionary[playerMonsterPacketView.monsterId];
 							playerMonsterPacketView.attributeTypeCode = monsterMasterPacket.attributeTypeCode;

@@ -695,7 +695,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add (monsterBoxItemData);
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -742,7 +742,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -809,7 +809,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -875,7 +875,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								monsterCount++;
 						}
@@ -949,7 +949,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -1010,7 +1010,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						_ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -1078,7 +1078,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						ret.Add( monsterBoxItemData );
 
 						//	BEN03-1028 Status の BOX数は playerMonster.monsterStatusCode == 1 のものを計算.
-						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.BASIC_CAPACITY )
+						if( playerMonster.monsterStatusCode == Codes.MonsterStatusCode.SET )
 						{
 								this.monsterCount++;
 						}
@@ -1391,7 +1391,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 				{//属性情報を設定.
 						if (playerMonster.monsterId == -1)
 						{
-								playerMonster.attributeTypeCode = Codes.AttributeTypeCode.NONE;
+								playerMonster.attributeTypeCode = Codes.AttributeTypeCode.INVALID;
 								continue;
 						}
 						Packet.MonsterMasterPacket monsterMaster = monsterMasterDictionary[playerMonster.monsterId];
@@ -2710,7 +2710,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 						foreach( Packet.MonsterEvolutionMaterialEntity _monsterEvolutionMaterialEntity in _monsterEvolutionMaterialEntityList )
 						{
 								int	_numMaterial	= _monsterEvolutionMaterialEntity.numMaterial;
-								if( _monsterEvolutionMaterialEntity.evolutionMaterialTypeCode == Codes.EvolutionMaterialTypeCode.EVOLUTION_GOODS )
+								if( _monsterEvolutionMaterialEntity.evolutionMaterialTypeCode == Codes.EvolutionMaterialTypeCode.GOODS )
 								{//	進化アイテム消費の場合は数内訳をチェックしてアイテムを持っているか当たる.
 										if( _playerEvolutionGoodsPacketList.Count <= 0 )
 										{//	プレイヤーの進化アイテム数が0なら進化できない.

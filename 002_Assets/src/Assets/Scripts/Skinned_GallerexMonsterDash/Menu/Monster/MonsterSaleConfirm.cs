@@ -106,17 +106,17 @@ namespace Gallerex.MonsterDash.Menu.Monster
                 Debug.Log("saleMuId [" + saleMuId + "], rareCode [" + monster.rareCode + "]");
 
                 //ハイレアのフラグを立てる
-                if (monster.rareCode >= RareCode.SUPER)
+                if (monster.rareCode >= RareCode.RARE_4)
                 {
                     hasHighRareMonster = true;
                 }
                 //育成中のフラグを立てる
-                if (monster.monsterCategoryCode == MonsterCategoryCode.TRAINING)
+                if (monster.monsterCategoryCode == MonsterCategoryCode.LEVEL_UP)
                 {
                     hasTrainingMonster = true;
                 }
                 //パワーアップ下限のフラグを立てる
-                if (monster.monsterCategoryCode == MonsterCategoryCode.POWER_UP || monster.monsterCategoryCode == MonsterCategoryCode.UPPER_LIMIT_UP)
+                if (monster.monsterCategoryCode == MonsterCategoryCode.PARAM_POWER_UP || monster.monsterCategoryCode == MonsterCategoryCode.ACTION_SKILL_LEVEL_UP)
                 {
                     hasPowerUpMonster = true;
                 }

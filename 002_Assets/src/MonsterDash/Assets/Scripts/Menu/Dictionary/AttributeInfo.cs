@@ -30,7 +30,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 
 						if(attributeMatchCodeMap != null) {
 								int index = 0;
-								for(AttributeTypeCode typeCode = AttributeTypeCode.FIRE; typeCode <= AttributeTypeCode.MAX; ++typeCode) {
+								for(AttributeTypeCode typeCode = AttributeTypeCode.FIRE; typeCode <= AttributeTypeCode.DARK; ++typeCode) {
 										var matchCode = attributeMatchCodeMap[typeCode];
 
 										string colorCode = string.Empty;
@@ -41,12 +41,12 @@ namespace Gallerex.MonsterDash.Menu.Common
 												colorCode = "[ffffff]";
 												break;
 
-										case AttributeMatchCode.SMASH:
+										case AttributeMatchCode.CHEAP:
 												attributeValueLabelList[index].fontSize = 22;
 												colorCode = "[ffe400]";
 												break;
 
-										case AttributeMatchCode.CRITICAL:
+										case AttributeMatchCode.POOR:
 												attributeValueLabelList[index].fontSize = 24;
 												colorCode = "[ff0000]";
 												break;

@@ -341,14 +341,14 @@ namespace Gallerex.MonsterDash.Race
             {
                 if (raceManager != null && raceManager.Status == RaceManager.RaceStatus.Running && grobalParameter.isTutorial == false)
                 {
-                    if (raceManager.PlayType == PlayTypeCode.MONSTER_DASH)
+                    if (raceManager.PlayType == PlayTypeCode.SINGLE)
                     {
                         if (raceManager.Paused == false)
                         {
                             pauseUI.Show();
                         }
                     }
-                    else if (raceManager.PlayType == PlayTypeCode.TOP_AND_WINNERS)
+                    else if (raceManager.PlayType == PlayTypeCode.MULTI)
                     {
                     }
                 }
@@ -411,7 +411,7 @@ namespace Gallerex.MonsterDash.Race
             raceUITopAnimator.Play("topUIWait");
 
             // チュートリアルやエンドレスではポーズボタンを非表示にしておく
-            if (grobalParameter.isTutorial == true || raceManager.PlayType == PlayTypeCode.TOP_AND_WINNERS || raceManager.PlayType == PlayTypeCode.ENDLESS)
+            if (grobalParameter.isTutorial == true || raceManager.PlayType == PlayTypeCode.MULTI || raceManager.PlayType == PlayTypeCode.PARTY)
             {
                 pauseButtonObject.SetActive(false);
             }
@@ -468,7 +468,7 @@ namespace Gallerex.MonsterDash.Race
         public void OnMenuButton()
         {
             // ゲーム中のみ有効
-            if (raceManager.Status == RaceManager.RaceStatus.Running && grobalParameter.isTutorial == false && raceManager.PlayType == PlayTypeCode.MONSTER_DASH)
+            if (raceManager.Status == RaceManager.RaceStatus.Running && grobalParameter.isTutorial == false && raceManager.PlayType == PlayTypeCode.SINGLE)
             {
                 soundManager.PlaySe("se00");
 

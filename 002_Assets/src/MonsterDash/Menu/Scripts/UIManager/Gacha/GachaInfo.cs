@@ -190,7 +190,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
             }
             Debug.Log("gachaId [" + gachaSchedulePacket.gachaId + "], gachaModelId [" + gachaModelId + "], gachaSchedulePacket.gachaTypeCode [" + gachaSchedulePacket.gachaTypeCode + "], gachaSchedulePacket.paymentTypeCode ["+ gachaSchedulePacket.paymentTypeCode + "]");
 
-            if(gachaSchedulePacket.gachaTypeCode == GachaTypeCode.ANNEALED){
+            if(gachaSchedulePacket.gachaTypeCode == GachaTypeCode.NORMAL){
                 // 無料ガチャが有効で、かつ無料で引ける時
                 if(gachaSchedulePacket.freeDailyGacha && PlayerObject.getInstance().Player.playerStatusPacket.freeGacha){
                     if(this.freeGachaBtnObj != null){
@@ -214,7 +214,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
                 }
             }
             // メダルガチャの時
-            else if(gachaSchedulePacket.gachaTypeCode == GachaTypeCode.MEDAL && gachaSchedulePacket.paymentTypeCode == PaymentTypeCode.MEDAL){
+            else if(gachaSchedulePacket.gachaTypeCode == GachaTypeCode.EVENT && gachaSchedulePacket.paymentTypeCode == PaymentTypeCode.MEDAL){
                 // multiGachaをメダルガチャで買えない時なら表示をグレーアウトしておく
                 if(PlayerObject.getInstance().PlayerStatus.medal / gachaSchedulePacket.medal <= 1){
                     this.isMultiButtonGrayOut = true;

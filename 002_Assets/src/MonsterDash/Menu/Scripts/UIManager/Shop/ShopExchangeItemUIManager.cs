@@ -597,7 +597,7 @@ namespace Gallerex.MonsterDash.Menu.Shop
                 }
 
                 // もし、毎日定刻配信で、指定の曜日ではないなら
-                if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.DAILY_REPEATED
+                if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.WEEKLY
                     && DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) != schedulePacket.dayOfWeekCode)
                 {
                     continue;

@@ -261,7 +261,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                 backGroundObjListForMultiPlay.ForEach(obj => obj.SetActive(false));
 
                 // 周回トロフィー
-                if(raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.CYCLE)
+                if(raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.MULTI)
                 {
                     switch (raceSeriesRecord.raceSeriesTrophyCode)
                     {
@@ -358,7 +358,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                 this.recordLabel.text = string.Empty;
 
                 // 背景設定
-                if (raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.CYCLE)
+                if (raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.MULTI)
                 {
                     backGroundObjListForSinglePlay[0].SetActive(true);
                 }
@@ -383,7 +383,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
             attributeAreaGrid.repositionNow = true;
             //シングル、周回ではRaceｓの前に表示される属性の位置を少しずらしてるので表示位置を警戒しておく
             //パーティーだとcostとRaceｓの前に表示される属性の位置を少しずらしてるので表示位置を警戒しておく
-            if (raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.CYCLE)
+            if (raceSeries.playTypeCode == PlayTypeCode.SINGLE || raceSeries.playTypeCode == PlayTypeCode.MULTI)
             {
                 attributeAreaGrid.gameObject.transform.localPosition = new Vector3(-20, 0, 0);
                 standardTimeInfoAreaObj.SetActive(true);

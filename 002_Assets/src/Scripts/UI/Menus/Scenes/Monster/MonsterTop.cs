@@ -303,7 +303,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 
 				// 曜日指定が正しいかのチェック(曜日指定or全曜日指定)
 				ScheduleTypeCode scheduleTypeCode = schedulePacket.scheduleTypeCode;
-				if (scheduleTypeCode == ScheduleTypeCode.EVERY_WEEK)
+				if (scheduleTypeCode == ScheduleTypeCode.WEEKLY)
 				{
 					if (DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) !=
 						schedulePacket.dayOfWeekCode)
@@ -383,7 +383,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 
 				// キャンペーンタイプチェック
 				CampaignTypeCode campaignTypeCode = campaignPacket.campaignTypeCode;
-				if (campaignTypeCode != CampaignTypeCode.FUSION)
+				if (campaignTypeCode != CampaignTypeCode.FUSION_CAMPAIGN)
 				{
 					continue;
 				}
@@ -397,7 +397,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 
 				// 曜日指定が正しいかのチェック(曜日指定or全曜日指定)
 				ScheduleTypeCode scheduleTypeCode = schedulePacket.scheduleTypeCode;
-				if (scheduleTypeCode == ScheduleTypeCode.EVERY_WEEK)
+				if (scheduleTypeCode == ScheduleTypeCode.WEEKLY)
 				{
 					if (DayOfWeekUtil.GetDayOfWeekCode(nowDateTime.DayOfWeek) !=
 						schedulePacket.dayOfWeekCode)

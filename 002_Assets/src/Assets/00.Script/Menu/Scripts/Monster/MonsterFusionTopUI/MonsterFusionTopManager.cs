@@ -243,7 +243,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
                     MonsterMasterPacket materialMonsterMaster = masterData.MonsterMasterDictionary[monsterId];
                     RareCode rareCode = materialMonsterMaster.rareCode;
 
-                    if (rareCode >= RareCode.BLUE)
+                    if (rareCode >= RareCode.RARE_4)
                     {
                         isConfirm = true;
 

@@ -68,7 +68,7 @@ namespace Gallerex.MonsterDash.Menu.Race
                     {
                         var menuData = menuDic[ButtonNameDefine.BUTTON.RACE_GLOBAL_MULTI_PLAY];
 
-                        if (menuData.menuStatusCode == MenuStatusCode.ENABLED)
+                        if (menuData.menuStatusCode == MenuStatusCode.ENABLE)
                         {
                             isEnabled = true;
                         }
@@ -84,7 +84,7 @@ namespace Gallerex.MonsterDash.Menu.Race
                     {
                         var menuData = menuDic[ButtonNameDefine.BUTTON.RACE_FRIEND_MULTI_PLAY];
 
-                        if (menuData.menuStatusCode == MenuStatusCode.ENABLED)
+                        if (menuData.menuStatusCode == MenuStatusCode.ENABLE)
                         {
                             isEnabled = true;
                         }
@@ -100,7 +100,7 @@ namespace Gallerex.MonsterDash.Menu.Race
                     {
                         var menuData = menuDic[ButtonNameDefine.BUTTON.RACE_PARTY_PLAY];
                         Debug.Log("code: " + menuData.menuIdCode + ", status: " + menuData.menuStatusCode);
-                        if (menuData.menuStatusCode == MenuStatusCode.ENABLED)
+                        if (menuData.menuStatusCode == MenuStatusCode.ENABLE)
                         {
                             isEnabled = true;
                         }

@@ -60,7 +60,7 @@ namespace Gallerex.MonsterDash.Menu.Race
                 {
                     var schedulePacket = stageSchedulePacket.schedulePacket;
 
-                    if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.DATE)
+                    if (schedulePacket.scheduleTypeCode == ScheduleTypeCode.DIRECT)
                     {
                         if (chkDate.CompareTo(schedulePacket.startDate) < 0 || chkDate.CompareTo(schedulePacket.endDate) > 0)
                         {

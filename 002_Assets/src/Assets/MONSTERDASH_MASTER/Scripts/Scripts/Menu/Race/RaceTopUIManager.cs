@@ -140,7 +140,7 @@ namespace Gallerex.MonsterDash.Menu.Race
 			//オーバーしているか
 			int over = 0;
 			foreach (var t_monster in pmonList) {
-				if (MonsterStatusCode.NORMAL == t_monster.monsterStatusCode) {
+				if (MonsterStatusCode.SET == t_monster.monsterStatusCode) {
 					over++;
 				}
 			}

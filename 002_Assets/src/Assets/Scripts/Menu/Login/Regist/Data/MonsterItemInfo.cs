@@ -17,9 +17,9 @@ namespace Gallerex.MonsterDash.Menu.Login.Regist.Data
 		
 		private Dictionary<AttributeTypeCode, string> monsterSpriteNameDic = new Dictionary<AttributeTypeCode, string>()
 		{
-			{ AttributeTypeCode.LEONE, "leone" },
-			{ AttributeTypeCode.BABY_PENTER, "babypenter" },
-			{ AttributeTypeCode.HAMA_BABY, "hamababy" },
+			{ AttributeTypeCode.FIRE, "leone" },
+			{ AttributeTypeCode.WATER, "babypenter" },
+			{ AttributeTypeCode.WOOD, "hamababy" },
 		};
 		
 		#region プロパティ

@@ -64,7 +64,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TournamentCodeInput
 					//----------------------------------------
 					{
 						partyApiManager = RacePartyMatchEnterApiManager.Instance;
-						partyApiManager.StartApi(this.gameObject, PartyMatchOpenTypeCode.PARTY_COMPLETE, -1, friendMatchCode);
+						partyApiManager.StartApi(this.gameObject, PartyMatchOpenTypeCode.MATCH_CODE, -1, friendMatchCode);
 						
 						// APIマネージャに投げてたら自体を待機状態にする。
 						raceMatchEnterApiState	= MenuConstants.API_STATE.Waiting;

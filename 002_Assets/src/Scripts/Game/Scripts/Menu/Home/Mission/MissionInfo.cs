@@ -138,19 +138,19 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
 			{
 				switch(missionTypeCode)
 				{
-				case MissionTypeCode.Time:
-				case MissionTypeCode.Daily:
-				case MissionTypeCode.Weekly:
+				case MissionTypeCode.SEASON:
+				case MissionTypeCode.DAILY:
+				case MissionTypeCode.WEEKLY:
 					return Sdk.NguiEx.ExLocalization.Get( "Menu_Home_MissionRewardTimeLimit" )+GetRemainingTime(limitTime);
 				}
 			}else{
 				switch(missionTypeCode)
 				{
-				case MissionTypeCode.Event:
-				case MissionTypeCode.Weekly:
-				case MissionTypeCode.Time:
+				case MissionTypeCode.EVENT:
+				case MissionTypeCode.WEEKLY:
+				case MissionTypeCode.SEASON:
 					return GetRemainingTime(limitTime);
-				case MissionTypeCode.Daily:
+				case MissionTypeCode.DAILY:
 					return Sdk.NguiEx.ExLocalization.Get( "Menu_Home_Mission_ForDaily" );
 				}
 			}
@@ -209,10 +209,10 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
 			
 			switch (missionMasterPacket.missionTypeCode)
 			{
-			case MissionTypeCode.Service:
+			case MissionTypeCode.NORMAL:
 				toggleDailyBackground.indexValue = 0;
 				break;
-			case MissionTypeCode.Daily:
+			case MissionTypeCode.DAILY:
 				toggleDailyBackground.indexValue = 1;
 
 				if(blingTimeLable)
@@ -220,11 +220,11 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
 					blingTimeLable.enabled = !playerMissionPacket.isAchieved;
 				}
 				break;
-			case MissionTypeCode.Weekly:
+			case MissionTypeCode.WEEKLY:
 				toggleDailyBackground.indexValue = 2;
 				break;
-			case MissionTypeCode.Time:
-			case MissionTypeCode.Event:
+			case MissionTypeCode.SEASON:
+			case MissionTypeCode.EVENT:
 				toggleDailyBackground.indexValue = 3;
 				break;
 			}

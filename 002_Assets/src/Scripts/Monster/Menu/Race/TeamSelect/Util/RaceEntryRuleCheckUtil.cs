@@ -108,7 +108,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
             }
 
             // モンスター上限ルール
-            if (entryRule.sameMonsterRuleCode != SameMonsterRuleCode.UNIQUE)
+            if (entryRule.sameMonsterRuleCode != SameMonsterRuleCode.INVALID)
             {
                 CombinationCheck(monsterIdList);
 
@@ -140,14 +140,14 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
                 rejectEntryReseult.isReject = true;
             }
             // プレイヤーランク下限
-            if (entryRule.minPlayerSubRankCode != Codes.PlayerSubRankCode.NONE
+            if (entryRule.minPlayerSubRankCode != Codes.PlayerSubRankCode.INVALID
                 && player.PlayerStatus.PlayerSubRankCode < entryRule.minPlayerSubRankCode)
             {
                 rejectEntryReseult.isInvalidPlayerRank = true;
                 rejectEntryReseult.isReject = true;
             }
             // プレイヤーランク上限
-            if (entryRule.maxPlayerSubRankCode != Codes.PlayerSubRankCode.NONE
+            if (entryRule.maxPlayerSubRankCode != Codes.PlayerSubRankCode.INVALID
                 && player.PlayerStatus.PlayerSubRankCode > entryRule.maxPlayerSubRankCode)
             {
                 rejectEntryReseult.isInvalidPlayerRank = true;
@@ -200,7 +200,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
             }
 
             // 進化系統Idの比較
-            if (rejectEntryReseult.entryRule.sameMonsterRuleCode == SameMonsterRuleCode.LOWER_EVOLUTION_PROHIBIT_VALID
+            if (rejectEntryReseult.entryRule.sameMonsterRuleCode == SameMonsterRuleCode.NOT_SAME_EVOLUTION_LINE
                 && targetMonsterMaster.evolutionLineId != -1
                 && targetMonsterMaster.evolutionLineId == compareMonsterMaster.evolutionLineId)
             {
@@ -213,13 +213,13 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
         private bool CheckMonster(MonsterMasterPacket monsterMaster, EntryRulePacket entryRule)
         {
             // レアリティ下限
-            if (entryRule.minRareCode != Codes.RareCode.NONE && monsterMaster.rareCode < entryRule.minRareCode)
+            if (entryRule.minRareCode != Codes.RareCode.INVALID && monsterMaster.rareCode < entryRule.minRareCode)
             {
                 return false;
             }
 
             // レアリティ上限
-            if (entryRule.maxRareCode != Codes.RareCode.NONE && monsterMaster.rareCode > entryRule.maxRareCode)
+            if (entryRule.maxRareCode != Codes.RareCode.INVALID && monsterMaster.rareCode > entryRule.maxRareCode)
             {
                 return false;
             }

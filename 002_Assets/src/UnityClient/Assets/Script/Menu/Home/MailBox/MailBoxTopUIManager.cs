@@ -229,7 +229,7 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
             List<MailPacket> mailList = menuUIInfo.MailList;
             foreach (MailPacket packet in mailList)
             {
-                if (packet.mailStatusCode == MailStatusCode.OPENED)
+                if (packet.mailStatusCode == MailStatusCode.READ)
                 {
                     mluidList.Add(packet.mluid);
                 }
@@ -299,7 +299,7 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
             List<MailPacket> mailList = menuUIInfo.MailList;
             foreach (MailPacket packet in mailList)
             {
-                if (packet.mailStatusCode == MailStatusCode.NOT_OPENED)
+                if (packet.mailStatusCode == MailStatusCode.UNREAD)
                 {
                     mluidList.Add(packet.mluid);
                 }
@@ -478,14 +478,14 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
 
                         SoundManager.Instance.PlaySe("se00", false, 1);
 
-                        if (mailPacket.mailStatusCode == MailStatusCode.NOT_OPENED)
+                        if (mailPacket.mailStatusCode == MailStatusCode.UNREAD)
                         {
                             menuUIInfo.SelectedMail = mailPacket;
 
                             menuUIInfo.IsButtonTapEnabled = false;
                             SetUIManagerFsmEvent("DO_RECEIPT");
                         }
-                        else if (mailPacket.mailStatusCode == MailStatusCode.OPENED)
+                        else if (mailPacket.mailStatusCode == MailStatusCode.READ)
                         {
                             menuUIInfo.SelectedMail = mailPacket;
 
@@ -676,8 +676,8 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
             bool isExistReceiptedMail = false;
             foreach (MailPacket packet in mailList)
             {
-                if (packet.mailStatusCode != MailStatusCode.OPENED &&
-                    packet.mailStatusCode != MailStatusCode.NOT_OPENED)
+                if (packet.mailStatusCode != MailStatusCode.READ &&
+                    packet.mailStatusCode != MailStatusCode.UNREAD)
                 {
                     continue;
                 }
@@ -690,11 +690,11 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
                 MailInfo info = mailGo.GetComponent<MailInfo>();
                 info.Initialize(packet);
 
-                if (packet.mailStatusCode == MailStatusCode.NOT_OPENED)
+                if (packet.mailStatusCode == MailStatusCode.UNREAD)
                 {
                     isExistReceiptedMail = true;
                 }
-                else if (packet.mailStatusCode == MailStatusCode.OPENED)
+                else if (packet.mailStatusCode == MailStatusCode.READ)
                 {
                     isExistNotReceiptedMail = true;
                 }

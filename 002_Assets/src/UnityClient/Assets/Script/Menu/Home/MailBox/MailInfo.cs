@@ -65,11 +65,11 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
             this.mailPacket = mailPacket;
             
             mailTitleLabel.text = mailPacket.mailTitle;
-            if (mailPacket.mailStatusCode == MailStatusCode.NOT_OPENED)
+            if (mailPacket.mailStatusCode == MailStatusCode.UNREAD)
             {
                 newSpriteObj.SetActive(true);
             }
-            else if (mailPacket.mailStatusCode == MailStatusCode.OPENED)
+            else if (mailPacket.mailStatusCode == MailStatusCode.READ)
             {
                 newSpriteObj.SetActive(false);
             }
@@ -78,13 +78,13 @@ namespace Gallerex.MonsterDash.Menu.Home.MailBox
             {
                 mailPresentNotReceivedSpriteObj.SetActive(false);
                 mailPresentReceivedSpriteObj.SetActive(false);
-                if (mailPacket.mailAttachmentStatusCode == MailPresentCode.NOT_RECEIVED)
+                if (mailPacket.mailAttachmentStatusCode == MailPresentCode.ATTACHED)
                 {
-                    if (mailPacket.mailStatusCode == MailStatusCode.NOT_OPENED)
+                    if (mailPacket.mailStatusCode == MailStatusCode.UNREAD)
                     {
                         mailPresentNotReceivedSpriteObj.SetActive(true);
                     }
-                    else if (mailPacket.mailStatusCode == MailStatusCode.OPENED)
+                    else if (mailPacket.mailStatusCode == MailStatusCode.READ)
                     {
                         mailPresentReceivedSpriteObj.SetActive(true);
                     }

@@ -212,7 +212,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
 				switch (this.racePartyMatchEnterApiState) {
 				case MenuConstants.API_STATE.Start:
 					this.racePartyMatchEnterApiManager = RacePartyMatchEnterApiManager.Instance;
-					this.racePartyMatchEnterApiManager.StartApi(this.gameObject, PartyMatchOpenTypeCode.ToEntrants, this.raceEntryDataCache.raceSeriesId, null);
+					this.racePartyMatchEnterApiManager.StartApi(this.gameObject, PartyMatchOpenTypeCode.ANYBODY, this.raceEntryDataCache.raceSeriesId, null);
 					this.racePartyMatchEnterApiState = MenuConstants.API_STATE.Waiting;
 					break;
 
@@ -625,7 +625,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
 						this.raceTeamSelectDialogManager.OnOpenDialog(RaceTeamSelectDialogManager.DIALOG_TYPE.SELECT_PARTY_METHOD);
 
 					} else {
-						if (this.raceEntryDataCache.partyMatchOpenType == PartyMatchOpenTypeCode.ToPublish) {
+						if (this.raceEntryDataCache.partyMatchOpenType == PartyMatchOpenTypeCode.MATCH_CODE) {
 							// パーティーマッチングルームへ遷移.
 							SetMainRootFsmString("NextSceneName", "RacePartyMatching");
 							SetMainRootFsmEvent("DO_SCENE_SWITCH");
@@ -716,7 +716,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
 				this.raceTeamSelectDialogManager.OnCloseDialog();
 
 				// パーティーマッチングコード開催.
-				raceEntryDataCache.partyMatchOpenType = PartyMatchOpenTypeCode.ToPublish;
+				raceEntryDataCache.partyMatchOpenType = PartyMatchOpenTypeCode.MATCH_CODE;
 
 				// パーティーマッチングコード公開画面へ遷移.
 				SetMainRootFsmString("NextSceneName", "RacePartyPublishCode");
@@ -728,7 +728,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
 				this.raceTeamSelectDialogManager.OnCloseDialog();
 
 				// 参加者募集.
-				raceEntryDataCache.partyMatchOpenType = PartyMatchOpenTypeCode.ToEntrants;
+				raceEntryDataCache.partyMatchOpenType = PartyMatchOpenTypeCode.ANYBODY;
 
 				// マッチング待機へ遷移.
 				SetMainRootFsmString("NextSceneName", "RacePartyMatching");

@@ -160,11 +160,11 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 			GameObject go = null;
 			switch (gachaSchedulePacket.renderingTypeCode)
 			{
-			case GachaRenderingTypeCode.SIMPLE_RUNGACHA:
+			case GachaRenderingTypeCode.NORMAL:
 				go = (GameObject)Instantiate(Resources.Load("Prefabs/Gacha01"), Vector3.zero, Quaternion.identity);
 				gachaEffectType = GachaEffectType.Normal;
 				break;
-			case GachaRenderingTypeCode.PREMIER_RUNGACHA:
+			case GachaRenderingTypeCode.PREMIER:
 				go = (GameObject)Instantiate(Resources.Load("Prefabs/Gacha00"), Vector3.zero, Quaternion.identity);
 
 				// 演出種別を取得
@@ -172,7 +172,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 				foreach (PlayerMonsterPacket p in gachaResultPacket.addMonsterPacketList)
 				{
 					MonsterMasterPacket m = MasterDataContainer.GetInstance().MonsterMasterDictionary[p.monsterId];
-					if (m.rareCode >= RareCode.ORICHALC)
+					if (m.rareCode >= RareCode.RARE_4)
 					{
 						isRarePrefier = true;
 					}

@@ -27,6 +27,9 @@ namespace Gallerex.MonsterDash.Codes
 			{
 				{RaceResultCode.INVALID, new DocCode<RaceResultCode>(RaceResultCode.INVALID, "--")},
 				{RaceResultCode.RETIRE, new DocCode<RaceResultCode>(RaceResultCode.RETIRE, "retire")},
+				{RaceResultCode.TIME_OVER, new DocCode<RaceResultCode>(RaceResultCode.TIME_OVER, "time over")},
+				{RaceResultCode.CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.CONTINUE, "continue")},
+				{RaceResultCode.REQUEST_CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.REQUEST_CONTINUE, "request continue")},
 				{RaceResultCode.RANK_1, new DocCode<RaceResultCode>(RaceResultCode.RANK_1, "rank 1")},
 				{RaceResultCode.RANK_2, new DocCode<RaceResultCode>(RaceResultCode.RANK_2, "rank 2")},
 				{RaceResultCode.RANK_3, new DocCode<RaceResultCode>(RaceResultCode.RANK_3, "rank 3")},
@@ -40,6 +43,9 @@ namespace Gallerex.MonsterDash.Codes
 			{
 				{RaceResultCode.INVALID, new DocCode<RaceResultCode>(RaceResultCode.INVALID, "--")},
 				{RaceResultCode.RETIRE, new DocCode<RaceResultCode>(RaceResultCode.RETIRE, "リタイア")},
+				{RaceResultCode.TIME_OVER, new DocCode<RaceResultCode>(RaceResultCode.TIME_OVER, "タイムオーバー")},
+				{RaceResultCode.CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.CONTINUE, "コンティニュー")},
+				{RaceResultCode.REQUEST_CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.REQUEST_CONTINUE, "コンティニュー要求")},
 				{RaceResultCode.RANK_1, new DocCode<RaceResultCode>(RaceResultCode.RANK_1, "1位")},
 				{RaceResultCode.RANK_2, new DocCode<RaceResultCode>(RaceResultCode.RANK_2, "2位")},
 				{RaceResultCode.RANK_3, new DocCode<RaceResultCode>(RaceResultCode.RANK_3, "3位")},
@@ -53,6 +59,9 @@ namespace Gallerex.MonsterDash.Codes
 			{
 				{RaceResultCode.INVALID, new DocCode<RaceResultCode>(RaceResultCode.INVALID, "--")},
 				{RaceResultCode.RETIRE, new DocCode<RaceResultCode>(RaceResultCode.RETIRE, "retire")},
+				{RaceResultCode.TIME_OVER, new DocCode<RaceResultCode>(RaceResultCode.TIME_OVER, "time over")},
+				{RaceResultCode.CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.CONTINUE, "continue")},
+				{RaceResultCode.REQUEST_CONTINUE, new DocCode<RaceResultCode>(RaceResultCode.REQUEST_CONTINUE, "request continue")},
 				{RaceResultCode.RANK_1, new DocCode<RaceResultCode>(RaceResultCode.RANK_1, "rank 1")},
 				{RaceResultCode.RANK_2, new DocCode<RaceResultCode>(RaceResultCode.RANK_2, "rank 2")},
 				{RaceResultCode.RANK_3, new DocCode<RaceResultCode>(RaceResultCode.RANK_3, "rank 3")},

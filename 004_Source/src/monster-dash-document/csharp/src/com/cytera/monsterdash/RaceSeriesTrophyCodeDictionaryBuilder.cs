@@ -53,6 +53,7 @@ namespace Gallerex.MonsterDash.Codes
             codes.Add(RaceSeriesTrophyCode.BRONZE, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.BRONZE, "bronze"));
             codes.Add(RaceSeriesTrophyCode.SILVER, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.SILVER, "silver"));
             codes.Add(RaceSeriesTrophyCode.GOLD, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.GOLD, "gold"));
+            codes.Add(RaceSeriesTrophyCode.PLATINUM, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.PLATINUM, "platinum"));
             return codes;
         }
 
@@ -71,6 +72,7 @@ namespace Gallerex.MonsterDash.Codes
             codes.Add(RaceSeriesTrophyCode.BRONZE, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.BRONZE, "ブロンズ"));
             codes.Add(RaceSeriesTrophyCode.SILVER, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.SILVER, "シルバー"));
             codes.Add(RaceSeriesTrophyCode.GOLD, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.GOLD, "ゴールド"));
+            codes.Add(RaceSeriesTrophyCode.PLATINUM, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.PLATINUM, "プラチナ"));
             return codes;
         }
 
@@ -89,6 +91,7 @@ namespace Gallerex.MonsterDash.Codes
             codes.Add(RaceSeriesTrophyCode.BRONZE, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.BRONZE, "bronze"));
             codes.Add(RaceSeriesTrophyCode.SILVER, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.SILVER, "silver"));
             codes.Add(RaceSeriesTrophyCode.GOLD, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.GOLD, "gold"));
+            codes.Add(RaceSeriesTrophyCode.PLATINUM, new DocCode<RaceSeriesTrophyCode>(RaceSeriesTrophyCode.PLATINUM, "platinum"));
             return codes;
         }
     }

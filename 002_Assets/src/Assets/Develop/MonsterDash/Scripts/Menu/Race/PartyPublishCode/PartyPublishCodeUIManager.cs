@@ -85,7 +85,7 @@ namespace Gallerex.MonsterDash.Menu.Race.PartyPublishCode
                 case MenuConstants.API_STATE.Start:
                     {
                         racePartyMatchOpenApiManager = RacePartyMatchOpenApiManager.Instance;
-                        racePartyMatchOpenApiManager.StartApi(gameObject, raceEntryDataCache.raceSeriesId, PartyMatchOpenTypeCode.New);
+                        racePartyMatchOpenApiManager.StartApi(gameObject, raceEntryDataCache.raceSeriesId, PartyMatchOpenTypeCode.MATCH_CODE);
                         racePartyMatchOpenApiState = MenuConstants.API_STATE.Waiting;
                     }
                     break;

@@ -582,7 +582,7 @@ namespace Gallerex.MonsterDash.Menu.Race.RacePartyMatching
             cupInformation.Initialize(raceEntryDataCache.stageId,
                                       raceEntryDataCache.raceSeriesId);
 
-            if (raceEntryDataCache.partyMatchOpenType == PartyMatchOpenTypeCode.New)
+            if (raceEntryDataCache.partyMatchOpenType == PartyMatchOpenTypeCode.MATCH_CODE)
             {
                 this.matchCodeObj.SetActive(true);
                 // matchCode

@@ -36,7 +36,7 @@ namespace Gallerex.MonsterDash.Race {
 		public Player.DelegateGetRank delGetRank;
 
 		private RaceManager raceManager { get { return RaceManager.Instance; } }
-		public bool IsPartyValid { get { return Packet != null && Packet.partyPlayEffectTypeCode == PartyPlayEffectTypeCode.PLAY_PARTY && raceManager.IsPartyPlay; } }
+		public bool IsPartyValid { get { return Packet != null && Packet.partyPlayEffectTypeCode == PartyPlayEffectTypeCode.VALID && raceManager.IsPartyPlay; } }
 
 		private bool isDiscardable = true;
 
@@ -51,12 +51,12 @@ namespace Gallerex.MonsterDash.Race {
 			switch(Packet.actionSkillEffectTypeCode)
 			{
 				// ランクが8位以下の場合に有効になり、また以後発動することは無い。
-				case ActionSkillEffectTypeCode.EFFECT_RANKSET_RANKRANGE:
+				case ActionSkillEffectTypeCode.RANK_UP_SPEED_UP:
 					isDiscardable = false;
 					break;
 
 				// 下方修正は仕切り直したりすれば有効になる事があるが分かりにくい…
-				case ActionSkillEffectTypeCode.EFFECT_INCREASE_NEWCOMER_SPEED:
+				case ActionSkillEffectTypeCode.KEEP_SPEED_UP:
 					isDiscardable = false;
 					break;
 
@@ -183,7 +183,7 @@ namespace Gallerex.MonsterDash.Race {
 
 		public void UpdateLifeTime(float t) {
 			switch(Packet.actionSkillEffectTypeCode){
-				case ActionSkillEffectTypeCode.EFFECT_INCREASE_ROCKET_BOOST_SPEED:
+				case ActionSkillEffectTypeCode.ROCKET:
 					ActionSkillRocketBoostEntity useEntity = null;
 					for(int i = 0; i < cloneRocketBoostList.Count; i++){
 						ActionSkillRocketBoostEntity entity = cloneRocketBoostList[i];
@@ -205,7 +205,7 @@ namespace Gallerex.MonsterDash.Race {
 					}
 					break;
 
-				case ActionSkillEffectTypeCode.EFFECT_RANKSET_RANKRANGE:
+				case ActionSkillEffectTypeCode.RANK_UP_SPEED_UP:
 					if(!isDiscardable) {
 						if(effectiveRank == 0) {
 							isDiscardable = true;
@@ -246,15 +246,15 @@ namespace Gallerex.MonsterDash.Race {
 			List<Player> targetPlayers = new List<Player>();
 
 			switch (Packet.actionSkillEffectTargetCode) {
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_SELF:
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_TEAM:
+			case ActionSkillEffectTargetCode.SELF_RUNNER:
+			case ActionSkillEffectTargetCode.SELF_TEAM_MEMBER:
 				if (IsPartyValid) {
 					targetPlayers.AddRange(myTeamMemberPlayers);
 				} else {
 					targetPlayers.Add(player);
 				}
 				break;
-			case ActionSkillEffectTargetCode.AREA_ACTION_SKILL:
+			case ActionSkillEffectTargetCode.ALL_RUNNER:
 				if (Packet.effectRange > 0) {
 					float effectStartRange = player.RunningPosition - Packet.effectRange;
 					float effectEndRange = player.RunningPosition + Packet.effectRange;
@@ -267,7 +267,7 @@ namespace Gallerex.MonsterDash.Race {
 					targetPlayers.AddRange(players);
 				}
 				break;
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_LOWEST_RANKING:
+			case ActionSkillEffectTargetCode.TOP_RUNNER:
 				List<Player> receiveLoweastRankingPlayers;
 				if (IsPartyValid) {
 					receiveLoweastRankingPlayers = toCmpPlayers;
@@ -287,7 +287,7 @@ namespace Gallerex.MonsterDash.Race {
 					targetPlayers.Add(receiveLoweastRankingPlayers[lowerplayer]);
 				}
 				break;
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_HIGH_SPEED_IN_ENEMIES:
+			case ActionSkillEffectTargetCode.TOP_SPEED_RUNNER:
 				List<Player> receiveHighSpeedPlayers;
 				if (IsPartyValid) {
 					receiveHighSpeedPlayers = toCmpPlayers;
@@ -307,7 +307,7 @@ namespace Gallerex.MonsterDash.Race {
 					targetPlayers.Add(receiveHighSpeedPlayers[highSpeedPlayer]);
 				}
 				break;
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_HIGH_STAMINA_IN_ENEMIES:
+			case ActionSkillEffectTargetCode.TOP_STAMINA_RUNNER:
 				List<Player> receiveHigStaminaPlayers;
 				if (IsPartyValid) {
 					receiveHigStaminaPlayers = toCmpPlayers;
@@ -327,7 +327,7 @@ namespace Gallerex.MonsterDash.Race {
 					targetPlayers.Add(receiveHigStaminaPlayers[highStaminaPlayer]);
 				}
 				break;
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_RANDOM_IN_ENEMIES:
+			case ActionSkillEffectTargetCode.RANDOM_RUNNER:
 				List<Player> toSendPlayers;
 
 				if (IsPartyValid) {
@@ -341,7 +341,7 @@ namespace Gallerex.MonsterDash.Race {
 					targetPlayers.Add(toSendPlayers[random]);
 				}
 				break;
-			case ActionSkillEffectTargetCode.ACTION_SKILL_TO_ALL:
+			case ActionSkillEffectTargetCode.ALL_RIVAL_RUNNER:
 				List<Player> toPlayers;
 				if (IsPartyValid) {
 					toPlayers = toCmpPlayers;
@@ -383,7 +383,7 @@ namespace Gallerex.MonsterDash.Race {
 
 			switch(Packet.actionSkillEffectTypeCode)
 			{
-				case ActionSkillEffectTypeCode.EFFECT_INCREASE_RANDOM_SPEED:
+				case ActionSkillEffectTypeCode.RANDOM_SPEED_UP:
 					int min = (int)Packet.minSpeedUpRate * 100;
 					int max = (int)Packet.maxSpeedUpRate * 100;
 					randomSkillParameter.speedUpRate = UnityEngine.Random.Range(min, max + 1) / 100f;
@@ -401,7 +401,7 @@ namespace Gallerex.MonsterDash.Race {
 			switch (Packet.actionSkillEffectTypeCode)
 			{
 				// 1位以外
-				case ActionSkillEffectTypeCode.EFFECT_RANKSET_RANKRANGE:
+				case ActionSkillEffectTypeCode.RANK_UP_SPEED_UP:
 					if (rank == 0)
 					{
 						return false;

@@ -31,15 +31,15 @@ namespace Gallerex.MonsterDash.Race {
 
 		private int getEffectId(CheckPointItemEffectTypeCode code){
 			int effectId = -1;
-			if (code == CheckPointItemEffectTypeCode.ITEM_OF_GET_STAR){
+			if (code == CheckPointItemEffectTypeCode.STAR){
 				effectId = RaceConstants.EFFECT_ID_ITEM_STAR;
-			}else if (code == CheckPointItemEffectTypeCode.ITEM_OF_RECOVER_SKILL_GAUGE){
+			}else if (code == CheckPointItemEffectTypeCode.SKILL_GAUGE_RECOVERY){
 				effectId = RaceConstants.EFFECT_ID_ITEM_SKILL_RECOVERY;
-			}else if (code == CheckPointItemEffectTypeCode.ITEM_OF_RECOVER_STAMINE){
+			}else if (code == CheckPointItemEffectTypeCode.STAMINA_RECOVERY){
 				effectId = RaceConstants.EFFECT_ID_ITEM_STAMINA_RECOVERY;
-			}else if (code == CheckPointItemEffectTypeCode.ITEM_OF_BOMB_1){
+			}else if (code == CheckPointItemEffectTypeCode.BOMB_A){
 				effectId = RaceConstants.EFFECT_ID_ITEM_BOMB_A;
-			}else if (code == CheckPointItemEffectTypeCode.ITEM_OF_BOMB_2){
+			}else if (code == CheckPointItemEffectTypeCode.BOMB_B){
 				effectId = RaceConstants.EFFECT_ID_ITEM_BOMB_B;
 			}
 			return effectId;
@@ -67,24 +67,24 @@ namespace Gallerex.MonsterDash.Race {
 			List<Player> users = players.FindAll(p => p != player);
 
 			switch (Packet.checkPointItemEffectTypeCode) {
-			case CheckPointItemEffectTypeCode.ITEM_OF_BOMB_1:
-			case CheckPointItemEffectTypeCode.ITEM_OF_BOMB_2:
+			case CheckPointItemEffectTypeCode.BOMB_A:
+			case CheckPointItemEffectTypeCode.BOMB_B:
 				switch (Packet.bombEffectTargetCode) {
-				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_ALL:
+				case CheckPointItemBombEffectTargetCode.ALL_RUNNER:
 					toSendPlayers.AddRange(players);
 					break;
-				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_TOP:
+				case CheckPointItemBombEffectTargetCode.TOP_RUNNER:
 					toSendPlayers.AddRange(users);
 					break;
-				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_SELF:
-				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_ALLIANCE:
+				case CheckPointItemBombEffectTargetCode.SELF_RUNNER:
+				case CheckPointItemBombEffectTargetCode.SELF_TEAM_MEMBER:
 					toSendPlayers.Add(player);
 					break;
 				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM:
 					users.Sort((a,b) => a.RunningPosition > b.RunningPosition ? 1:-1);
 					toSendPlayers.Add(users[0]);
 					break;
-				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_RANDUM:
+				case CheckPointItemBombEffectTargetCode.RANDOM_RUNNER:
 					int random = (int)(UnityEngine.Random.value * users.Count);
 					if (users.Count > random) {
 						toSendPlayers.Add(users[random]);
@@ -112,12 +112,12 @@ namespace Gallerex.MonsterDash.Race {
 					}
 				}
 				break;
-			case CheckPointItemEffectTypeCode.ITEM_OF_HINDERANCE:
+			case CheckPointItemEffectTypeCode.FORCE_SWITCH:
 				toSendPlayers = users;
 				break;
-			case CheckPointItemEffectTypeCode.ITEM_OF_RECOVER_SKILL_GAUGE:
-			case CheckPointItemEffectTypeCode.ITEM_OF_RECOVER_STAMINE:
-			case CheckPointItemEffectTypeCode.ITEM_OF_GET_STAR:
+			case CheckPointItemEffectTypeCode.SKILL_GAUGE_RECOVERY:
+			case CheckPointItemEffectTypeCode.STAMINA_RECOVERY:
+			case CheckPointItemEffectTypeCode.STAR:
 				effectPlayer = player;
 				break;
 			}

@@ -135,9 +135,9 @@ namespace Gallerex.MonsterDash.Menu.Login.Regist
 
 		// 属性とリストとのマップ
 		private Dictionary<AttributeTypeCode, int> attributeIndexDic = new Dictionary<AttributeTypeCode, int>(){
-			{AttributeTypeCode.RED, 0},
-			{AttributeTypeCode.BLUE, 1},
-			{AttributeTypeCode.GREEN, 2}
+			{AttributeTypeCode.FIRE, 0},
+			{AttributeTypeCode.WATER, 1},
+			{AttributeTypeCode.WOOD, 2}
 		};
 		// リーダーモンスターリスト
 		private List<MonsterMasterPacket> leaderMonsterMasterPacketList;
