@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using StandIn;
+
+namespace MonsterDash.Tests
+{
+    /// <summary>Runs the built example (the program's start) as a child process against a game server stand-in of the test.</summary>
+    sealed class ExampleHost : IDisposable
+    {
+        public readonly GameServer Server = GameServer.Start();
+        public readonly string Data = Directory.CreateTempSubdirectory("monster-dash-").FullName;
+
+        /// <summary>Plays the typed commands on the device and gives what the example printed.</summary>
+        public string Play(string device, params string[] commands)
+        {
+            string script = Path.Combine(Data, "script.txt");
+            File.WriteAllLines(script, commands.Append("quit"));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "--server", Server.BaseUrl,
+                "--data", Data, "--device", device, "--script", script }) start.ArgumentList.Add(arg);
+            using (Process process = Process.Start(start))
+            {
+                var errors = process.StandardError.ReadToEndAsync();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output + errors.Result;
+            }
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            Directory.Delete(Data, true);
+        }
+    }
+}
