@@ -56,6 +56,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 1f;
         public bool orthographic { get; set; }
         public float fieldOfView { get; set; } = 60f;
+        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
         public Color backgroundColor { get; set; }

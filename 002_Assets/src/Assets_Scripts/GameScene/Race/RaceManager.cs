@@ -3332,7 +3332,7 @@ namespace Gallerex.MonsterDash.Race
             RaceConstants.NiceTouchResult judge = player.JudgeNiceTouch(position);
 
             //ナイス判定
-            if (judge != RaceConstants.NiceTouchResult.Fail)
+            if (judge != RaceConstants.NiceTouchResult.Failure)
             {
                 Monster runner = player.Runner;
 

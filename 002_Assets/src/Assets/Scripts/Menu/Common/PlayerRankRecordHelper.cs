@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Gallerex.MonsterDash.Codes;
+using Gallerex.MonsterDash.Packet;
 
 namespace Gallerex.MonsterDash.Menu.Common
 {
@@ -28,5 +29,39 @@ namespace Gallerex.MonsterDash.Menu.Common
             {Gallerex.MonsterDash.Codes.PlayerRankCode.Legend, "rank_badge_mini_legend"},
             {Gallerex.MonsterDash.Codes.PlayerRankCode.Dash, "rank_badge_mini_dash"},
         };
+
+        /// <summary>
+        /// 表示するランク記録の画像名を、上のランクから記録の数だけ並べて返す.
+        /// </summary>
+        public static List<string> GetDisplayRankRecordList(PlayerSnapshotPacket playerSnapshotPacket)
+        {
+            if (sortedPlayerRank == null)
+            {
+                sortedPlayerRank = System.Enum.GetValues(typeof(PlayerRankCode));
+                System.Array.Sort(sortedPlayerRank);
+                System.Array.Reverse(sortedPlayerRank);
+            }
+
+            List<string> list = new List<string>();
+            if (playerSnapshotPacket.playerRankRecordList == null)
+            {
+                return list;
+            }
+            foreach (PlayerRankCode rank in sortedPlayerRank)
+            {
+                if (!RANK_RECORD_ICON_MAP.ContainsKey(rank))
+                {
+                    continue;
+                }
+                foreach (PlayerRankRecordEntity record in playerSnapshotPacket.playerRankRecordList)
+                {
+                    for (int i = 0; record.rank == rank && i < record.count && list.Count < MAX_RANK_RECORD_NUM; i++)
+                    {
+                        list.Add(RANK_RECORD_ICON_MAP[rank]);
+                    }
+                }
+            }
+            return list;
+        }
     }
 }

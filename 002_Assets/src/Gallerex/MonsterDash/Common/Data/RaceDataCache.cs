@@ -1,4 +1,5 @@
 using Gallerex.MonsterDash.Packet;
+using Gallerex.MonsterDash.Race;
 
 namespace Gallerex.MonsterDash.Common.Data
 {
@@ -16,6 +17,7 @@ namespace Gallerex.MonsterDash.Common.Data
 		public RaceSeriesEndResultPacket RaceSeriesEndResult { get; set; }
 		public RaceEndResultPacket RaceEndResult { get; set; }
 		public RaceContinueResultPacket RaceContinueResult { get; set; }
+		public RaceApiMultiToken raceApiMultiToken { get; set; }
 
 		//----- Methods
 		public static RaceDataCache GetInstance()

@@ -1,0 +1,9 @@
+namespace Gallerex.MonsterDash.Race
+{
+    /// <summary>
+    /// カメラユーティリティ
+    /// </summary>
+    public class CameraUtil
+    {
+    }
+}
