@@ -13,6 +13,8 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        Texture2D() : this(2, 2) { }
+
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
@@ -72,6 +74,12 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
+        /// <summary>A bundle of blank assets for a file that exists; null for a missing file.</summary>
+        public static AssetBundle CreateFromFile(string path)
+        {
+            return System.IO.File.Exists(path) ? new AssetBundle { name = System.IO.Path.GetFileName(path) } : null;
+        }
+
         public Object Load(string name) { return Resources.Load(name); }
         public Object Load(string name, Type type) { return Resources.Load(name, type); }
         public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }

@@ -856,7 +856,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 			string tagName = btnName.getButtonName();
 
 			Debug.Log("Menu.OnTapButton():btnName [" + btnName + "]");
-			if (menuUIInfo.NowScene != SceneNameDefine.SCENE.MAIN_HOME)
+			if (menuUIInfo.NowScene != SceneNameDefine.SCENE.MENU_HOME)
 			{
 				// ホーム限定で有効
 				Debug.Log("is only home scene valid");
@@ -1240,7 +1240,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 
 			GameObject btnObj = null;
 			GameObject addObj = null;
-			if (nowScene == SceneNameDefine.SCENE.MAIN_HOME || (100 <= ((int)nowScene) && ((int)nowScene) <= 199))
+			if (nowScene == SceneNameDefine.SCENE.MENU_HOME || (100 <= ((int)nowScene) && ((int)nowScene) <= 199))
 			{
 				// ホーム画面
 				btnObj = iconObjList[(int)MENU_BUTTON_KIND.HOME];
@@ -1307,7 +1307,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 		private void UpdateBackground()
 		{
 			SceneNameDefine.SCENE nowScene = menuUIInfo.NowScene;
-			if (nowScene == SceneNameDefine.SCENE.MAIN_HOME)
+			if (nowScene == SceneNameDefine.SCENE.MENU_HOME)
 			{
 				// ホーム固有画像時
 

@@ -70,6 +70,45 @@ namespace Gallerex.MonsterDash.Menu.Common
 
         //--------------------------------
 
+        /// <summary>
+        /// FSMのイベント名
+        /// </summary>
+        public const string FSM_EV_DO_NEXT = "DO_NEXT";
+        public const string FSM_EV_DO_ERROR = "DO_ERROR";
+        public const string FSM_EV_DO_MAINTENANCE = "DO_MAINTENANCE";
+        public const string FSM_EV_DO_SCENE_SWITCH = "DO_SCENE_SWITCH";
+        public const string FSM_EV_DO_OBJECT_MOVE_IN = "DO_OBJECT_MOVE_IN";
+
+        /// <summary>
+        /// FSMの状態名
+        /// </summary>
+        public const string FSM_STATE_ERROR = "Error";
+        public const string FSM_STATE_MAINTENANCE = "Maintenance";
+        public const string FSM_STATE_CONFIIRM_DIALOG = "ConfirmDialog";
+        public const string FSM_STATE_GACHA_WAIT = "GachaWait";
+
+        /// <summary>
+        /// FSMの変数名：移動先のシーン名
+        /// </summary>
+        public const string FSM_VAL_NEXTSCENENAME = "NextSceneName";
+
+        /// <summary>
+        /// シーン名
+        /// </summary>
+        public const string SCENE_GACHA_TOP = SceneNameDefine.GACHA;
+        public const string SCENE_GACHA_RUN = SceneNameDefine.GACHA_RUN;
+        public const string SCENE_SHOP_BUY_BILLING_ITEM = SceneNameDefine.SHOP_BUY_BILLING_ITEM;
+
+        /// <summary>
+        /// ボタンのオブジェクト名
+        /// </summary>
+        public const string OBJ_NAME_BACK_SCENE_BTN = ButtonNameDefine.BACK_SCENE;
+        public const string OBJ_NAME_BUTTON_LEFT = ButtonNameDefine.DIALOG_LEFT;
+        public const string OBJ_NAME_BUTTON_RIGHT = ButtonNameDefine.DIALOG_RIGHT;
+        public const string OBJ_NAME_DIALOG_OK_BUTTON = ButtonNameDefine.OK;
+
+        //--------------------------------
+
         public static readonly float TITLE_FADE_TIME = 0.3f;
         public static readonly float SCENE_FADE_TIME = 0.25f;
         public static readonly float MENU_BACKGROUND_FADE_TIME = 0.125f;

@@ -176,7 +176,7 @@ namespace Gallerex.MonsterDash.Menu.Friend
                 Singleton<SoundManager>.Instance.PlaySe("se01", false, 1f);
 
                 // ダイアログOpen中の場合Close
-                if (commonDialogUIManager && commonDialogUIManager.isDialogOpen)
+                if (commonDialogUIManager && commonDialogUIManager.IsDialogOpen)
                 {
                     commonDialogUIManager.OnCloseDialog();
                 }

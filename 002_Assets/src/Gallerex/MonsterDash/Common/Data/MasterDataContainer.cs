@@ -10,6 +10,24 @@ namespace Gallerex.MonsterDash.Common.Data
 	/// </summary>
 	public class MasterDataContainer
 	{
+		/// <summary>
+		/// モンスターとそのスキル・AI設定
+		/// </summary>
+		public class MonsterData
+		{
+			public MonsterMasterPacket Monster { get; set; }
+			public ActionSkillMasterPacket ActionSkill { get; set; }
+			/// <summary>
+			/// リーダースキル(ないときはnull)
+			/// </summary>
+			public LeaderSkillMasterPacket LeaderSkill { get; set; }
+			public List<PassiveSkillMasterPacket> PassiveSkillList { get; set; }
+			/// <summary>
+			/// アクションスキルの効果タイプのAI設定
+			/// </summary>
+			public AiTableMasterPacket AiTable { get; set; }
+		}
+
 		//----- Fields
 		private static MasterDataContainer instance = new MasterDataContainer(new MasterDataPacket());
 
@@ -32,6 +50,11 @@ namespace Gallerex.MonsterDash.Common.Data
 		/// </summary>
 		public Dictionary<int, List<PopUpMasterPacket>> PopupDictionary { get; private set; }
 		public Dictionary<MedalShopItemTypeCode, List<MedalShopItemPacket>> MedalShopPacketDictionary { get; private set; }
+		/// <summary>
+		/// モンスターID別のモンスターとそのスキル・AI設定
+		/// </summary>
+		public Dictionary<int, MonsterData> MonsterDictionary { get; private set; }
+		public List<OtherMenuMasterPacket> otherMenuMasterPacketList { get; private set; }
 		public GameDesignPacket GameDesign { get; private set; }
 		public RaceDesignPacket RaceDesign { get; private set; }
 
@@ -56,6 +79,22 @@ namespace Gallerex.MonsterDash.Common.Data
 			}
 			GameDesign = masterData.gameDesignPacket;
 			RaceDesign = masterData.raceDesignPacket;
+			otherMenuMasterPacketList = masterData.otherMenuCaptureSiteMasterPacketList ?? new List<OtherMenuMasterPacket>();
+
+			List<AiTableMasterPacket> aiTableList = masterData.aiTableMasterPacketList ?? new List<AiTableMasterPacket>();
+			MonsterDictionary = new Dictionary<int, MonsterData>();
+			foreach (MonsterMasterPacket monster in MonsterMasterDictionary.Values) {
+				MonsterData data = new MonsterData();
+				data.Monster = monster;
+				data.ActionSkill = ActionSkillDictionary.ContainsKey(monster.actionSkillId) ? ActionSkillDictionary[monster.actionSkillId] : null;
+				data.LeaderSkill = LeaderSkillDictionary.ContainsKey(monster.leaderSkillId) ? LeaderSkillDictionary[monster.leaderSkillId] : null;
+				data.PassiveSkillList = (monster.passiveSkillPacketList ?? new List<MonsterPassiveSkillPacket>())
+					.Where(skill => PassiveSkillDictionary.ContainsKey(skill.passiveSkillId))
+					.Select(skill => PassiveSkillDictionary[skill.passiveSkillId]).ToList();
+				data.AiTable = data.ActionSkill == null ? null
+					: aiTableList.FirstOrDefault(aiTable => aiTable.actionSkillEffectTypeCode == data.ActionSkill.actionSkillEffectTypeCode);
+				MonsterDictionary[monster.monsterId] = data;
+			}
 		}
 
 		/// <summary>

@@ -238,7 +238,7 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
                     // SE再生
                     Singleton<SoundManager>.Instance.PlaySe("se01", false, 1f);
 
-                    if (this.commonDialogUIManager && this.commonDialogUIManager.isDialogOpen)
+                    if (this.commonDialogUIManager && this.commonDialogUIManager.IsDialogOpen)
                     {
                         this.commonDialogUIManager.OnCloseDialog();
                     }

@@ -9,7 +9,7 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 	/// <summary>
 	/// メニューの画面間で受け渡す情報
 	/// </summary>
-	public class MenuUIInfo
+	public partial class MenuUIInfo
 	{
 		/// <summary>
 		/// レースモード
@@ -103,6 +103,8 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		private List<PlayerStageRecordPacket> playerStageRecordList = new List<PlayerStageRecordPacket>();
 		private List<TutorialStagePacket> tutorialStageList = new List<TutorialStagePacket>();
 		private AllPlayerBeastiaryPacket allPlayerBeastiary;
+		private SceneNameDefine.SCENE nowScene = SceneNameDefine.SCENE.INVALID;
+		private List<MonsterMasterPacket> leaderMonsterMasterList = new List<MonsterMasterPacket>();
 
 		//----- Methods
 		/// <summary>
@@ -126,6 +128,14 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 			return CrystalEntity == null ? 0 : CrystalEntity.freeCrystal + CrystalEntity.chargeCrystal;
 		}
 
+		/// <summary>
+		/// 今のシーンがメニュー(フッター)のトップ画面か
+		/// </summary>
+		public bool isNowSceneMenuTop()
+		{
+			return SceneNameDefine.SCENE.MENU_HOME <= nowScene && nowScene <= SceneNameDefine.SCENE.MENU_OTHER;
+		}
+
 		//----- Properties
 		public bool IsButtonTapEnabled { get; set; }
 		public bool IsDateChangeCheckEnabled { get; set; }
@@ -134,6 +144,21 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		public bool IsFromRaceTeamSelectToMonsterBox { get; set; }
 		public bool DirectOtherUserMenu { get; set; }
 		public float ScrollBarValue { get; set; }
+
+		/// <summary>
+		/// 今のシーン(別のシーンにすると、それまでのシーンをBeforeSceneに残す)
+		/// </summary>
+		public SceneNameDefine.SCENE NowScene {
+			get { return nowScene; }
+			set {
+				if (nowScene != value) {
+					BeforeScene = nowScene;
+					nowScene = value;
+				}
+			}
+		}
+		public SceneNameDefine.SCENE BeforeScene { get; private set; } = SceneNameDefine.SCENE.INVALID;
+		public SceneNameDefine.SCENE NextSceneAfterLoading { get; set; } = SceneNameDefine.SCENE.INVALID;
 
 		public RACE_MODE RaceMode { get; set; }
 		public RACE_KIND RaceKind { get; set; }
@@ -175,6 +200,19 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		public MissionMasterPacket ChallengeMission { get; set; }
 		public int SelectedMissionId { get; set; }
 		public PlayerMissionPacket SelectedMission { get; set; }
+
+		/// <summary>
+		/// ミッションID別のプレイヤーミッション(PlayerMissionListから作る)
+		/// </summary>
+		public Dictionary<int, PlayerMissionPacket> PlayerMissionPacketDictionary {
+			get {
+				Dictionary<int, PlayerMissionPacket> dictionary = new Dictionary<int, PlayerMissionPacket>();
+				foreach (PlayerMissionPacket mission in PlayerMissionList) {
+					dictionary[mission.missionId] = mission;
+				}
+				return dictionary;
+			}
+		}
 
 		public List<BannerSchedulePacket> BannerScheduleList { get; set; } = new List<BannerSchedulePacket>();
 		public BannerItemPacket SelectedBannerItem { get; set; }
@@ -237,6 +275,21 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 			}
 		}
 		public Dictionary<int, PlayerBeastiaryPacket> PlayerBeastiaryDictionary { get; private set; } = new Dictionary<int, PlayerBeastiaryPacket>();
+
+		/// <summary>
+		/// 新規登録で選べるリーダーモンスター(設定するとモンスターID別の辞書も作り直す)
+		/// </summary>
+		public List<MonsterMasterPacket> LeaderMonsterMasterList {
+			get { return leaderMonsterMasterList; }
+			set {
+				leaderMonsterMasterList = value ?? new List<MonsterMasterPacket>();
+				LeaderMonsterDictionary = new Dictionary<int, MonsterMasterPacket>();
+				foreach (MonsterMasterPacket monster in leaderMonsterMasterList) {
+					LeaderMonsterDictionary[monster.monsterId] = monster;
+				}
+			}
+		}
+		public Dictionary<int, MonsterMasterPacket> LeaderMonsterDictionary { get; private set; } = new Dictionary<int, MonsterMasterPacket>();
 
 		public PlayerFriendPacket PlayerFriend { get; set; }
 		public PlayerRecordPacket PlayerRecord { get; set; }

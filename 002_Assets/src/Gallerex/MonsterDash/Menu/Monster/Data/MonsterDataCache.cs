@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Packet;
 
 namespace Gallerex.MonsterDash.Menu.Monster.Data
@@ -62,6 +63,11 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 		}
 
 		//----- Properties
+		/// <summary>
+		/// モンスターボックスを開く目的
+		/// </summary>
+		public MenuConstants.MONSTER_BOX_STATUS MonsterBoxStatus { get; set; }
+
 		// チーム編集
 		public MonsterTeamEditData MonsterTeamEditSelectedData { get; set; }
 		public MonsterTeamEditData MonsterTeamEditUpdatingData { get; set; }
@@ -83,6 +89,10 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 			get { return tempMonsterFusionMaterialMuIdList ?? (tempMonsterFusionMaterialMuIdList = new List<long>()); }
 			set { tempMonsterFusionMaterialMuIdList = value; }
 		}
+		/// <summary>
+		/// 合成に使った素材のモンスターID
+		/// </summary>
+		public List<int> MonsterFusionMaterialMonsterIdList { get; set; }
 		public PlayerMonsterPacket BeforeFusionPlayerMonsterPacket { get; set; }
 		public MonsterFusionResultPacket CurrentMonsterFusionResultPacket { get; set; }
 
@@ -110,6 +120,7 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 		public MonsterEvolutionResultPacket CurrentMonsterEvolutionResultPacket { get; set; }
 
 		// 売却
+		public List<long> MonsterSaleMuIdList { get; set; }
 		public List<long> TempMonsterSaleMuIdList {
 			get { return tempMonsterSaleMuIdList ?? (tempMonsterSaleMuIdList = new List<long>()); }
 			set { tempMonsterSaleMuIdList = value; }

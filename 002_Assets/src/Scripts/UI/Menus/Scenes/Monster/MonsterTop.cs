@@ -148,7 +148,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 					// se01
 					Singleton<SoundManager>.Instance.PlaySe("se01", false, 1f);
 					//クエストメインファイルに戻る
-					if (commonDialogUIManager && commonDialogUIManager.isDialogOpen)
+					if (commonDialogUIManager && commonDialogUIManager.IsDialogOpen)
 					{
 						commonDialogUIManager.OnCloseDialog();
 					}

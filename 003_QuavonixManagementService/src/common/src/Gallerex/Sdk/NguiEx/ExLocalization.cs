@@ -18,6 +18,18 @@ namespace Gallerex.Sdk.NguiEx
         private static Dictionary<string, string> dictionary;
 
         /// <summary>
+        /// ダウンロードしたキー表(JSON)に差し替える。空なら今のキー表のまま
+        /// </summary>
+        public static void Load(UnityEngine.TextAsset asset)
+        {
+            if (asset == null || string.IsNullOrEmpty(asset.text))
+            {
+                return;
+            }
+            dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(asset.text);
+        }
+
+        /// <summary>
         /// キーの文言。キー表にないときはキーそのもの
         /// </summary>
         public static string Get(string key)

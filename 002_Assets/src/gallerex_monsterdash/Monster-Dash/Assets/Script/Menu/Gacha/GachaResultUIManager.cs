@@ -86,14 +86,14 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 					info.IsButtonTapEnabled = false;
 					SoundManager.Instance.PlaySe("se01", false, 1f);
 
-					mainRootFsm.Fsm.GetFsmString("NextSceneName").Value = MenuConstants.FlowSceneName.GachaTop.ToString();
+					mainRootFsm.Fsm.GetFsmString("NextSceneName").Value = MenuConstants.SCENE_GACHA_TOP;
 					mainRootFsm.GetComponent<PlayMakerFSM>().Fsm.Event("DO_SCENE_SWITCH");
 				break;
 			case "OKBtn":
 					info.IsButtonTapEnabled = false;
 					SoundManager.Instance.PlaySe("se00", false, 1f);
 
-					mainRootFsm.Fsm.GetFsmString("NextSceneName").Value = MenuConstants.FlowSceneName.GachaTop.ToString();
+					mainRootFsm.Fsm.GetFsmString("NextSceneName").Value = MenuConstants.SCENE_GACHA_TOP;
 					mainRootFsm.GetComponent<PlayMakerFSM>().Fsm.Event("DO_SCENE_SWITCH");
 				break;
 			default:

@@ -140,7 +140,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
 					break;
 				case Mode.NextScene:
 					soundManager.SetBgmPlayVolume(1.0f);
-					Application.LoadLevelAdditive(MenuConstants.FlowSceneName.GachaTop.ToString());
+					Application.LoadLevelAdditive(MenuConstants.SCENE_GACHA_TOP);
 					Destroy(mainRootObject);
 					mode = Mode.Invalid;
 					break;
