@@ -74,15 +74,25 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        /// <summary>A bundle of blank assets for a file that exists; null for a missing file.</summary>
+        string text;
+
+        /// <summary>
+        /// A bundle of a file that exists (null for a missing file): a file with content holds one text asset, the file's
+        /// text; the assets of a blank file are blank placeholders.
+        /// </summary>
         public static AssetBundle CreateFromFile(string path)
         {
-            return System.IO.File.Exists(path) ? new AssetBundle { name = System.IO.Path.GetFileName(path) } : null;
+            if (!System.IO.File.Exists(path)) return null;
+            return new AssetBundle { name = System.IO.Path.GetFileName(path), text = System.IO.File.ReadAllText(path) };
         }
 
-        public Object Load(string name) { return Resources.Load(name); }
-        public Object Load(string name, Type type) { return Resources.Load(name, type); }
-        public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
+        public Object Load(string name) { return Load(name, typeof(Object)); }
+        public Object Load(string name, Type type)
+        {
+            if (text.Length > 0 && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(text) { name = name };
+            return Resources.Load(name, type);
+        }
+        public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
         public Object mainAsset { get { return new GameObject(name, true); } }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
