@@ -129,10 +129,11 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetCustomAttribute<HideInInspector>() != null) continue;
                     Type ft = f.FieldType;
+                    if (ft == typeof(Object)) ft = typeof(GameObject);
                     if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
                     if (ft.IsAbstract || ft == typeof(Component) || ft == typeof(Behaviour) || ft == typeof(MonoBehaviour)) continue;
                     if (!ReferenceEquals(f.GetValue(c), null)) continue;
-                    GameObject child = new GameObject(f.Name);
+                    GameObject child = new GameObject(f.Name) { placeholder = true };
                     child.transform.SetParent(c.transform, false);
                     child.SetActiveQuiet(false);
                     if (ft == typeof(GameObject)) f.SetValue(c, child);
@@ -244,6 +245,7 @@ namespace UnityEngine
             map[source.transform] = copy.transform;
             copy.tag = source.tag;
             copy.layer = source.layer;
+            copy.placeholder = source.placeholder;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;

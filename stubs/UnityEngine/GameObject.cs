@@ -24,7 +24,7 @@ namespace UnityEngine
             if (components != null) foreach (Type t in components) AddComponent(t);
         }
 
-        internal GameObject(string name, bool prefab) : this(name) { isPrefab = prefab; }
+        internal GameObject(string name, bool prefab) : this(name) { isPrefab = prefab; placeholder = prefab; }
 
         public Transform transform { get; internal set; }
 
@@ -90,7 +90,16 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+        /// <summary>A blank placeholder for scene or prefab data: it carries each component that code asks it for.</summary>
+        internal bool placeholder;
+
+        public Component GetComponent(Type type)
+        {
+            Component found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+            if (found == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Component)
+                && type != typeof(Behaviour) && type != typeof(MonoBehaviour)) found = AddComponent(type);
+            return found;
+        }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
@@ -104,7 +113,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+            return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (placeholder ? GetComponent(type) : null);
         }
 
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
