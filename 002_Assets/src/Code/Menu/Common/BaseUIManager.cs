@@ -78,6 +78,8 @@ namespace Gallerex.MonsterDash.Menu.Common
 
 	protected MonsterBoxOverflowDialog monsterBoxOverflowDialog;
 
+	protected MonsterBoxOverflowDialog currentDialog;
+
 	protected bool isOverMonsterBox = false;
 
 	// Coroutine が終了した際のゴミ掃除がメンドクセーので, 長時間待機系はこの List に保存する.

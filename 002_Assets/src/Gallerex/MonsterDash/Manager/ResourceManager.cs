@@ -105,7 +105,7 @@ namespace Gallerex.MonsterDash.Manager
 		/// <summary>
 		/// テクスチャを読み込む
 		/// </summary>
-		public void LoadTexture(string path, string fileName, string assetBundleName, int priority = 0)
+		public void LoadTexture(string path, string fileName, string assetBundleName = null, int priority = 0)
 		{
 			LoadData(path, fileName, assetBundleName, typeof(Texture2D), priority);
 		}

@@ -26,6 +26,7 @@ namespace Gallerex.MonsterDash.Manager
 			public string key;
 			public float volume;
 			public float endTime;
+			public System.Action onFinish;
 		}
 
 		//----- Fields
@@ -71,6 +72,9 @@ namespace Gallerex.MonsterDash.Manager
 			foreach (SeChannel channel in seChannelList) {
 				if (channel.source.isPlaying && !channel.source.loop && Time.time >= channel.endTime) {
 					channel.source.Stop();
+					if (channel.onFinish != null) {
+						channel.onFinish();
+					}
 				}
 			}
 		}
@@ -202,7 +206,8 @@ namespace Gallerex.MonsterDash.Manager
 		/// SE・ボイスを再生する
 		/// </summary>
 		/// <returns>StopSeに渡す番号。読み込んでいない音なら-1</returns>
-		public int PlaySe(string key, bool loop = false, float volume = 1f)
+		/// <param name="onFinish">ループしないSEが終わったときに呼ぶ</param>
+		public int PlaySe(string key, bool loop = false, float volume = 1f, System.Action onFinish = null)
 		{
 			SoundData data;
 			if (!seDataDictionary.TryGetValue(key, out data)) {
@@ -219,6 +224,7 @@ namespace Gallerex.MonsterDash.Manager
 			SeChannel channel = seChannelList[index];
 			channel.key = key;
 			channel.volume = volume;
+			channel.onFinish = onFinish;
 			channel.endTime = Time.time + (data.clip != null ? data.clip.length : 0f);
 			channel.source.clip = data.clip;
 			channel.source.loop = loop;

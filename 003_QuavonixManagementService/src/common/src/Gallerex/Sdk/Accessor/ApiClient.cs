@@ -98,9 +98,9 @@ namespace Gallerex.Sdk.Accessor
             {
                 packet = GetRawPacketParser().Parse(www.text);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
-                Debug.LogException(e);
+                UnityEngine.Debug.LogException(e);
             }
 
             if (packet == null)
