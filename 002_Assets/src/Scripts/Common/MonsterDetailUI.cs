@@ -121,9 +121,9 @@ namespace Gallerex.MonsterDash.Common {
 		private MONSTER_ANIMATION_MODE monsterAnimationMode = MONSTER_ANIMATION_MODE.IDLE;
 		private Dictionary<MONSTER_ANIMATION_MODE, string> MonsterAnimationModeDictionary = new Dictionary<MONSTER_ANIMATION_MODE, string>(){
 				{ MONSTER_ANIMATION_MODE.INVALID,	null },
-				{ MONSTER_ANIMATION_MODE.IDLE,		Player.RUNNER_ANIMATION_IDLE },
-				{ MONSTER_ANIMATION_MODE.RUN1,		Player.RUNNER_ANIMATION_RUN1 },
-				{ MONSTER_ANIMATION_MODE.RUN2,		Player.RUNNER_ANIMATION_RUN2 }
+				{ MONSTER_ANIMATION_MODE.IDLE,		Race.Player.RUNNER_ANIMATION_IDLE },
+				{ MONSTER_ANIMATION_MODE.RUN1,		Race.Player.RUNNER_ANIMATION_RUN1 },
+				{ MONSTER_ANIMATION_MODE.RUN2,		Race.Player.RUNNER_ANIMATION_RUN2 }
 			};
 
 		private string monsterTextureName = string.Empty;

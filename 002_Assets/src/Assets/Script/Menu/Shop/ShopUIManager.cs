@@ -62,6 +62,11 @@ namespace Gallerex.MonsterDash.Menu.Shop
         private SHOP_DIALOG_KIND shopDialogKind;
 
         /// <summary>
+        /// エラーダイアログ(共通ダイアログとは別に開いているときだけ設定される)
+        /// </summary>
+        private CommonDialogUIManager errorUIManager = null;
+
+        /// <summary>
         /// スクロールバー
         /// </summary>
         [SerializeField]

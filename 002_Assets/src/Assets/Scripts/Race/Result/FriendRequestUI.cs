@@ -55,7 +55,7 @@ namespace Gallerex.MonsterDash.Race
                 }
             }
 
-            List<RacePlayerSnapshotPacket> playerSnapshotList = resultPlayerRewardPacket.playerSnapshotPacketList;
+            List<PlayerSnapshotPacket> playerSnapshotList = resultPlayerRewardPacket.playerSnapshotPacketList;
             friendRequestManager.Initialize(playerSnapshotList);
 
             this.gameObject.SetActive(true);

@@ -811,7 +811,7 @@ namespace Gallerex.MonsterDash.Menu.Login.StartUp
 
 					MenuUIInfo menuUIInfo = MenuUIInfo.getInstance ();
 
-					List<LeaderMonsterMasterPacket> leaderMonsterMasterList = playerRegistData.leaderMonsterMasterPacketList;
+					List<MonsterMasterPacket> leaderMonsterMasterList = playerRegistData.leaderMonsterMasterPacketList;
 					menuUIInfo.LeaderMonsterMasterList = leaderMonsterMasterList;
 
 					// マスターデータ初期化

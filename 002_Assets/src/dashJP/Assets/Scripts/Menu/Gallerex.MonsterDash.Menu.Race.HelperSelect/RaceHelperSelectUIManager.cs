@@ -6,6 +6,7 @@ using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Codes;
 using Gallerex.MonsterDash.Common.Data;
+using Gallerex.MonsterDash.Common.Dialog;
 using Gallerex.MonsterDash.Common.Player;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
