@@ -69,7 +69,7 @@ namespace Gallerex.MonsterDash.Common.Dialog
 		/// <param name='okTxt'>
 		/// OKボタン文言
 		/// </param>
-		public void initWithOKBtn(int positionY, int width, int height, string title, string detail, string okTxt)
+		public void initWithOKBtn(int positionY, int width, int height, string title, string detail, string okTxt = null)
 		{
 			this.init(positionY, width, height, title, detail);
 			

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Common.Data;
 

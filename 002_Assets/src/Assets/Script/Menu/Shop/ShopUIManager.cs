@@ -815,7 +815,7 @@ namespace Gallerex.MonsterDash.Menu.Shop
                     SoundManager.Instance.PlaySe("se01", false, 1.0f);
 
                     //エラー/メニューエラー/インフォメーションダイアログを閉じる
-                    if (this.errorUIManager != null && this.errorUIManager.isDialogOpen)
+                    if (this.errorUIManager != null && this.errorUIManager.IsDialogOpen)
                     {
                         this.errorUIManager.OnCloseDialog();
                     }

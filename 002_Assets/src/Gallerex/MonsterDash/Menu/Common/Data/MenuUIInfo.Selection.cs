@@ -1,3 +1,4 @@
+using Gallerex.MonsterDash.Common.Player;
 using Gallerex.MonsterDash.Common.Monster;
 using Gallerex.MonsterDash.Menu.Friend;
 using Gallerex.MonsterDash.Menu.Gacha;
