@@ -984,9 +984,9 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
 							continue;
 						}
 
-						PlayerRaceSeriesRecordPacket playerRaceSeriesRecordPacket = playerRaceSeriesRecordDictionary[rsPacket.keyRaceSeriesId];
+						PlayerRaceSeriesRecordPacket keyPlayerRaceSeriesRecordPacket = playerRaceSeriesRecordDictionary[rsPacket.keyRaceSeriesId];
 						// クリアしていなければ表示しない
-						if (playerRaceSeriesRecordPacket.clearFlag == false) {
+						if (keyPlayerRaceSeriesRecordPacket.clearFlag == false) {
 							continue;
 						}
 					}

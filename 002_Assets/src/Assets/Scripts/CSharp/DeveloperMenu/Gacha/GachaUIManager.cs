@@ -95,6 +95,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
         /// 年齢
         /// </summary>
         private static Dictionary<string, int> age;
+        private MonsterBoxOverflowDialog dialog { get { return monsterBoxOverflowDialog; } set { monsterBoxOverflowDialog = value; } }
 
 
         /// <summary>

@@ -571,11 +571,11 @@ namespace Gallerex.MonsterDash.Menu.Race.HelperSelect
                 {
                     isPossibleAddNoHelperBtn = true;
                 }
-                else if (entryRulePacket.maxRareCode != -1)
+                else if (entryRulePacket.maxRareCode != RareCode.INVALID)
                 {
                     isPossibleAddNoHelperBtn = true;
                 }
-                else if (entryRulePacket.minRareCode != -1)
+                else if (entryRulePacket.minRareCode != RareCode.INVALID)
                 {
                     isPossibleAddNoHelperBtn = true;
                 }
@@ -583,7 +583,7 @@ namespace Gallerex.MonsterDash.Menu.Race.HelperSelect
                 {
                     isPossibleAddNoHelperBtn = true;
                 }
-                else if (entryRulePacket.sameMonsterRuleCode != -1)
+                else if (entryRulePacket.sameMonsterRuleCode != SameMonsterRuleCode.INVALID)
                 {
                     isPossibleAddNoHelperBtn = true;
                 }

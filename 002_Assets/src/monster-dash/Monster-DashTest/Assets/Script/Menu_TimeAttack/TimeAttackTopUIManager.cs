@@ -231,8 +231,8 @@ namespace Gallerex.MonsterDash.Menu.TimeAttack{
             case "BackSceneBtn":
                 menuUIInfo.IsButtonTapEnabled = false;
                 SoundManager.Instance.PlaySe("se01", false, 1f);
-                if (agz != null && agz.isDialogOpen){
-                    agz.OnCloseDialog();
+                if (monsterBoxOverflowDialog != null && monsterBoxOverflowDialog.isDialogOpen){
+                    monsterBoxOverflowDialog.OnCloseDialog();
                 }
                 if (commonDialogUIManager.IsDialogOpen){
                     commonDialogUIManager.OnCloseDialog();
