@@ -22,6 +22,12 @@ namespace Spine
 
     public class Skeleton
     {
+        /// <summary>The tint colour; kept, not drawn.</summary>
+        public float R { get; set; } = 1f;
+        public float G { get; set; } = 1f;
+        public float B { get; set; } = 1f;
+        public float A { get; set; } = 1f;
+
         /// <summary>Null: a blank skeleton has no bones.</summary>
         public Bone FindBone(string boneName) { return null; }
     }

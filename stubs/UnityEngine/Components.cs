@@ -289,6 +289,8 @@ namespace UnityEngine
     {
         /// <summary>Nothing is drawn, so a ray hits nothing.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
+
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return new RaycastHit2D(); }
     }
 
     public struct LayerMask

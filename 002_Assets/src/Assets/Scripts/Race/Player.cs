@@ -367,7 +367,7 @@ namespace Gallerex.MonsterDash.Race
         /// </summary>
         public RaceConstants.NiceTouchResult JudgeNiceTouch(float position)
         {
-            RaceConstants.NiceTouchResult result = RaceConstants.NiceTouchResult.Fail;
+            RaceConstants.NiceTouchResult result = RaceConstants.NiceTouchResult.Failure;
             foreach (NiceTouchPosition p in niceTouchPositionList)
             {
                 RaceConstants.NiceTouchResult judge = p.judge(position);

@@ -130,7 +130,7 @@ namespace Gallerex.MonsterDash.Race
         /// Continue中止ダイアログ表示情報設定
         /// </summary>
         private void SetUpContinue(){
-            commonDialogUIManager.ConfirmDialogTypeB.init(LocationBlockLayoutUtils.Location.Center, 600, 350, null, null);
+            commonDialogUIManager.ConfirmDialogTypeB.init((int)LocationBlockLayoutUtils.Location.Center, 600, 350, null, null);
             commonDialogUIManager.NotifyObj = gameObject;
             commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.CONFIRM_TYPE_B, 2.0f, false);
             InitShow(ShowType.Continue);
@@ -142,7 +142,7 @@ namespace Gallerex.MonsterDash.Race
         /// ゲームオーバダイアログ表示情報設定
         /// </summary>
         private void SetUpGameOver(){
-            commonDialogUIManager.InfoDialog.init(LocationBlockLayoutUtils.Location.Center, 600, 350, null, null);
+            commonDialogUIManager.InfoDialog.init((int)LocationBlockLayoutUtils.Location.Center, 600, 350, null, null);
             commonDialogUIManager.NotifyObj = gameObject;
             commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.INFO, 2.0f, false);
             InitShow(ShowType.GameOver);

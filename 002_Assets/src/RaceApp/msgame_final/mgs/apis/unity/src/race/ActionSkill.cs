@@ -40,6 +40,9 @@ namespace Gallerex.MonsterDash.Race {
 
 		private bool isDiscardable = true;
 
+		public ActionSkill(ActionSkillMasterPacket packet, RaceMonsterPacket rmp) : this(packet, rmp, null) {
+		}
+
 		public ActionSkill(ActionSkillMasterPacket packet, RaceMonsterPacket rmp, RandomSkillParameter randomSkillParameter) {
 			Packet = ActionSkillMasterPacket.ClonePacket(packet);
 			ShieldCount = packet.shieldCount;
