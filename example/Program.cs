@@ -104,9 +104,9 @@ namespace MonsterDash.Example
         static void Print(GameObject go, int depth)
         {
             if (!go.activeInHierarchy) return;
-            UILabel label = go.GetComponent<UILabel>();
-            UISprite sprite = go.GetComponent<UISprite>();
-            UIInput input = go.GetComponent<UIInput>();
+            UILabel label = go.GetComponents<UILabel>().FirstOrDefault();
+            UISprite sprite = go.GetComponents<UISprite>().FirstOrDefault();
+            UIInput input = go.GetComponents<UIInput>().FirstOrDefault();
             Console.WriteLine(new string(' ', depth * 2) + go.name + (label != null ? " \"" + label.text + "\"" : "")
                 + (sprite != null ? " [" + sprite.spriteName + "]" : "") + (input != null ? " <" + input.value + ">" : ""));
             foreach (Transform child in go.transform) Print(child.gameObject, depth + 1);

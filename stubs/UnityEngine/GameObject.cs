@@ -90,14 +90,14 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        /// <summary>A blank placeholder for scene or prefab data: it carries each component that code asks it for.</summary>
+        /// <summary>A blank placeholder for scene or prefab data: it carries each engine or library component that code asks it for.</summary>
         internal bool placeholder;
 
         public Component GetComponent(Type type)
         {
             Component found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
             if (found == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Component)
-                && type != typeof(Behaviour) && type != typeof(MonoBehaviour)) found = AddComponent(type);
+                && type != typeof(Behaviour) && type != typeof(MonoBehaviour) && type.Assembly == typeof(GameObject).Assembly) found = AddComponent(type);
             return found;
         }
 
