@@ -32,6 +32,7 @@ namespace MonsterDash.Example
             Uri server = new Uri(inProcess != null ? inProcess.BaseUrl : options["server"]);
             foreach (string host in GameHosts) Engine.Hosts[host] = server.Host + ":" + server.Port;
             Engine.SceneBuilder = SceneTable.Build;
+            Engine.PrefabBuilder = SceneTable.BuildPrefab;
             Engine.LoadFirstLevel("Intro");
             Engine.Step(Step);
 

@@ -16,7 +16,10 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
                 instance = (T)FindObjectOfType(typeof(T));
                 if (instance == null)
                 {
-                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                    // Prefab属性があればそのプレハブから作る
+                    PrefabAttribute prefab = (PrefabAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(PrefabAttribute));
+                    GameObject go = prefab == null ? new GameObject(typeof(T).Name) : (GameObject)Instantiate(Resources.Load(prefab.Name));
+                    instance = go.GetComponent<T>() ?? go.AddComponent<T>();
                     DontDestroyOnLoad(instance.gameObject);
                 }
             }

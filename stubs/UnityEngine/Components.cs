@@ -100,9 +100,23 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
-        public void Play(string stateName) { state = stateName; }
-        public void Play(string stateName, int layer) { state = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
+        /// <summary>
+        /// The clips' animation events, which were scene data: the method that a state's clip calls at its end (set by
+        /// the host). It is sent up from the animator's object on the frame after the state is played.
+        /// </summary>
+        public readonly Dictionary<string, string> endEvents = new Dictionary<string, string>();
+        string pendingEvent;
+
+        public void Play(string stateName) { state = stateName; endEvents.TryGetValue(stateName, out pendingEvent); }
+        public void Play(string stateName, int layer) { Play(stateName); }
+        public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
+
+        void Update()
+        {
+            string method = pendingEvent;
+            pendingEvent = null;
+            if (method != null) SendMessageUpwards(method, SendMessageOptions.DontRequireReceiver);
+        }
         public void SetTrigger(string name) { parameters[name] = true; }
         public void ResetTrigger(string name) { parameters.Remove(name); }
         public void SetBool(string name, bool value) { parameters[name] = value; }

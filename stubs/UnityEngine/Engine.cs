@@ -20,6 +20,15 @@ namespace UnityEngine
         /// <summary>Builds scene <c>name</c>'s root objects; set by the host.</summary>
         public static Action<string> SceneBuilder;
 
+        /// <summary>Host API: builds the prefab at a Resources path from the project's prefab data (null: a blank prefab).</summary>
+        public static Func<string, GameObject> PrefabBuilder;
+
+        /// <summary>Host API: the root of a prefab that the host builds; its objects do not run.</summary>
+        public static GameObject NewPrefab(string name) { return new GameObject(name, true); }
+
+        /// <summary>Host API: an object of the scene data that the host builds; as a placeholder, it carries the engine and library components that code asks for.</summary>
+        public static GameObject NewBlank(string name) { return new GameObject(name) { placeholder = true }; }
+
         /// <summary>Host name (as in the code's URLs) to "127.0.0.1:port".</summary>
         public static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>();
 
@@ -118,6 +127,36 @@ namespace UnityEngine
             if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");
         }
 
+        /// <summary>
+        /// As Unity's serializer leaves no scene-set string, array or list null: "" and empty ones; a list or array of
+        /// art (textures, clips, sprites, materials) holds one blank asset. True when the field is one of these.
+        /// </summary>
+        static bool SerializedValue(Component c, FieldInfo f)
+        {
+            Type ft = f.FieldType;
+            Type element = ft.IsArray ? ft.GetElementType()
+                : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+            if (ft != typeof(string) && element == null) return false;
+            if (!ReferenceEquals(f.GetValue(c), null)) return true;
+            if (ft == typeof(string)) { f.SetValue(c, ""); return true; }
+            bool art = typeof(Texture).IsAssignableFrom(element) || typeof(AudioClip).IsAssignableFrom(element)
+                || typeof(Sprite).IsAssignableFrom(element) || typeof(Material).IsAssignableFrom(element);
+            var items = art ? new[] { Resources.Load("", element) } : new Object[0];
+            if (ft.IsArray)
+            {
+                Array array = Array.CreateInstance(element, items.Length);
+                Array.Copy(items, array, items.Length);
+                f.SetValue(c, array);
+            }
+            else
+            {
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+                foreach (Object item in items) list.Add(item);
+                f.SetValue(c, list);
+            }
+            return true;
+        }
+
         /// <summary>Gives each null scene-set field (GameObject, Transform, Component) a blank child carrying that component.</summary>
         static void FillPlaceholders(Component c, int depth)
         {
@@ -129,6 +168,7 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetCustomAttribute<HideInInspector>() != null) continue;
                     Type ft = f.FieldType;
+                    if (SerializedValue(c, f)) continue;
                     if (ft == typeof(Object)) ft = typeof(GameObject);
                     if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
                     if (ft.IsAbstract || ft == typeof(Component) || ft == typeof(Behaviour) || ft == typeof(MonoBehaviour)) continue;

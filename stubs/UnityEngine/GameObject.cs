@@ -40,9 +40,9 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || !selfActive) return false;
+                if (destroyed || !selfActive || isPrefab) return false;
                 Transform p = transform.parent;
-                return p == null ? !isPrefab && !RootIsPrefab() : p.gameObject.activeInHierarchy;
+                return p == null || p.gameObject.activeInHierarchy;
             }
         }
 

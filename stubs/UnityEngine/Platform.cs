@@ -236,7 +236,8 @@ namespace UnityEngine
                     .Select(ext => Path.Combine(Engine.ResourcesFolder, path + ext)).FirstOrDefault(File.Exists);
                 asset = file == null ? null : new TextAsset(File.ReadAllText(file));
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) asset = new GameObject(Path.GetFileName(path), true);
+            else if (type == typeof(GameObject) || type == typeof(Object))
+                asset = (Engine.PrefabBuilder == null ? null : Engine.PrefabBuilder(path)) ?? new GameObject(Path.GetFileName(path), true);
             else if (typeof(Component).IsAssignableFrom(type)) asset = new GameObject(Path.GetFileName(path), true).AddComponent(type);
             else asset = (Object)Activator.CreateInstance(type, true);
             if (asset != null) { asset.name = Path.GetFileName(path); loaded[key] = asset; }
