@@ -30,6 +30,12 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "race-api/race-series-start", RaceApi.RaceSeriesStart },
+            { "race-api/race-start", RaceApi.RaceStart },
+            { "race-api/race-end", RaceApi.RaceEnd },
+            { "race-api/race-continue", RaceApi.RaceContinue },
+            { "race-api/race-series-end", RaceApi.RaceSeriesEnd },
+            { "race-api/race-retire", RaceApi.RaceRetire },
         };
 
         private readonly TcpListener listener;

@@ -1,27 +1,407 @@
 // Stand-in for the game server: race-api.
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace StandIn
 {
+    /// <summary>
+    /// A player's race series is kept in its state as "raceSeries": the start packet (start), the team (team), the
+    /// current round (round, from 0), the race packet of that round (race), the end result of each round (results) and
+    /// the reward boxes held (boxes). While a round has started and the series is open, login tells raceReturnStatusPacket.
+    /// </summary>
     public static class RaceApi
     {
         /// <summary>
-        /// race-api?cmd=race-return (RaceReturnPacket) -> RaceReturnResultPacket: ends the player's unfinished race
-        /// (raceReturnStatusPacket); to return to it, the race's packets kept in suspendedRace come back.
+        /// race-api?cmd=race-series-start (RaceSeriesStartPacket) -> RaceSeriesStartResultPacket: opens a series of the
+        /// stage's race series with the player's team and a helper's leader (extraMemberPlayerId); spends its stamina cost.
+        /// </summary>
+        public static JObject RaceSeriesStart(ApiRequest request)
+        {
+            var player = request.Player;
+            int raceSeriesId = (int)request.Packet["raceSeriesId"];
+            var stage = Stages(request.State).FirstOrDefault(s => Series(s).Any(r => (int)r["raceSeriesId"] == raceSeriesId));
+            if (stage == null) throw new ApiError(400, 1, "unknown race series " + raceSeriesId);
+            var series = Series(stage).First(r => (int)r["raceSeriesId"] == raceSeriesId);
+            var entry = ServerState.List((JObject)request.Packet, "raceSeriesStartTeamPacketList").FirstOrDefault(t => (int)t["playerId"] == PlayerId(player));
+            var status = player["playerStatusPacket"];
+            int cost = (int?)series["staminaCost"] ?? 0;
+            if ((int)status["nowStamina"] < cost) throw new ApiError(410, 0, "not enough stamina");
+            status["nowStamina"] = (int)status["nowStamina"] - cost;
+            var start = new JObject
+            {
+                ["rsuid"] = Guid.NewGuid().ToString("N"),
+                ["raceSeriesId"] = raceSeriesId,
+                ["stageName"] = stage["stageName"],
+                ["raceSeriesName"] = series["raceSeriesName"],
+                ["allRoundNum"] = series["allRoundNum"],
+                ["isFriend"] = request.Packet["isFriend"] ?? false,
+                ["noContinue"] = stage["noContinue"] ?? false,
+                ["playTypeCode"] = series["playTypeCode"],
+            };
+            player["raceSeries"] = new JObject
+            {
+                ["start"] = start,
+                ["stageId"] = stage["stageId"],
+                ["team"] = Team(request.State, player, entry == null ? (int)status["monsterTeamId"] : (int)entry["teamId"],
+                    entry == null ? -1 : (int)entry["extraMemberPlayerId"]),
+                ["round"] = 0,
+                ["results"] = new JArray(),
+                ["boxes"] = new JArray(),
+            };
+            return start;
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (again after a failed one),
+        /// run by the player's team against the NPC teams of race.json on the series' course.
+        /// </summary>
+        public static JObject RaceStart(ApiRequest request)
+        {
+            var player = request.Player;
+            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            var race = RaceJson(request.State);
+            var start = (JObject)open["start"];
+            int raceSeriesId = (int)start["raceSeriesId"];
+            var course = (JObject)race["courses"][raceSeriesId.ToString()];
+            var teams = new JArray(open["team"].DeepClone());
+            int lane = 1;
+            foreach (JObject npc in race["npcTeams"].Take(3))
+            {
+                teams.Add(new JObject
+                {
+                    ["playerId"] = npc["playerId"], ["teamId"] = 0, ["playerName"] = npc["playerName"],
+                    ["courseLaneCode"] = "LANE_" + (++lane), ["startDashLevel"] = npc["startDashLevel"], ["niceTouchLevel"] = npc["niceTouchLevel"],
+                    ["raceGroupCode"] = "GROUP_" + lane,
+                    ["raceMonsterPacketList"] = new JArray(npc["monsters"].Select((m, i) => Runner(request.State, m, i == 0 ? "LEADER" : "MEMBER_" + i))),
+                });
+            }
+            var landforms = course["landformList"].Select(l => (int)l["landformId"]).Distinct().ToList();
+            var checkPoints = course["checkPointList"].Select(c => (int)c["checkPointId"]).Distinct().ToList();
+            open["race"] = new JObject
+            {
+                ["raceId"] = raceSeriesId * 100 + (int)open["round"],
+                ["roundId"] = open["round"],
+                ["rsuid"] = start["rsuid"],
+                ["ruid"] = DateTime.Now.Ticks,
+                ["raceSeriesId"] = raceSeriesId,
+                ["playTypeCode"] = start["playTypeCode"],
+                ["raceTeamPacketList"] = teams,
+                ["coursePacket"] = new JObject
+                {
+                    ["courseName"] = course["courseName"], ["courseText"] = course["courseText"], ["backgroundId"] = course["backgroundId"],
+                    ["normalBgmId"] = course["normalBgmId"], ["endBgmId"] = course["endBgmId"],
+                    ["courseLayout"] = new JObject(course.Properties().Where(p => p.Name == "landformList" || p.Name == "startPosition"
+                        || p.Name == "goalPosition" || p.Name == "checkPointList" || p.Name == "numBlankLandform")),
+                    ["landformMasterPacketList"] = new JArray(race["landforms"].Where(l => landforms.Contains((int)l["landformId"]))),
+                    ["checkPointItemPacketList"] = new JArray(race["checkPointItems"].Where(c => checkPoints.Contains((int)c["checkPointId"]))),
+                },
+                ["tutorialStage"] = false,
+            };
+            open.Remove("ended");
+            StatusPackets(player, open);
+            player["raceReturnStatusPacket"] = new JObject
+            {
+                ["raceReturnStatusCode"] = "EXIST", ["rsuid"] = start["rsuid"], ["ruid"] = open["race"]["ruid"],
+                ["stageName"] = start["stageName"], ["raceSeriesName"] = start["raceSeriesName"],
+            };
+            return (JObject)open["race"];
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-end (RaceEndPacket) -> RaceEndResultPacket: stores the player's result of the round. Reaching
+        /// the goal clears it (the clear rate and a reward box by rank, the boxes picked at check points are kept); a
+        /// time-over or retire fails it, and the series waits for a continue. The last cleared round leads to the series' end.
+        /// </summary>
+        public static JObject RaceEnd(ApiRequest request)
+        {
+            var player = request.Player;
+            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            int playerId = PlayerId(player);
+            var results = (JArray)request.Packet["raceResultPacketList"];
+            var own = results.FirstOrDefault(r => (int)r["playerId"] == playerId);
+            if (own == null) throw new ApiError(400, 1, "no result of player " + playerId);
+            var drops = request.Packet["dropRewardBoxIdListMap"] as JObject;
+            var dropped = drops == null || drops[playerId.ToString()] == null ? new List<int>() : drops[playerId.ToString()].Select(b => (int)b).ToList();
+            return End(request.State, open, playerId, results, (string)own["raceResultCode"], dropped);
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-continue (RaceContinuePacket) -> RaceContinueResultPacket: spends race.json's continueCrystal
+        /// (free crystals first) to run the failed round again.
+        /// </summary>
+        public static JObject RaceContinue(ApiRequest request)
+        {
+            var player = request.Player;
+            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            int cost = (int)RaceJson(request.State)["continueCrystal"];
+            var crystal = (JObject)player["crystalEntity"];
+            int free = (int)crystal["freeCrystal"], charge = (int)crystal["chargeCrystal"];
+            if (free + charge < cost) throw new ApiError(420, 0, "not enough crystals");
+            crystal["freeCrystal"] = Math.Max(0, free - cost);
+            crystal["chargeCrystal"] = charge - Math.Max(0, cost - free);
+            open["continues"] = ((int?)open["continues"] ?? 0) + 1;
+            return new JObject { ["rsuid"] = open["start"]["rsuid"], ["crystalEntity"] = crystal.DeepClone() };
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-series-end (RaceSeriesEndPacket) -> RaceSeriesEndResultPacket: closes a cleared series: the
+        /// total time and trophy against the series' trophy times, the stage record, and the rewards of race.json's
+        /// series entry (gold, experience with level up) and of the reward boxes held (gold by box).
+        /// </summary>
+        public static JObject RaceSeriesEnd(ApiRequest request)
+        {
+            var state = request.State;
+            var player = request.Player;
+            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            int playerId = PlayerId(player);
+            var race = RaceJson(state);
+            var start = (JObject)open["start"];
+            int raceSeriesId = (int)start["raceSeriesId"];
+            var series = Stages(state).SelectMany(Series).First(r => (int)r["raceSeriesId"] == raceSeriesId);
+            var reward = race["courses"][raceSeriesId.ToString()]["reward"];
+            var ownResults = new JArray(open["results"].Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
+            float total = ownResults.Sum(r => (float)r["timeRecord"]);
+            string trophy = total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
+                : total <= ((float?)series["bronzeTropyTime"] ?? 0) ? "BRONZE" : "NONE";
+            var boxes = new JArray(open["boxes"].Select(b => new JObject
+            {
+                ["rewardBoxTypeCode"] = b, ["rewardTypeCode"] = "GOLD", ["amount"] = race["boxGold"][(string)b], ["monsterId"] = -1, ["evolutionGoodsId"] = -1,
+            }));
+            var status = (JObject)player["playerStatusPacket"];
+            int gold = (int)reward["gold"] + boxes.Sum(b => (int)b["amount"]);
+            int exp = (int)reward["exp"];
+            int oldLevel = (int)status["level"];
+            status["gold"] = ((int?)status["gold"] ?? 0) + gold;
+            status["totalExp"] = ((int?)status["totalExp"] ?? 0) + exp;
+            var levels = race["levelExp"].Select(e => (int)e).ToList();
+            int level = Math.Max(oldLevel, levels.Count(e => e <= (int)status["totalExp"]));
+            status["level"] = level;
+            status["levelStartExp"] = levels[Math.Min(level, levels.Count) - 1];
+            status["levelUpExp"] = levels[Math.Min(level, levels.Count - 1)];
+            if (level > oldLevel) status["nowStamina"] = status["maxStamina"];
+            var records = ServerState.List(player, "playerStageRecordPacketList");
+            player["playerStageRecordPacketList"] = records;
+            var stageRecord = records.FirstOrDefault(r => (int)r["stageId"] == (int)open["stageId"]) as JObject;
+            if (stageRecord == null) records.Add(stageRecord = new JObject { ["stageId"] = open["stageId"], ["playerRaceSeriesRecordPacketList"] = new JArray() });
+            stageRecord["clearFlag"] = true;
+            stageRecord["entryFlag"] = true;
+            var seriesRecords = (JArray)stageRecord["playerRaceSeriesRecordPacketList"];
+            var record = seriesRecords.FirstOrDefault(r => (int)r["raceSeriesId"] == raceSeriesId) as JObject;
+            bool firstClear = record == null || !(bool)record["clearFlag"];
+            bool newRecord = record == null || (float)record["raceRecord"] <= 0 || total < (float)record["raceRecord"];
+            if (record == null) seriesRecords.Add(record = new JObject { ["raceSeriesId"] = raceSeriesId, ["raceSeriesTrophyCode"] = "NONE", ["raceRecord"] = 0f });
+            record["clearFlag"] = true;
+            record["entryFlag"] = true;
+            if (newRecord) record["raceRecord"] = total;
+            if (string.CompareOrdinal(trophy, "NONE") != 0 && TrophyRank(trophy) > TrophyRank((string)record["raceSeriesTrophyCode"])) record["raceSeriesTrophyCode"] = trophy;
+            player.Remove("raceSeries");
+            player.Remove("raceReturnStatusPacket");
+            return new JObject
+            {
+                ["raceSeriesEndResultDetailPacketList"] = new JArray(new JObject
+                {
+                    ["playerId"] = playerId,
+                    ["raceSeriesResultEntity"] = new JObject
+                    {
+                        ["playerId"] = playerId, ["totalClearTime"] = total, ["raceResultCode"] = ownResults.Last()["raceResultCode"],
+                        ["raceSeriesTrophyCode"] = trophy, ["raceResultPacketList"] = ownResults, ["rankPoint"] = 0,
+                    },
+                    ["isFinalRaceSeiresFirstClear"] = firstClear,
+                    ["isNewRecord"] = newRecord,
+                    ["isFirstGoldTrophy"] = false,
+                    ["multiWinCount"] = 0,
+                    ["rewardBoxPacketList"] = boxes,
+                    ["raceSeriesPlayerRewardPacket"] = new JObject
+                    {
+                        ["gold"] = gold, ["gachaPoint"] = 0, ["exp"] = exp, ["addLevel"] = level - oldLevel, ["addExpGaugeRate"] = 0, ["honorPoint"] = 0, ["medal"] = 0,
+                    },
+                    ["playerStatusPacket"] = status.DeepClone(),
+                    ["playerSnapshotPacketList"] = new JArray(),
+                    ["raceRewardEffectEntity"] = new JObject { ["gold"] = 1f, ["exp"] = 1f, ["medal"] = 1f, ["honorPoint"] = 1f },
+                }),
+            };
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-retire (RaceRetirePacket) -> PlayerStatusPacket: the series ends as retired, with no reward.
+        /// </summary>
+        public static JObject RaceRetire(ApiRequest request)
+        {
+            var player = request.Player;
+            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            var retired = ServerState.List(player, "retiredRaceSeries");
+            retired.Add(open["start"]["rsuid"]);
+            player["retiredRaceSeries"] = retired;
+            player.Remove("raceSeries");
+            player.Remove("raceReturnStatusPacket");
+            return (JObject)player["playerStatusPacket"].DeepClone();
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-return (RaceReturnPacket) -> RaceReturnResultPacket: the player's unfinished race at a restart.
+        /// RETURN_RACE: back to its result (a round left running ends failed); RETIRE: the series ends as retired.
         /// </summary>
         public static JObject RaceReturn(ApiRequest request)
         {
             var player = request.Player;
-            var race = player["suspendedRace"] as JObject ?? new JObject();
+            var open = player["raceSeries"] as JObject;
             player.Remove("raceReturnStatusPacket");
-            player.Remove("suspendedRace");
+            if (open == null || open["race"] == null || (string)request.Packet["raceReturnCode"] != "RETURN_RACE")
+            {
+                if (open != null) RaceRetire(request);
+                return new JObject { ["raceReturnCode"] = request.Packet["raceReturnCode"] };
+            }
+            int playerId = PlayerId(player);
+            var ended = open["ended"] as JObject;
+            if (ended == null)
+            {
+                var results = new JArray(open["race"]["raceTeamPacketList"].Select(t => new JObject
+                {
+                    ["playerId"] = t["playerId"], ["courseLaneCode"] = t["courseLaneCode"], ["timeRecord"] = 0f,
+                    ["raceResultCode"] = (int)t["playerId"] == playerId ? "RETIRE" : "RANK_" + ((string)t["courseLaneCode"]).Substring(5),
+                }));
+                ended = End(request.State, open, playerId, results, "RETIRE", new List<int>());
+            }
             return new JObject
             {
                 ["raceReturnCode"] = request.Packet["raceReturnCode"],
-                ["raceSeriesStartPacket"] = race["raceSeriesStartPacket"],
-                ["racePacket"] = race["racePacket"],
-                ["raceEndResultPacket"] = race["raceEndResultPacket"],
+                ["raceSeriesStartPacket"] = open["start"],
+                ["racePacket"] = open["race"],
+                ["raceEndResultPacket"] = ended,
             };
+        }
+
+        /// <summary>
+        /// Stores a round's end for the player and answers its RaceEndResultPacket.
+        /// </summary>
+        private static JObject End(ServerState state, JObject open, int playerId, JArray results, string own, List<int> dropped)
+        {
+            var race = RaceJson(state);
+            bool clear = own.StartsWith("RANK_");
+            int rank = clear ? int.Parse(own.Substring(5)) : 0;
+            bool last = (int)open["round"] + 1 >= (int)open["start"]["allRoundNum"];
+            string box = new[] { "INVALID", "GOLD_SMALL", "SILVER_SMALL", "BRONZE_SMALL", "INVALID" }[Math.Min(rank, 4)];
+            var boxes = (JArray)open["boxes"];
+            var items = race["checkPointItems"].SelectMany(c => c["checkPointItemPiecePacketList"]).Select(p => p["checkPointItemPacket"]);
+            foreach (int id in dropped)
+            {
+                var item = items.FirstOrDefault(i => (int?)i["rewardBoxId"] == id);
+                if (item != null) boxes.Add(item["rewardBoxTypeCode"]);
+            }
+            if (clear && box != "INVALID") boxes.Add(box);
+            var series = new JArray(results.Select(r => new JObject
+            {
+                ["playerId"] = r["playerId"], ["totalClearTime"] = r["timeRecord"], ["raceResultCode"] = r["raceResultCode"],
+                ["raceSeriesTrophyCode"] = "NONE", ["raceResultPacketList"] = new JArray(r), ["rankPoint"] = 0,
+            }));
+            var ended = new JObject
+            {
+                ["raceEndResultDetailPacketList"] = new JArray(new JObject
+                {
+                    ["playerId"] = playerId,
+                    ["raceStatusCode"] = clear ? "CLEAR" : "FAILED",
+                    ["raceSeriesStatusCode"] = clear && last ? "RESULT" : "START",
+                    ["raceClearRateCode"] = new[] { "NONE", "EXCELLENT", "GREAT", "GOOD", "NONE" }[Math.Min(rank, 4)],
+                    ["rewardBoxTypeCode"] = box,
+                    ["raceResultPacketList"] = results,
+                    ["rewardBoxTypeCodeList"] = new JArray(boxes.Select(b => b.DeepClone())),
+                }),
+                ["beforeRaceSeriesResultEntityList"] = new JArray(),
+                ["afterRaceSeriesResultEntityList"] = series,
+            };
+            open["ended"] = ended;
+            if (clear)
+            {
+                ((JArray)open["results"]).Add(new JObject { ["raceResultPacketList"] = results });
+                if (!last) open["round"] = (int)open["round"] + 1;
+            }
+            StatusPackets(null, open);
+            return ended;
+        }
+
+        /// <summary>
+        /// The race packet's raceStatusPacketList: the player's time so far and the reward boxes held.
+        /// </summary>
+        private static void StatusPackets(JObject player, JObject open)
+        {
+            var team = open["team"];
+            open["race"]["raceStatusPacketList"] = new JArray(new JObject
+            {
+                ["playerId"] = team["playerId"],
+                ["raceRecord"] = open["results"].Sum(r => r["raceResultPacketList"].Where(p => (int)p["playerId"] == (int)team["playerId"]).Sum(p => (float)p["timeRecord"])),
+                ["rewardBoxTypeCodeList"] = new JArray(open["boxes"].Select(b => b.DeepClone())),
+            });
+        }
+
+        /// <summary>
+        /// The player's RaceTeamPacket (lane 1): the team's monsters and the helper's leader as its extra member.
+        /// </summary>
+        private static JObject Team(ServerState state, JObject player, int teamId, int helperId)
+        {
+            var team = ServerState.List(player, "teamPacketList").FirstOrDefault(t => (int)t["monsterTeamId"] == teamId);
+            if (team == null) throw new ApiError(400, 1, "unknown team " + teamId);
+            var monsters = ServerState.List(player, "playerMonsterPacketList");
+            var runners = new JArray(team["playerMonsterMuidList"].Select(muid => monsters.FirstOrDefault(m => (long)m["muid"] == (long)muid))
+                .Where(m => m != null).Select((m, i) => Runner(state, m, i == 0 ? "LEADER" : "MEMBER_" + i)));
+            var helper = state.Player(helperId);
+            var snapshot = helper == null ? null : state.Snapshot(helper)["playerMonsterSnapshot"] as JObject;
+            if (snapshot != null) runners.Add(Runner(state, snapshot, "EXTRA_MEMBER"));
+            var profile = player["playerProfilePacket"];
+            return new JObject
+            {
+                ["playerId"] = profile["playerId"], ["teamId"] = teamId, ["playerName"] = profile["playerName"], ["courseLaneCode"] = "LANE_1",
+                ["startDashLevel"] = 1, ["niceTouchLevel"] = 1, ["raceGroupCode"] = "GROUP_1", ["raceMonsterPacketList"] = runners,
+            };
+        }
+
+        /// <summary>
+        /// A RaceMonsterPacket of a monster (muid, monsterId, level, ...), with full stamina.
+        /// </summary>
+        private static JObject Runner(ServerState state, JToken monster, string member)
+        {
+            int level = (int?)monster["level"] ?? 1;
+            var master = ServerState.List(state.Master, "m0").First(m => (int)m["p0"] == (int)monster["monsterId"]);
+            return new JObject
+            {
+                ["teamMemberCode"] = member, ["muid"] = monster["muid"] ?? -1, ["monsterId"] = monster["monsterId"], ["level"] = level,
+                ["speedPowerUp"] = monster["speedPowerUp"] ?? 0f, ["staminaPowerUp"] = monster["staminaPowerUp"] ?? 0f,
+                ["actionSkillLevel"] = monster["actionSkillLevel"] ?? 1, ["dashLevel"] = monster["dashLevel"] ?? 1,
+                ["stamina"] = (float)master["l1"][level - 1] + ((float?)monster["staminaPowerUp"] ?? 0f), ["skillGauge"] = 0f,
+            };
+        }
+
+        private static JObject OpenSeries(JObject player, string rsuid)
+        {
+            var open = player["raceSeries"] as JObject;
+            if (open == null || (string)open["start"]["rsuid"] != rsuid) throw new ApiError(404, 1, "no open race series " + rsuid);
+            return open;
+        }
+
+        private static int PlayerId(JObject player)
+        {
+            return (int)player["playerProfilePacket"]["playerId"];
+        }
+
+        private static int TrophyRank(string trophy)
+        {
+            return Array.IndexOf(new[] { "NONE", "BRONZE", "SILVER", "GOLD", "PLATINUM" }, trophy);
+        }
+
+        private static JObject RaceJson(ServerState state)
+        {
+            return state.Race;
+        }
+
+        private static IEnumerable<JToken> Stages(ServerState state)
+        {
+            return ServerState.List(state.GameData, "stageSchedulePacketList").Select(s => s["stagePacket"]);
+        }
+
+        private static IEnumerable<JToken> Series(JToken stage)
+        {
+            return stage["raceSeriesPacketList"] ?? new JArray();
         }
     }
 }

@@ -50,6 +50,12 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// What the race cmds need beyond the master (race.json): courses by race series (layout, music, rewards),
+        /// landforms, check point items, NPC teams, the continue's crystals, the level table and the gold of a reward box.
+        /// </summary>
+        public JObject Race { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -80,6 +86,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                Race = (JObject)read("race.json"),
                 Folder = folder,
             };
         }

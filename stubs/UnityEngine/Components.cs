@@ -301,10 +301,36 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>Nothing is drawn, so a ray hits nothing.</summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, float.PositiveInfinity); }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return new RaycastHit2D(); }
+        /// <summary>The nearest enabled box collider of an active object that the ray crosses (boxes unrotated).</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
+        {
+            RaycastHit2D hit = new RaycastHit2D();
+            float nearest = float.PositiveInfinity;
+            foreach (GameObject go in Engine.Objects)
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>())
+                {
+                    if (!box.enabled) continue;
+                    Vector3 scale = go.transform.lossyScale, pos = go.transform.position;
+                    Vector2 center = new Vector2(pos.x + box.offset.x * scale.x, pos.y + box.offset.y * scale.y);
+                    Vector2 half = new Vector2(Mathf.Abs(box.size.x * scale.x) / 2f, Mathf.Abs(box.size.y * scale.y) / 2f);
+                    float enter = 0f, exit = distance;
+                    for (int axis = 0; axis < 2 && enter <= exit; axis++)
+                    {
+                        float o = origin[axis], d = direction[axis], min = center[axis] - half[axis], max = center[axis] + half[axis];
+                        if (Mathf.Abs(d) < 1e-6f) { if (o < min || o > max) enter = float.PositiveInfinity; continue; }
+                        float t1 = (min - o) / d, t2 = (max - o) / d;
+                        enter = Mathf.Max(enter, Mathf.Min(t1, t2));
+                        exit = Mathf.Min(exit, Mathf.Max(t1, t2));
+                    }
+                    if (enter <= exit && enter < nearest) { nearest = enter; hit.collider = box; }
+                }
+            }
+            return hit;
+        }
     }
 
     public struct LayerMask

@@ -145,7 +145,7 @@ namespace UnityEngine
             if (ft.IsArray)
             {
                 Array array = Array.CreateInstance(element, items.Length);
-                Array.Copy(items, array, items.Length);
+                for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
                 f.SetValue(c, array);
             }
             else
@@ -313,15 +313,35 @@ namespace UnityEngine
                 }
         }
 
-        static object Remap(object value, Dictionary<object, object> map)
+        /// <summary>
+        /// As Unity's serializer copies a prefab: references into the copied tree point at the copies; arrays, lists and
+        /// [Serializable] class values (an NGUI button's EventDelegates) are copied with their references remapped.
+        /// </summary>
+        static object Remap(object value, Dictionary<object, object> map, int depth = 4)
         {
             object mapped;
-            if (value != null && map.TryGetValue(value, out mapped)) return mapped;
+            if (value == null || depth <= 0) return value;
+            if (map.TryGetValue(value, out mapped)) return mapped;
+            Type type = value.GetType();
             Array array = value as Array;
-            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+            if (array != null && (typeof(Object).IsAssignableFrom(type.GetElementType()) || type.GetElementType().IsSerializable && type.GetElementType().IsClass))
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth - 1), i);
+                return copy;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map, depth - 1));
+                return copy;
+            }
+            if (type.IsClass && type.IsSerializable && !(value is Object) && !(value is string) && !(value is Delegate) && type.Assembly != typeof(object).Assembly)
+            {
+                object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(copy, Remap(f.GetValue(value), map, depth - 1));
                 return copy;
             }
             return value;
@@ -414,7 +434,7 @@ namespace UnityEngine
                 IEnumerator top = c.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); more = false; c.stack.Clear(); }
+                catch (Exception e) { Debug.LogException(e); c.stack.Clear(); break; }
                 if (!more) { c.stack.Pop(); continue; }
                 object current = top.Current;
                 if (current is IEnumerator) { c.stack.Push((IEnumerator)current); continue; }

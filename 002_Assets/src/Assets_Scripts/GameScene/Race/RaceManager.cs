@@ -161,6 +161,7 @@ namespace Gallerex.MonsterDash.Race
                 {
                     nextInitializeStatus = NextInitializeStatus.Start;
                 }
+                if (status != value) System.Console.Error.WriteLine("DBG race " + value + " t=" + Time.time);
                 status = value;
             }
         }
@@ -607,6 +608,7 @@ namespace Gallerex.MonsterDash.Race
             }
 
             commonUIManager.IndicatorUI.Show();
+            Status = RaceStatus.Initialize;
         }
 
         /// <summary>ゴール到達数</summary>
