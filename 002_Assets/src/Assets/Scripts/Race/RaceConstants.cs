@@ -30,7 +30,8 @@ namespace Gallerex.MonsterDash.Race
 
         //----- 人数
         public const int MAX_RACE_USER_NUM = 4;
-        public const int MAX_PARTY_MEMBER_NUM = 3;
+        /// <summary>チームの3体と助っ人</summary>
+        public const int MAX_PARTY_MEMBER_NUM = 4;
         public const int PARTY_USER_TEAM = 0;
         public const int PARTY_ENEMY_TEAM = 1;
 
