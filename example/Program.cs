@@ -52,7 +52,6 @@ namespace MonsterDash.Example
                 catch (Exception e)
                 {
                     Console.WriteLine("error: " + e.Message);
-                    if (Environment.GetEnvironmentVariable("FSM_TRACE") != null) Console.Error.WriteLine(e);
                 }
             }
             if (inProcess != null) inProcess.Dispose();

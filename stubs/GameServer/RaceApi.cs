@@ -147,8 +147,8 @@ namespace StandIn
 
         /// <summary>
         /// race-api?cmd=race-series-end (RaceSeriesEndPacket) -> RaceSeriesEndResultPacket: closes a cleared series: the
-        /// total time and trophy against the series' trophy times, the stage record, and the rewards of race.json's
-        /// series entry (gold, experience with level up) and of the reward boxes held (gold by box).
+        /// total time and trophy against the series' trophy times, the stage record, and the rewards: race.json's series
+        /// entry (gold in the clear box, experience with level up), the trophy's box and the reward boxes held (gold by box).
         /// </summary>
         public static JObject RaceSeriesEnd(ApiRequest request)
         {
@@ -169,8 +169,15 @@ namespace StandIn
             {
                 ["rewardBoxTypeCode"] = b, ["rewardTypeCode"] = "GOLD", ["amount"] = race["boxGold"][(string)b], ["monsterId"] = -1, ["evolutionGoodsId"] = -1,
             }));
+            string trophyBox = trophy == "NONE" ? "INVALID" : trophy + "_SMALL";
+            Func<string, int, JObject> box = (type, amount) => new JObject
+            {
+                ["rewardBoxTypeCode"] = type, ["rewardTypeCode"] = "GOLD", ["amount"] = amount, ["monsterId"] = -1, ["evolutionGoodsId"] = -1,
+            };
+            var clearBox = box("BRONZE_LARGE", (int)reward["gold"]);
+            var trophyReward = box(trophyBox, trophyBox == "INVALID" ? 0 : (int)race["boxGold"][trophyBox]);
             var status = (JObject)player["playerStatusPacket"];
-            int gold = (int)reward["gold"] + boxes.Sum(b => (int)b["amount"]);
+            int gold = (int)clearBox["amount"] + (int)trophyReward["amount"] + boxes.Sum(b => (int)b["amount"]);
             int exp = (int)reward["exp"];
             int oldLevel = (int)status["level"];
             status["gold"] = ((int?)status["gold"] ?? 0) + gold;
@@ -211,6 +218,8 @@ namespace StandIn
                     ["isFinalRaceSeiresFirstClear"] = firstClear,
                     ["isNewRecord"] = newRecord,
                     ["isFirstGoldTrophy"] = false,
+                    ["rankingRaceSeriesRewardBoxPacket"] = clearBox,
+                    ["tropyRaceSeriesRewardBoxPacket"] = trophyReward,
                     ["multiWinCount"] = 0,
                     ["rewardBoxPacketList"] = boxes,
                     ["raceSeriesPlayerRewardPacket"] = new JObject

@@ -44,7 +44,6 @@ namespace HutongGames.PlayMaker
         public void Event(string eventName)
         {
             string to;
-            if (System.Environment.GetEnvironmentVariable("FSM_TRACE") != null) System.Console.Error.WriteLine("FSM " + owner.FsmName + " " + ActiveStateName + " <- " + eventName);
             if (active == null || !active.transitions.TryGetValue(eventName, out to)) return;
             State state;
             if (!states.TryGetValue(to, out state)) { Debug.LogError(owner.FsmName + ": no state " + to); return; }

@@ -161,7 +161,6 @@ namespace Gallerex.MonsterDash.Race
                 {
                     nextInitializeStatus = NextInitializeStatus.Start;
                 }
-                if (status != value) System.Console.Error.WriteLine("DBG race " + value + " t=" + Time.time);
                 status = value;
             }
         }

@@ -178,7 +178,7 @@ namespace Gallerex.MonsterDash.Race {
 			for ( int i = 0; i < resultPlayerRewardBox.Count; ++i ) 
 			{
 				GameObject bonusObj = NGUITools.AddChild(bonusListParentObject, partsBonusIconObject);
-				bonusObj.transform.localPosition.Set(0.0f, 0.0f, 0.0f);
+				bonusObj.transform.localPosition = Vector3.zero;
 				bonusObj.name = string.Format("BonusIcon{0:D2}", i);
 				bonusObj.GetComponent<ResultBonusIcon>().Initialize(resultPlayerRewardBox[i], true);
 				bonusList.Add(bonusObj);

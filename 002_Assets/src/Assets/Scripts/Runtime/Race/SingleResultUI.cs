@@ -150,7 +150,7 @@ namespace Gallerex.MonsterDash.Race
             for (int i = 0; i < entity.raceResultPacketList.Count; ++i)
             {
                 GameObject raceTimeObject = NGUITools.AddChild(raceTimeListParentObject, partsRaceTimeObject);
-                raceTimeObject.transform.localPosition.Set(0.0f, 0.0f, 0.0f);
+                raceTimeObject.transform.localPosition = Vector3.zero;
                 raceTimeObject.name = "ResultRaceTime" + string.Format("{0:D2}", i);
                 ResultRaceTime resultRaceTime = raceTimeObject.GetComponent<ResultRaceTime>();
                 raceTimeList.Add(resultRaceTime);
