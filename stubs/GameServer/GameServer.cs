@@ -30,6 +30,12 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "mail-api/mail-open", MailApi.Open },
+            { "mail-api/mail-delete", MailApi.Delete },
+            { "mission-api/mission-reward", MissionApi.Reward },
+            { "time-attack-api/info", TimeAttackApi.Info },
+            { "time-attack-api/ranking", TimeAttackApi.Ranking },
+            { "player-api/player-record", PlayerRecordApi.Record },
         };
 
         private readonly TcpListener listener;

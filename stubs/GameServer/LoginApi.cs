@@ -85,15 +85,6 @@ namespace StandIn
             player.Remove("seasonResultPacket");
             int playerId = (int)player["playerProfilePacket"]["playerId"];
             var monsters = ServerState.List(player, "playerMonsterPacketList");
-            var status = (JObject)player["playerStatusPacket"].DeepClone();
-            status["totalMonsterCount"] = monsters.Count;
-            var missionSchedules = ServerState.List(state.GameData, "missionSchedulePacketList");
-            var missions = new JArray(ServerState.List(player, "playerMissionPacketList").Select(m =>
-            {
-                var mission = (JObject)m.DeepClone();
-                mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
-                return mission;
-            }));
             var friendIds = ServerState.List(player, "friendIds").Select(id => (int)id).ToList();
             var extraMembers = new JArray(state.Players.Where(p => p != player)
                 .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
@@ -113,18 +104,7 @@ namespace StandIn
                 ["nowDate"] = request.Now,
                 ["crystalEntity"] = player["crystalEntity"],
                 ["playerProfilePacket"] = player["playerProfilePacket"],
-                ["playerPacket"] = new JObject
-                {
-                    ["playerStatusPacket"] = status,
-                    ["teamPacketList"] = ServerState.List(player, "teamPacketList"),
-                    ["playerMonsterPacketList"] = monsters,
-                    ["evolutionGoodsPacketList"] = ServerState.List(player, "evolutionGoodsPacketList"),
-                    ["playerItemPacketList"] = ServerState.List(player, "playerItemPacketList"),
-                    ["playerMissionPacketList"] = missions,
-                    ["dailyPlayerTermMissionPacketList"] = new JArray(),
-                    ["weeklyPlayerTermMissionPacketList"] = new JArray(),
-                    ["seasonPlayerTermMissionPacketList"] = new JArray(),
-                },
+                ["playerPacket"] = PlayerPacket(state, player),
                 ["playerExtraMemberResultPacket"] = new JObject { ["playerExtraMemberPacketList"] = extraMembers },
                 ["raceReturnStatusPacket"] = player["raceReturnStatusPacket"] ?? new JObject { ["raceReturnStatusCode"] = "NONE" },
                 ["playerFriendPacket"] = state.FriendPacket(player),
@@ -141,6 +121,36 @@ namespace StandIn
                 ["parentPlayerId"] = player["parentPlayerId"] ?? -1,
                 ["inviteNum"] = state.Players.Count(p => (int?)p["parentPlayerId"] == playerId),
                 ["playerGachaPacketList"] = ServerState.List(player, "playerGachaPacketList"),
+            };
+        }
+
+        /// <summary>
+        /// The PlayerPacket of a player: status, teams, monsters, goods, items, missions (with their schedule) and the
+        /// daily, weekly and season term missions.
+        /// </summary>
+        public static JObject PlayerPacket(ServerState state, JObject player)
+        {
+            var monsters = ServerState.List(player, "playerMonsterPacketList");
+            var status = (JObject)player["playerStatusPacket"].DeepClone();
+            status["totalMonsterCount"] = monsters.Count;
+            var missionSchedules = ServerState.List(state.GameData, "missionSchedulePacketList");
+            var missions = new JArray(ServerState.List(player, "playerMissionPacketList").Select(m =>
+            {
+                var mission = (JObject)m.DeepClone();
+                mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
+                return mission;
+            }));
+            return new JObject
+            {
+                ["playerStatusPacket"] = status,
+                ["teamPacketList"] = ServerState.List(player, "teamPacketList"),
+                ["playerMonsterPacketList"] = monsters,
+                ["evolutionGoodsPacketList"] = ServerState.List(player, "evolutionGoodsPacketList"),
+                ["playerItemPacketList"] = ServerState.List(player, "playerItemPacketList"),
+                ["playerMissionPacketList"] = missions,
+                ["dailyPlayerTermMissionPacketList"] = ServerState.List(player, "dailyPlayerTermMissionPacketList"),
+                ["weeklyPlayerTermMissionPacketList"] = ServerState.List(player, "weeklyPlayerTermMissionPacketList"),
+                ["seasonPlayerTermMissionPacketList"] = ServerState.List(player, "seasonPlayerTermMissionPacketList"),
             };
         }
     }

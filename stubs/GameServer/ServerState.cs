@@ -50,6 +50,12 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
+        /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
+        /// </summary>
+        public JArray TimeAttacks { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -80,6 +86,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
         }

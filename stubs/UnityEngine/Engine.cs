@@ -49,6 +49,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of <c>deltaTime</c> seconds.</summary>
         public static void Step(float deltaTime)
         {
+            WWW.WaitPending();
             Time.deltaTime = deltaTime;
             Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime * Time.timeScale;
@@ -313,18 +314,43 @@ namespace UnityEngine
                 }
         }
 
-        static object Remap(object value, Dictionary<object, object> map)
+        /// <summary>
+        /// A field's value in the copy: an object of the copied tree is its copy; as Unity's serializer does, arrays and
+        /// lists of objects or of [Serializable] classes, and those classes (e.g. NGUI's EventDelegate), are copied, a few
+        /// levels deep.
+        /// </summary>
+        static object Remap(object value, Dictionary<object, object> map, int depth = 0)
         {
             object mapped;
-            if (value != null && map.TryGetValue(value, out mapped)) return mapped;
+            if (value == null || value is Object) return value != null && map.TryGetValue(value, out mapped) ? mapped : value;
+            Type type = value.GetType();
+            if (depth > PlaceholderDepth) return value;
             Array array = value as Array;
-            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+            if (array != null && Copied(type.GetElementType()))
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
                 return copy;
             }
-            return value;
+            IList list = value as IList;
+            if (list != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && Copied(type.GetGenericArguments()[0]))
+            {
+                IList copy = (IList)Activator.CreateInstance(type);
+                foreach (object item in list) copy.Add(Remap(item, map, depth + 1));
+                return copy;
+            }
+            if (!type.IsClass || !Copied(type) || typeof(Object).IsAssignableFrom(type) || value is Delegate) return value;
+            object clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(clone, Remap(f.GetValue(clone), map, depth + 1));
+            return clone;
+        }
+
+        static bool Copied(Type type)
+        {
+            return typeof(Object).IsAssignableFrom(type) || type == typeof(object)
+                || type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly;
         }
 
         // ----- Messages
