@@ -28,8 +28,7 @@ namespace StandIn
                         Add(Entry(player, "evolutionGoodsPacketList", "evolutionGoodsId", (int)param["evolutionGoodsId"]), "numEvolutionGoods", (int)param["numEvolutionGoods"]);
                         break;
                     case "MONSTER":
-                        var monsters = ServerState.List(player, "playerMonsterPacketList");
-                        player["playerMonsterPacketList"] = monsters;
+                        var monsters = Own(player, "playerMonsterPacketList");
                         for (int i = 0; i < ((int?)param["numMonster"] ?? 1); i++)
                         {
                             monsters.Add(new JObject
@@ -62,10 +61,18 @@ namespace StandIn
             owner[name] = ((int?)owner[name] ?? 0) + amount;
         }
 
+        /// <summary>
+        /// The player's list, made in its state when the files leave it out.
+        /// </summary>
+        private static JArray Own(JObject player, string name)
+        {
+            if (!(player[name] is JArray)) player[name] = new JArray();
+            return (JArray)player[name];
+        }
+
         private static JObject Entry(JObject player, string list, string key, int id)
         {
-            var entries = ServerState.List(player, list);
-            player[list] = entries;
+            var entries = Own(player, list);
             var entry = entries.FirstOrDefault(e => (int)e[key] == id) as JObject;
             if (entry == null) entries.Add(entry = new JObject { [key] = id });
             return entry;

@@ -1,0 +1,135 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using StandIn;
+using Xunit;
+
+namespace MonsterDash.Tests
+{
+    /// <summary>Home's own screens, played from the start: mail box, missions, time attack, battle record.</summary>
+    public class HomeScreensTests
+    {
+        static string Play(ExampleHost host, params string[] commands)
+        {
+            return host.PlayRegistered(1, ExampleHost.ToHome.Concat(commands).Append("screen").ToArray());
+        }
+
+        static JObject Mail(ExampleHost host, int mluid)
+        {
+            return (JObject)host.Server.State.Player(1)["mailPacketList"].First(m => (int)m["mluid"] == mluid);
+        }
+
+        [Fact]
+        public void ReadingAMailReceivesItsPresent()
+        {
+            using var host = new ExampleHost();
+            string output = Play(host, "click MailBoxBtn", "wait 3", "click MailItemBtn", "wait 4");
+            Assert.Contains("mailDetailLabel \"クリスタルをどうぞ\"", output);
+            Assert.Contains("billingItemLabel \"15\"", output);
+            Assert.Equal("READ", (string)Mail(host, 1)["mailStatusCode"]);
+            Assert.Equal(15, (int)host.Server.State.Player(1)["crystalEntity"]["freeCrystal"]);
+        }
+
+        [Fact]
+        public void BulkReceiptAndBulkDeleteTakeEveryMail()
+        {
+            using var host = new ExampleHost();
+            string output = Play(host, "click MailBoxBtn", "wait 3", "click BulkReceiptBtn", "wait 2", "click confirmDialogTypeB/RightBtn",
+                "wait 5", "click BulkDeleteBtn", "wait 2", "click confirmDialogTypeB/RightBtn", "wait 5");
+            var player = host.Server.State.Player(1);
+            Assert.Contains("mailCountValueLabel \"0/50\"", output);
+            Assert.Contains("goldLabel \"5,500\"", output);
+            Assert.Contains(player["playerMonsterPacketList"], m => (int)m["monsterId"] == 5);
+            Assert.All(new[] { 1, 2, 4, 5 }, id => Assert.Equal("DELETE", (string)Mail(host, id)["mailStatusCode"]));
+        }
+
+        [Fact]
+        public void TheDetailDeletesItsMail()
+        {
+            using var host = new ExampleHost();
+            string output = Play(host, "click MailBoxBtn", "wait 3", "click MailItemBtn", "wait 4", "click MailBoxDetail/RightBtn", "wait 4");
+            Assert.Contains("mailCountValueLabel \"3/50\"", output);
+            Assert.Equal("DELETE", (string)Mail(host, 1)["mailStatusCode"]);
+        }
+
+        [Fact]
+        public void MissionsOfEveryKindAreListed()
+        {
+            using var host = new ExampleHost();
+            string list = Play(host, "click MissionBtn", "wait 3").Split("\nMissionTop\n").Last();
+            foreach (string mission in new[] { "はじめてのクリア", "草原の金トロフィー", "今日のレース", "今週の勝利" })
+                Assert.Contains("missionTitleLabel \"" + mission + "\"", list);
+        }
+
+        [Fact]
+        public void AnAchievedMissionPaysItsReward()
+        {
+            using var host = new ExampleHost();
+            string output = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ReceiveRewardBtn", "wait 5");
+            Assert.Contains("billingItemLabel \"11\"", output);
+            Assert.Equal("RECIEVED", (string)host.Server.State.Player(1)["playerMissionPacketList"][0]["missionStatusCode"]);
+            Assert.DoesNotContain("missionTitleLabel \"はじめてのクリア\"", output.Split("\nMissionTop\n").Last());
+        }
+
+        [Fact]
+        public void AMissionNotAchievedHasNoReceiveButton()
+        {
+            using var host = new ExampleHost();
+            host.Server.State.Player(1)["playerMissionPacketList"][0]["missionStatusCode"] = "RECIEVED";
+            string output = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ReceiveRewardBtn");
+            Assert.Contains("missionTitleLabel \"レベル10\"", output);
+            Assert.Contains("no active object ReceiveRewardBtn", output);
+            Assert.Equal("NONE", (string)host.Server.State.Player(1)["playerMissionPacketList"][1]["missionStatusCode"]);
+        }
+
+        [Fact]
+        public void TheRankingComesByPagesAndShowsARankersTeam()
+        {
+            using var host = new ExampleHost();
+            string output = Play(host, "click EventBtn", "wait 3", "click TimeAttackBtn", "wait 2", "click TimeAttackTopRankingBtn", "wait 5",
+                "click RankingItemBtn", "wait 2");
+            string ranking = output.Split("\nTimeAttackRanking\n").Last();
+            Assert.Contains("timeAttackTitleLabel \"草原タイムアタック\"", ranking);
+            Assert.Contains("rankLabel \"18\"\n", ranking);
+            Assert.Contains("playerNameLabel \"ダッシュ太郎\"", ranking);
+            Assert.Contains("playerNameLabel \"そよかぜ4\"", ranking);
+            Assert.Contains("detailLabel \"はやて1\"", ranking);
+            Assert.Contains("leaderSkillTitleLabel \"チームスピードアップ\"", ranking);
+        }
+
+        [Fact]
+        public void TheJumpToOnesRankLoadsAFullerPage()
+        {
+            using var host = new ExampleHost();
+            string ranking = Play(host, "click EventBtn", "wait 3", "click TimeAttackBtn", "wait 2", "click TimeAttackTopRankingBtn", "wait 5",
+                "click TimeAttackRankingJumpBtn", "wait 2", "click JumpDialog/MyRank", "wait 5").Split("\nTimeAttackRanking\n").Last();
+            Assert.Contains("playerNameLabel \"あらし4\"", ranking);
+            Assert.DoesNotContain("rankLabel \"\"", ranking.Split("  RankingList\n")[1]);
+        }
+
+        [Fact]
+        public void TheRankRewardsAreShown()
+        {
+            using var host = new ExampleHost();
+            string rewards = Play(host, "click EventBtn", "wait 3", "click TimeAttackBtn", "wait 2", "click TimeAttackTopRewardBtn", "wait 5")
+                .Split("\nTimeAttackReward\n").Last();
+            Assert.Contains("levelLabel \"Lv.[ffff00]MAX[-]\"", rewards);
+            Assert.Contains("x 10\"", rewards);
+            Assert.Contains("_Gold x 3000\"", rewards);
+            Assert.Contains("_Medal x 5\"", rewards);
+        }
+
+        [Fact]
+        public void TheBattleRecordShowsOnesOwn()
+        {
+            using var host = new ExampleHost();
+            host.Server.State.Player(1)["playerMissionPacketList"][0]["missionStatusCode"] = "RECIEVED";
+            string record = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ChallengeBtn", "wait 5")
+                .Split("\nRecord\n").Last();
+            Assert.Contains("levelValueLabel \"5\"", record);
+            Assert.Contains("honorValueLabel \"120pt\"", record);
+            Assert.Contains("allExperienceValueLabel \"450\"", record);
+            Assert.Contains("collectValueLabel \"4/6\"", record);
+            Assert.Equal(2, record.Split("PastRank(Clone)").Length - 1);
+        }
+    }
+}
