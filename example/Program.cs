@@ -78,11 +78,14 @@ namespace MonsterDash.Example
                     for (int i = 0; i < 30; i++) Engine.Step(Step);
                     UICamera.Press(held, false);
                     break;
+                case "swipe":
+                    UICamera.Swipe(Find(parts[1]));
+                    break;
                 case "type":
                     UICamera.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : "");
                     break;
                 default:
-                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, type, wait, screen, quit)");
+                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, swipe, type, wait, screen, quit)");
                     return;
             }
             Engine.Step(Step);

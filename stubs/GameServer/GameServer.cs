@@ -30,6 +30,7 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "gacha-api/gacha", GachaApi.Gacha },
         };
 
         private readonly TcpListener listener;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: the touch dispatcher (the host's click, hold and type entries), buttons, toggles, inputs, sliders and scroll views.
+// Stand-in for NGUI: the touch dispatcher (the host's click, hold, swipe and type entries), buttons, toggles, inputs, sliders and scroll views.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -19,6 +19,17 @@ public class UICamera : MonoBehaviour
     public static void Press(GameObject go, bool pressed)
     {
         if (Touchable(go)) Notify(go, "OnPress", pressed);
+    }
+
+    /// <summary>A quick drag to the left over the object, as NGUI notifies it: OnPress(true), OnDragStart, OnDrag, OnDragEnd, OnPress(false).</summary>
+    public static void Swipe(GameObject go)
+    {
+        if (!Touchable(go)) return;
+        Notify(go, "OnPress", true);
+        Notify(go, "OnDragStart", null);
+        Notify(go, "OnDrag", new Vector2(-200f, 0f));
+        Notify(go, "OnDragEnd", null);
+        Notify(go, "OnPress", false);
     }
 
     /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does.</summary>

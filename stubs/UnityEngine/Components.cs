@@ -102,7 +102,8 @@ namespace UnityEngine
 
         /// <summary>
         /// The clips' animation events, which were scene data: the method that a state's clip calls at its end (set by
-        /// the host). It is sent up from the animator's object on the frame after the state is played.
+        /// the host). It is sent on the frame after the state is played to the animator's object, or the nearest parent
+        /// that has the method (the object that the clip called).
         /// </summary>
         public readonly Dictionary<string, string> endEvents = new Dictionary<string, string>();
         string pendingEvent;
@@ -115,7 +116,7 @@ namespace UnityEngine
         {
             string method = pendingEvent;
             pendingEvent = null;
-            if (method != null) SendMessageUpwards(method, SendMessageOptions.DontRequireReceiver);
+            for (Transform t = transform; method != null && t != null && !Engine.Send(t.gameObject, method, null); t = t.parent) { }
         }
         public void SetTrigger(string name) { parameters[name] = true; }
         public void ResetTrigger(string name) { parameters.Remove(name); }

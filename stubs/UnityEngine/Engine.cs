@@ -319,13 +319,37 @@ namespace UnityEngine
             object mapped;
             if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+            if (array != null && (typeof(Object).IsAssignableFrom(array.GetType().GetElementType()) || Serialized(array.GetType().GetElementType())))
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Item(copy.GetValue(i), map), i);
+                return copy;
+            }
+            System.Collections.IList list = value as System.Collections.IList;
+            if (list != null && value.GetType().IsGenericType && Serialized(value.GetType().GetGenericArguments()[0]))
+            {
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list) copy.Add(Item(item, map));
                 return copy;
             }
             return value;
+        }
+
+        /// <summary>
+        /// An item of a list or array: a library class that Unity serializes there (NGUI's EventDelegate and its parameters)
+        /// is copied, each reference into the copied tree pointing at its copy.
+        /// </summary>
+        static object Item(object item, Dictionary<object, object> map)
+        {
+            if (item == null || !Serialized(item.GetType())) return Remap(item, map);
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, null);
+            CopyFields(item, copy, map);
+            return copy;
+        }
+
+        static bool Serialized(Type type)
+        {
+            return type.IsClass && type.Assembly == typeof(Engine).Assembly && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type);
         }
 
         // ----- Messages
