@@ -95,6 +95,10 @@ namespace Gallerex.MonsterDash.Menu.Gacha
         /// 年齢
         /// </summary>
         private static Dictionary<string, int> age;
+
+        /// <summary>
+        /// 所有数超過ダイアログ(基底のmonsterBoxOverflowDialog)
+        /// </summary>
         private MonsterBoxOverflowDialog dialog { get { return monsterBoxOverflowDialog; } set { monsterBoxOverflowDialog = value; } }
 
 
@@ -297,7 +301,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
         /// <summary>
         /// モンスターボックスオーバーフローがCLOSEされた時
         /// </summary>
-        public void OnClosedMonsterBoxOverflowDialog()
+        public override void OnClosedMonsterBoxOverflowDialog()
         {
             // ダイアログのクローズイベントが無効な場合
             if (isDialogCloseEventDisabled)
