@@ -49,6 +49,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of <c>deltaTime</c> seconds.</summary>
         public static void Step(float deltaTime)
         {
+            WWW.WaitPending();
             Time.deltaTime = deltaTime;
             Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime * Time.timeScale;
@@ -322,6 +323,20 @@ namespace UnityEngine
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            // serialized lists and [Serializable] classes (an NGUI EventDelegate) are copied, their references remapped
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map));
+                return copy;
+            }
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Object) && type != typeof(string) && !type.IsArray)
+            {
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                CopyFields(value, copy, map);
                 return copy;
             }
             return value;
