@@ -103,7 +103,12 @@ namespace UnityEngine
             Objects.RemoveAll(g => g.destroyed);
         }
 
-        internal static void LoadLevel(string name, bool additive) { pendingLevels.Add(new KeyValuePair<string, bool>(name, additive)); }
+        /// <summary>Loads at the frame's end; a full load replaces the loads asked before it in the frame.</summary>
+        internal static void LoadLevel(string name, bool additive)
+        {
+            if (!additive) pendingLevels.Clear();
+            pendingLevels.Add(new KeyValuePair<string, bool>(name, additive));
+        }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 

@@ -38,10 +38,15 @@ namespace MonsterDash.Tests
         /// </summary>
         public string PlayRegistered(int playerId, params string[] commands)
         {
-            var player = Server.State.Player(playerId);
-            player["lastAccessDate"] = StandIn.ServerState.Now;
+            Server.State.Player(playerId)["lastAccessDate"] = StandIn.ServerState.Now;
+            return Play(Installed(playerId), commands);
+        }
+
+        /// <summary>The device of a registered player whose app knows its id (PlayerPrefs).</summary>
+        public string Installed(int playerId)
+        {
             File.WriteAllText(Path.Combine(Data, "PlayerPrefs.json"), "PlayerId\ts\t" + playerId.ToString("D9") + "\n");
-            return Play((string)player["uid"], commands);
+            return (string)Server.State.Player(playerId)["uid"];
         }
 
         public void Dispose()

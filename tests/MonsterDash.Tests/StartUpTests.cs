@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using StandIn;
+using Xunit;
+
+namespace MonsterDash.Tests
+{
+    /// <summary>The start: Intro, Title, Download, StartUp, Regist, LoginBonus, SeasonResult, Error, Menu and Home.</summary>
+    public class StartUpTests
+    {
+        static string[] FromStart(params string[] commands) { return ExampleHost.ToHome.Concat(commands).ToArray(); }
+
+        static string[] Scenes(string output)
+        {
+            return output.Split('\n').Where(l => l.StartsWith("scene ")).Select(l => l.Substring(6).Trim()).ToArray();
+        }
+
+        [Fact]
+        public void ANewDeviceRegistersWithANameAndAStarter()
+        {
+            using (var host = new ExampleHost())
+            {
+                string output = host.Play("new-device", FromStart("click AgreeBtn", "wait 2", "click InputPlayerNameArea/OKBtn", "wait 1",
+                    "type InputPlayerNameArea/Name Taro", "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2",
+                    "click OKBtn", "wait 5"));
+                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist" }, Scenes(output));
+                JObject player = host.Server.State.Players.Single(p => (string)p["uid"] == "new-device");
+                Assert.Equal("Taro", (string)player["playerProfilePacket"]["playerName"]);
+                Assert.Equal(4, (int)player["playerMonsterPacketList"][0]["monsterId"]);
+                Assert.Equal(1, output.Split('\n').Count(l => l.StartsWith("uiManager.playerName"))); // the empty name was not taken
+            }
+        }
+
+        [Fact]
+        public void ARegisteredPlayerLogsInToHome()
+        {
+            using (var host = new ExampleHost())
+            {
+                string output = host.PlayRegistered(1, FromStart("screen"));
+                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Menu", "Home" }, Scenes(output));
+                Assert.Contains("playerNameLabel \"ダッシュ太郎\"", output);
+                Assert.Contains("billingItemLabel \"10\"", output);
+                Assert.Contains("mailBoxUnreadObj \"1\"", output);
+            }
+        }
+
+        [Fact]
+        public void TheFirstLoginOfTheDayShowsTheLoginBonusAndASeasonResultComesFirst()
+        {
+            using (var host = new ExampleHost())
+            {
+                host.Server.State.Player(3)["lastAccessDate"] = ServerState.Now.AddDays(-2);
+                Assert.Contains("LoginBonus", Scenes(host.Play(host.Installed(3), FromStart())));
+                Assert.DoesNotContain("LoginBonus", Scenes(host.Play(host.Installed(3), FromStart())));
+                Assert.Equal(new[] { "StartUp", "SeasonResult", "Menu" }, Scenes(host.PlayRegistered(2, FromStart())).Skip(3).Take(3));
+            }
+        }
+
+        [Fact]
+        public void AnAccountIsRestoredByPlayerIdAndTakeoverCode()
+        {
+            using (var host = new ExampleHost())
+            {
+                string output = host.Play("second-device", FromStart("click AgreeBtn", "wait 2", "click InputPlayerNameArea/TakeOverBtn", "wait 2",
+                    "type InputDataTakeoverArea/PlayerId 000000003", "type InputDataTakeoverArea/Code K7Q2M9XA",
+                    "click InputDataTakeoverArea/TakeOverBtn", "wait 5", "click infoDialog/OKBtn", "wait 20"));
+                Assert.Equal("second-device", (string)host.Server.State.Player(3)["uid"]);
+                Assert.Equal(new[] { "Regist", "StartUp" }, Scenes(output).Skip(4).Take(2));
+                Assert.Contains("Home", Scenes(output));
+            }
+        }
+
+        [Fact]
+        public void MaintenanceShowsTheErrorSceneAndGoesBackToTitle()
+        {
+            using (var host = new ExampleHost())
+            {
+                host.Server.State.Maintenance = new JObject { ["title"] = "メンテナンス", ["message"] = "ただいまメンテナンス中です" };
+                string output = host.PlayRegistered(1, FromStart("screen", "click errDialog/OKBtn", "wait 3"));
+                Assert.Contains("detailLabel \"ただいまメンテナンス中です\"", output);
+                Assert.Equal(new[] { "Download", "Error", "Title" }, Scenes(output).Skip(2));
+            }
+        }
+
+        [Fact]
+        public void TheFooterSwitchesHomeToEachTabsScene()
+        {
+            using (var host = new ExampleHost())
+            {
+                string output = host.PlayRegistered(1, FromStart("click Footer/Other", "wait 2"));
+                Assert.Equal("OtherTop", Scenes(output).Last());
+            }
+        }
+    }
+}
