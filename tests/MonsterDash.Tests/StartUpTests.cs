@@ -84,12 +84,12 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void TheFooterSwitchesHomeToEachTabsScene()
+        public void HomesBannerGoesWhereItsTransViewSaysAndTheFooterSwitchesTabs()
         {
             using (var host = new ExampleHost())
             {
-                string output = host.PlayRegistered(1, FromStart("click Footer/Other", "wait 2"));
-                Assert.Equal("OtherTop", Scenes(output).Last());
+                Assert.Equal("RaceStageSelect", Scenes(host.PlayRegistered(1, FromStart("wait 4", "click Banner(Clone)/Tap", "wait 2"))).Last());
+                Assert.Equal("OtherTop", Scenes(host.PlayRegistered(1, FromStart("click Footer/Other", "wait 2"))).Last());
             }
         }
     }
