@@ -30,6 +30,7 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "gacha-api/gacha", GachaApi.Gacha },
             { "mail-api/mail-open", MailApi.Open },
             { "mail-api/mail-delete", MailApi.Delete },
             { "mission-api/mission-reward", MissionApi.Reward },

@@ -103,7 +103,12 @@ namespace UnityEngine
             Objects.RemoveAll(g => g.destroyed);
         }
 
-        internal static void LoadLevel(string name, bool additive) { pendingLevels.Add(new KeyValuePair<string, bool>(name, additive)); }
+        /// <summary>Loads at the frame's end; a full load replaces the loads asked before it in the frame.</summary>
+        internal static void LoadLevel(string name, bool additive)
+        {
+            if (!additive) pendingLevels.Clear();
+            pendingLevels.Add(new KeyValuePair<string, bool>(name, additive));
+        }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 
@@ -314,43 +319,32 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>
-        /// A field's value in the copy: an object of the copied tree is its copy; as Unity's serializer does, arrays and
-        /// lists of objects or of [Serializable] classes, and those classes (e.g. NGUI's EventDelegate), are copied, a few
-        /// levels deep.
-        /// </summary>
-        static object Remap(object value, Dictionary<object, object> map, int depth = 0)
+        static object Remap(object value, Dictionary<object, object> map)
         {
             object mapped;
-            if (value == null || value is Object) return value != null && map.TryGetValue(value, out mapped) ? mapped : value;
-            Type type = value.GetType();
-            if (depth > PlaceholderDepth) return value;
+            if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && Copied(type.GetElementType()))
+            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
-            IList list = value as IList;
-            if (list != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && Copied(type.GetGenericArguments()[0]))
+            // serialized lists and [Serializable] classes (an NGUI EventDelegate) are copied, their references remapped
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                IList copy = (IList)Activator.CreateInstance(type);
-                foreach (object item in list) copy.Add(Remap(item, map, depth + 1));
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map));
                 return copy;
             }
-            if (!type.IsClass || !Copied(type) || typeof(Object).IsAssignableFrom(type) || value is Delegate) return value;
-            object clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
-            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    f.SetValue(clone, Remap(f.GetValue(clone), map, depth + 1));
-            return clone;
-        }
-
-        static bool Copied(Type type)
-        {
-            return typeof(Object).IsAssignableFrom(type) || type == typeof(object)
-                || type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly;
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Object) && type != typeof(string) && !type.IsArray)
+            {
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                CopyFields(value, copy, map);
+                return copy;
+            }
+            return value;
         }
 
         // ----- Messages
