@@ -66,6 +66,7 @@ namespace MonsterDash.Tests
             using var host = new ExampleHost();
             string output = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ReceiveRewardBtn", "wait 5");
             Assert.Contains("billingItemLabel \"11\"", output);
+            Assert.Equal(11, (int)host.Server.State.Player(1)["crystalEntity"]["freeCrystal"]);
             Assert.Equal("RECIEVED", (string)host.Server.State.Player(1)["playerMissionPacketList"][0]["missionStatusCode"]);
             Assert.DoesNotContain("missionTitleLabel \"はじめてのクリア\"", output.Split("\nMissionTop\n").Last());
         }

@@ -77,7 +77,7 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
             else
             {
                 this.CheckAndroidKeyTap();
-                if (this.isLoad && this.rewardTextureName != null)
+                if (this.isLoad && !string.IsNullOrEmpty(this.rewardTextureName))
                 {
                     if (this.resMng.GetLoadState(this.rewardTextureName) == ResourceManager.LoadState.END)
                     {
