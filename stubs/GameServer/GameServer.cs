@@ -30,6 +30,13 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "shop-api/shop-stamina-recover", ShopApi.StaminaRecover },
+            { "shop-api/expand-slot", ShopApi.ExpandSlot },
+            { "shop-api/exchange-gold", ShopApi.ExchangeGold },
+            { "shop-api/medal-shop", ShopApi.MedalShop },
+            { "shop-api/item-shop", ShopApi.ItemShop },
+            { "player-api/info", ShopApi.PlayerInfo },
+            { "player-api/extramember", ShopApi.ExtraMember },
         };
 
         private readonly TcpListener listener;

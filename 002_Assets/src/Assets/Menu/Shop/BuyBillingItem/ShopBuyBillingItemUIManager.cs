@@ -69,6 +69,12 @@ namespace Gallerex.MonsterDash.Menu.ShopBuyBillingItem
 			GallerexEventManager.getMonthlyPurchaseLimitErrorEvent += getMonthlyPurchaseLimitErrorEvent;
 		}
 
+		private void OnDestroy()
+		{
+			GallerexEventManager.getMonthlyPurchaseLimitSuccessEvent -= getMonthlyPurchaseLimitSuccessEvent;
+			GallerexEventManager.getMonthlyPurchaseLimitErrorEvent -= getMonthlyPurchaseLimitErrorEvent;
+		}
+
 		// Use this for initialization
 		void Start ()
 		{

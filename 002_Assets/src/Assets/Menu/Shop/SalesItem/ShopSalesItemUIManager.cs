@@ -1,13 +1,15 @@
 using UnityEngine;
+using System.Collections.Generic;
 using Gallerex.GALLANO;
 using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
+using Gallerex.Sdk.NguiEx;
 
 namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 {
 	/// <summary>
-	/// 課金アイテム販売画面: タップされた行の商品を GALLANO で購入する
+	/// 課金アイテム販売画面: GALLANO の商品を並べ、タップされた行の商品を購入する
 	/// </summary>
 	public class ShopSalesItemUIManager : BaseUIManager
 	{
@@ -16,21 +18,75 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		/// </summary>
 		public Product selectedProduct;
 
+		/// <summary>
+		/// 商品の行(ShopSalesItemInfo)のプレハブと、その親(UIGrid)
+		/// </summary>
+		[SerializeField] private Object salesItemPref;
+		[SerializeField] private GameObject salesItemParent;
+
+		/// <summary>
+		/// GALLANO のエラーコード(0: なし)
+		/// </summary>
+		private long gallanoError = 0;
+
 		private void Awake()
 		{
 			commonDialogUIManager = Singleton<CommonDialogUIManager>.Instance;
 			commonDialogUIManager.NotifyObj = gameObject;
+			MenuUIInfo.getInstance().NowScene = SceneNameDefine.SCENE.MAIN_SHOP_SALES_ITEM;
 
 			GallerexEventManager.purchaseSuccessEvent += OnPurchaseSuccess;
 			GallerexEventManager.purchaseErrorEvent += OnPurchaseEnd;
-			GallerexEventManager.purchaseCancelEvent += OnPurchaseEnd;
+			GallerexEventManager.purchaseCancelEvent += OnPurchaseCancel;
+			GallerexEventManager.getPurchaseProductSuccessEvent += CreateButtonInfo;
+			GallerexEventManager.getPurchaseProductErrorEvent += OnPurchaseEnd;
+			GallerexBridge.Instance.requestPurchaseProduct();
 		}
 
 		private void OnDestroy()
 		{
 			GallerexEventManager.purchaseSuccessEvent -= OnPurchaseSuccess;
 			GallerexEventManager.purchaseErrorEvent -= OnPurchaseEnd;
-			GallerexEventManager.purchaseCancelEvent -= OnPurchaseEnd;
+			GallerexEventManager.purchaseCancelEvent -= OnPurchaseCancel;
+			GallerexEventManager.getPurchaseProductSuccessEvent -= CreateButtonInfo;
+			GallerexEventManager.getPurchaseProductErrorEvent -= OnPurchaseEnd;
+		}
+
+		private void Update()
+		{
+			if (isMoveInEnabled && isInitializeComplete) {
+				isMoveInEnabled = false;
+				SetMainRootFsmEvent("DO_OBJECT_MOVE_IN");
+			}
+		}
+
+		public override void OnMoveInFinished()
+		{
+			base.OnMoveInFinished();
+			MenuUIInfo.getInstance().IsButtonTapEnabled = true;
+			MenuUIManager.Instance.IsMenuButtonTapEnabled = true;
+		}
+
+		/// <summary>
+		/// 商品の行を作る(基準価格: 一番安い商品の1個あたりの価格)
+		/// </summary>
+		private void CreateButtonInfo(List<Product> productList)
+		{
+			double unitPrice = 0;
+			foreach (Product product in productList) {
+				long amount = product.Amount + product.Free;
+				if (amount > 0 && (unitPrice == 0 || (double)product.Price / amount < unitPrice)) {
+					unitPrice = (double)product.Price / amount;
+				}
+			}
+			foreach (Product product in productList) {
+				GameObject obj = Instantiate(salesItemPref) as GameObject;
+				obj.transform.parent = salesItemParent.transform;
+				obj.transform.localScale = Vector3.one;
+				obj.GetComponent<ShopSalesItemInfo>().Initialize(product, (long)System.Math.Round(unitPrice * (product.Amount + product.Free)));
+			}
+			salesItemParent.GetComponent<UIGrid>().Reposition();
+			isInitializeComplete = true;
 		}
 
 		public override void OnTapProc(ButtonName btnName)
@@ -63,13 +119,39 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		private void OnPurchaseSuccess(string transactionId)
 		{
 			Debug.Log("ShopSalesItem purchased : transactionId [" + transactionId + "]");
-			OnPurchaseEnd(0);
+			OnPurchaseCancel(0);
 		}
 
-		private void OnPurchaseEnd(long errorCode)
+		private void OnPurchaseCancel(long errorCode)
 		{
 			commonDialogUIManager.OnCloseDialog();
 			MenuUIInfo.getInstance().IsButtonTapEnabled = true;
+		}
+
+		/// <summary>
+		/// GALLANO のエラー: ネットワークダイアログを閉じてからエラーダイアログで伝える
+		/// </summary>
+		private void OnPurchaseEnd(long errorCode)
+		{
+			Debug.Log("ShopSalesItem GALLANO error : errorCode [" + errorCode + "]");
+			gallanoError = errorCode;
+			isInitializeComplete = true;
+			if (commonDialogUIManager.IsDialogClose) {
+				OnClosedNetworkDialog();
+			} else {
+				commonDialogUIManager.OnCloseDialog();
+			}
+		}
+
+		public void OnClosedNetworkDialog()
+		{
+			if (gallanoError == 0) {
+				return;
+			}
+			commonDialogUIManager.ErrDialog.initWithOKBtn(0, 608, 320, ExLocalization.Get("Common_Error_Title"), ErrorCode.GetErrorMessage(gallanoError), null);
+			commonDialogUIManager.NotifyObj = gameObject;
+			commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.ERROR, 2f, false);
+			gallanoError = 0;
 		}
 	}
 }
