@@ -36,20 +36,20 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 			MenuUIInfo.getInstance().NowScene = SceneNameDefine.SCENE.MAIN_SHOP_SALES_ITEM;
 
 			GallerexEventManager.purchaseSuccessEvent += OnPurchaseSuccess;
-			GallerexEventManager.purchaseErrorEvent += OnPurchaseEnd;
-			GallerexEventManager.purchaseCancelEvent += OnPurchaseCancel;
+			GallerexEventManager.purchaseErrorEvent += OnGallanoError;
+			GallerexEventManager.purchaseCancelEvent += OnPurchaseEnd;
 			GallerexEventManager.getPurchaseProductSuccessEvent += CreateButtonInfo;
-			GallerexEventManager.getPurchaseProductErrorEvent += OnPurchaseEnd;
+			GallerexEventManager.getPurchaseProductErrorEvent += OnGallanoError;
 			GallerexBridge.Instance.requestPurchaseProduct();
 		}
 
 		private void OnDestroy()
 		{
 			GallerexEventManager.purchaseSuccessEvent -= OnPurchaseSuccess;
-			GallerexEventManager.purchaseErrorEvent -= OnPurchaseEnd;
-			GallerexEventManager.purchaseCancelEvent -= OnPurchaseCancel;
+			GallerexEventManager.purchaseErrorEvent -= OnGallanoError;
+			GallerexEventManager.purchaseCancelEvent -= OnPurchaseEnd;
 			GallerexEventManager.getPurchaseProductSuccessEvent -= CreateButtonInfo;
-			GallerexEventManager.getPurchaseProductErrorEvent -= OnPurchaseEnd;
+			GallerexEventManager.getPurchaseProductErrorEvent -= OnGallanoError;
 		}
 
 		private void Update()
@@ -68,14 +68,14 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		}
 
 		/// <summary>
-		/// 商品の行を作る(基準価格: 一番安い商品の1個あたりの価格)
+		/// 商品の行を作る(割引の基準価格: 1個あたりが一番高い商品の単価で数えた価格)
 		/// </summary>
 		private void CreateButtonInfo(List<Product> productList)
 		{
 			double unitPrice = 0;
 			foreach (Product product in productList) {
 				long amount = product.Amount + product.Free;
-				if (amount > 0 && (unitPrice == 0 || (double)product.Price / amount < unitPrice)) {
+				if (amount > 0 && (double)product.Price / amount > unitPrice) {
 					unitPrice = (double)product.Price / amount;
 				}
 			}
@@ -119,10 +119,10 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		private void OnPurchaseSuccess(string transactionId)
 		{
 			Debug.Log("ShopSalesItem purchased : transactionId [" + transactionId + "]");
-			OnPurchaseCancel(0);
+			OnPurchaseEnd(0);
 		}
 
-		private void OnPurchaseCancel(long errorCode)
+		private void OnPurchaseEnd(long errorCode)
 		{
 			commonDialogUIManager.OnCloseDialog();
 			MenuUIInfo.getInstance().IsButtonTapEnabled = true;
@@ -131,7 +131,7 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		/// <summary>
 		/// GALLANO のエラー: ネットワークダイアログを閉じてからエラーダイアログで伝える
 		/// </summary>
-		private void OnPurchaseEnd(long errorCode)
+		private void OnGallanoError(long errorCode)
 		{
 			Debug.Log("ShopSalesItem GALLANO error : errorCode [" + errorCode + "]");
 			gallanoError = errorCode;
