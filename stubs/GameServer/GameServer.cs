@@ -37,6 +37,7 @@ namespace StandIn
             { "shop-api/item-shop", ShopApi.ItemShop },
             { "player-api/info", ShopApi.PlayerInfo },
             { "player-api/extramember", ShopApi.ExtraMember },
+            { "gacha-api/gacha", GachaApi.Gacha },
         };
 
         private readonly TcpListener listener;
