@@ -836,7 +836,7 @@ namespace Gallerex.MonsterDash.Menu.Friend
             // フレンド個数背景オブジェクトを無効化
             friendCountBackgroundObj.SetActive(false);
             // ラベルに表示するフレンド席数[現在フレンド数/最大フレンド数]
-            friendCountLabel.text = friendList.Count + "/" + PlayerObject.getInstance().PlayerStatus.maxFriend;
+            friendCountLabel.text = menuUIInfo.PlayerFriend.friendList.Count + "/" + PlayerObject.getInstance().PlayerStatus.maxFriend;
 
             // すべてのオブジェクトを初期化完了状態に
             isInitializeComplete = true;
@@ -876,8 +876,9 @@ namespace Gallerex.MonsterDash.Menu.Friend
                     // 通常のパッシブスキルがある場合
                     foreach (var p in passiveSkillPacketList)
                     {
-                        v.skillId = p.passiveSkillId;
-                        displyFriendList.Add(v);
+                        var packet = v.ClonePacket();
+                        packet.skillId = p.passiveSkillId;
+                        displyFriendList.Add(packet);
                     }
                 }
                 else
