@@ -30,6 +30,11 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "friend-api/friend-search", FriendApi.Search },
+            { "friend-api/friend-request", FriendApi.Request },
+            { "friend-api/friend-approve", FriendApi.Approve },
+            { "friend-api/friend-delete", FriendApi.Delete },
+            { "system-api/invite-code-search", FriendApi.InviteCodeSearch },
         };
 
         private readonly TcpListener listener;

@@ -313,18 +313,41 @@ namespace UnityEngine
                 }
         }
 
+        /// <summary>
+        /// A reference into the copied tree points at its copy; as Unity's serializer does, lists and the objects of
+        /// [Serializable] classes (e.g. a button's EventDelegates) are copied too, with their references remapped.
+        /// </summary>
         static object Remap(object value, Dictionary<object, object> map)
         {
             object mapped;
             if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+            if (array != null && (typeof(Object).IsAssignableFrom(array.GetType().GetElementType()) || Serialized(array.GetType().GetElementType())))
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
+            if (value is System.Collections.IList && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in (System.Collections.IList)value) list.Add(Remap(item, map));
+                return list;
+            }
+            if (value != null && Serialized(value.GetType()))
+            {
+                object copy = Activator.CreateInstance(value.GetType(), true);
+                map[value] = copy;
+                CopyFields(value, copy, map);
+                return copy;
+            }
             return value;
+        }
+
+        static bool Serialized(Type type)
+        {
+            return type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
+                && type.Assembly != typeof(object).Assembly;
         }
 
         // ----- Messages

@@ -329,6 +329,7 @@ namespace Gallerex.MonsterDash.Menu.Friend
                       , ExLocalization.Get("Menu_Friend_RequestList_Approve_DialogDetail")
                       );
 
+            friendRequestDialogManager.NotifyObj = this.gameObject;
             friendRequestDialogManager.OnOpenDialog(FriendRequestDialogManager.DIALOG_TYPE.YESNOCANCEL);
             friendRequestDialogManager.DialogCameraObj.GetComponent<BoxCollider2D>().enabled = false;
           }
