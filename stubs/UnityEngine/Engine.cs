@@ -49,6 +49,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of <c>deltaTime</c> seconds.</summary>
         public static void Step(float deltaTime)
         {
+            WWW.WaitPending();
             Time.deltaTime = deltaTime;
             Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime * Time.timeScale;
@@ -102,7 +103,12 @@ namespace UnityEngine
             Objects.RemoveAll(g => g.destroyed);
         }
 
-        internal static void LoadLevel(string name, bool additive) { pendingLevels.Add(new KeyValuePair<string, bool>(name, additive)); }
+        /// <summary>Loads at the frame's end; a full load replaces the loads asked before it in the frame.</summary>
+        internal static void LoadLevel(string name, bool additive)
+        {
+            if (!additive) pendingLevels.Clear();
+            pendingLevels.Add(new KeyValuePair<string, bool>(name, additive));
+        }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 
@@ -313,41 +319,32 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>
-        /// A reference into the copied tree points at its copy; as Unity's serializer does, lists and the objects of
-        /// [Serializable] classes (e.g. a button's EventDelegates) are copied too, with their references remapped.
-        /// </summary>
         static object Remap(object value, Dictionary<object, object> map)
         {
             object mapped;
             if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && (typeof(Object).IsAssignableFrom(array.GetType().GetElementType()) || Serialized(array.GetType().GetElementType())))
+            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
-            if (value is System.Collections.IList && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            // serialized lists and [Serializable] classes (an NGUI EventDelegate) are copied, their references remapped
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in (System.Collections.IList)value) list.Add(Remap(item, map));
-                return list;
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map));
+                return copy;
             }
-            if (value != null && Serialized(value.GetType()))
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Object) && type != typeof(string) && !type.IsArray)
             {
-                object copy = Activator.CreateInstance(value.GetType(), true);
-                map[value] = copy;
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 CopyFields(value, copy, map);
                 return copy;
             }
             return value;
-        }
-
-        static bool Serialized(Type type)
-        {
-            return type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
-                && type.Assembly != typeof(object).Assembly;
         }
 
         // ----- Messages
