@@ -81,7 +81,7 @@ namespace StandIn
         public static JObject InviteCodeSearch(ApiRequest request)
         {
             string code = (string)request.Packet["inviteCode"];
-            var player = request.State.Players.FirstOrDefault(p => (string)p["playerProfilePacket"]["inviteCode"] == code);
+            var player = request.State.Players.FirstOrDefault(p => string.Equals((string)p["playerProfilePacket"]["inviteCode"], code, StringComparison.OrdinalIgnoreCase));
             if (player == null) throw new ApiError(313, 0, "no player with invite code " + code);
             return request.State.Snapshot(player);
         }

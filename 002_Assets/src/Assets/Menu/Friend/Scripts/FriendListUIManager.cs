@@ -372,6 +372,12 @@ namespace Gallerex.MonsterDash.Menu.Friend
 					sortDialog.OnOpenDialog();
 					shadowPanel.SetActive(true);
 					break;
+				// フレンド削除確認
+				case DIALOG_KIND.FRIEND_DELETE_CONFIRM:
+					commonDialogUIManager.ConfirmDialogTypeB.initWithBtn(0, 608, 320, ExLocalization.Get("Common_FriendDetail_DeleteConfirmDialogTitle"),
+						ExLocalization.Get("Common_FriendDetail_DeleteConfirmDialogDetail"), ExLocalization.Get("Common_NO"), ExLocalization.Get("Common_YES"));
+					commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.CONFIRM_TYPE_B, 2.0f, false);
+					break;
                 default:
                     break;
             }
@@ -388,6 +394,46 @@ namespace Gallerex.MonsterDash.Menu.Friend
 			monsterDetailUI.NotifyObj = gameObject;
 			commonUI.ShowMonsterDetailUI();
 		}
+
+        /// <summary>
+        /// フレンド削除APIを送信
+        /// </summary>
+        private void OnFriendDelete()
+        {
+            commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.NETWORK, 2.0f, false);
+            friendDeleteApiClient = new Assets.Script.ApiClient.FriendDeleteApiClient();
+            friendDeleteApiClient.Request(new PlayerFriendDeletePacket { playerId = selectPlayerSnapshotPacket.playerId });
+            isFriendDeleteApiConnect = true;
+        }
+
+        /// <summary>
+        /// フレンド削除結果：フレンド情報を更新して一覧を再読込
+        /// </summary>
+        private void OnFriendDeleteResult()
+        {
+            if (friendDeleteApiClient.CheckError())
+            {
+                errPacket = friendDeleteApiClient.ErrorPacket;
+                errKind = ERROR_KIND.API;
+                SetUIManagerFsmEvent("DO_ERROR");
+                return;
+            }
+            if (friendDeleteApiClient.CheckMaintenance())
+            {
+                maintenancePacket = friendDeleteApiClient.MaintenancePacket;
+                errKind = ERROR_KIND.MAINTENANCE;
+                SetUIManagerFsmEvent("DO_MAINTENANCE");
+                return;
+            }
+            var playerFriend = friendDeleteApiClient.GetResult();
+            SetPlayerSnapshotAttribute(playerFriend.friendList);
+            MenuUIInfo.getInstance().PlayerFriend = playerFriend;
+
+            isReload = true;
+            var fadeUI = CommonUIManager.Instance.FadeUI;
+            fadeUI.NotifyObj = gameObject;
+            fadeUI.FadeOut(MenuConstants.SCENE_FADE_TIME);
+        }
 
         /// <summary>
         /// フレンドIDリストを更新
@@ -455,6 +501,8 @@ namespace Gallerex.MonsterDash.Menu.Friend
 
 				// フレンド削除
 				case "FriendDelete":
+					// 選択中（モンスター長押し）のフレンドが対象
+					if (selectPlayerSnapshotPacket == null) break;
 					SoundManager.Instance.PlaySe("se00");
 					dialogKind = DIALOG_KIND.FRIEND_DELETE_CONFIRM;
 					SetUIManagerFsmEvent("DO_NEXT");
