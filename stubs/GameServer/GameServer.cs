@@ -35,6 +35,14 @@ namespace StandIn
             { "friend-api/friend-approve", FriendApi.Approve },
             { "friend-api/friend-delete", FriendApi.Delete },
             { "system-api/invite-code-search", FriendApi.InviteCodeSearch },
+            { "shop-api/shop-stamina-recover", ShopApi.StaminaRecover },
+            { "shop-api/expand-slot", ShopApi.ExpandSlot },
+            { "shop-api/exchange-gold", ShopApi.ExchangeGold },
+            { "shop-api/medal-shop", ShopApi.MedalShop },
+            { "shop-api/item-shop", ShopApi.ItemShop },
+            { "player-api/info", ShopApi.PlayerInfo },
+            { "player-api/extramember", ShopApi.ExtraMember },
+            { "gacha-api/gacha", GachaApi.Gacha },
         };
 
         private readonly TcpListener listener;
