@@ -43,6 +43,12 @@ namespace StandIn
             { "player-api/info", ShopApi.PlayerInfo },
             { "player-api/extramember", ShopApi.ExtraMember },
             { "gacha-api/gacha", GachaApi.Gacha },
+            { "mail-api/mail-open", MailApi.Open },
+            { "mail-api/mail-delete", MailApi.Delete },
+            { "mission-api/mission-reward", MissionApi.Reward },
+            { "time-attack-api/info", TimeAttackApi.Info },
+            { "time-attack-api/ranking", TimeAttackApi.Ranking },
+            { "player-api/player-record", PlayerRecordApi.Record },
         };
 
         private readonly TcpListener listener;

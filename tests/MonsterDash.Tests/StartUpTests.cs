@@ -41,7 +41,7 @@ namespace MonsterDash.Tests
                 Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Menu", "Home" }, Scenes(output));
                 Assert.Contains("playerNameLabel \"ダッシュ太郎\"", output);
                 Assert.Contains("billingItemLabel \"10\"", output);
-                Assert.Contains("mailBoxUnreadObj \"1\"", output);
+                Assert.Contains("mailBoxUnreadObj \"3\"", output);
             }
         }
 
