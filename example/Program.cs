@@ -31,7 +31,7 @@ namespace MonsterDash.Example
             StandIn.GameServer inProcess = options.ContainsKey("server") ? null : StandIn.GameServer.Start();
             Uri server = new Uri(inProcess != null ? inProcess.BaseUrl : options["server"]);
             foreach (string host in GameHosts) Engine.Hosts[host] = server.Host + ":" + server.Port;
-            Engine.SceneBuilder = SceneTable.Build;
+            Engine.SceneBuilder = scene => { Console.WriteLine("scene " + scene); SceneTable.Build(scene); };
             Engine.PrefabBuilder = SceneTable.BuildPrefab;
             Engine.LoadFirstLevel("Intro");
             Engine.Step(Step);
@@ -78,11 +78,14 @@ namespace MonsterDash.Example
                     for (int i = 0; i < 30; i++) Engine.Step(Step);
                     UICamera.Press(held, false);
                     break;
+                case "swipe":
+                    UICamera.Swipe(Find(parts[1]));
+                    break;
                 case "type":
                     UICamera.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : "");
                     break;
                 default:
-                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, type, wait, screen, quit)");
+                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, swipe, type, wait, screen, quit)");
                     return;
             }
             Engine.Step(Step);

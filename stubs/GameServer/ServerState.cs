@@ -56,6 +56,12 @@ namespace StandIn
         public JObject Race { get; set; }
 
         /// <summary>
+        /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
+        /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
+        /// </summary>
+        public JArray TimeAttacks { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -87,6 +93,7 @@ namespace StandIn
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
                 Race = (JObject)read("race.json"),
+                TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
         }

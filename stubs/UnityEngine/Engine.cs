@@ -49,6 +49,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of <c>deltaTime</c> seconds.</summary>
         public static void Step(float deltaTime)
         {
+            WWW.WaitPending();
             Time.deltaTime = deltaTime;
             Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime * Time.timeScale;
@@ -102,7 +103,12 @@ namespace UnityEngine
             Objects.RemoveAll(g => g.destroyed);
         }
 
-        internal static void LoadLevel(string name, bool additive) { pendingLevels.Add(new KeyValuePair<string, bool>(name, additive)); }
+        /// <summary>Loads at the frame's end; a full load replaces the loads asked before it in the frame.</summary>
+        internal static void LoadLevel(string name, bool additive)
+        {
+            if (!additive) pendingLevels.Clear();
+            pendingLevels.Add(new KeyValuePair<string, bool>(name, additive));
+        }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 
@@ -313,35 +319,29 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>
-        /// As Unity's serializer copies a prefab: references into the copied tree point at the copies; arrays, lists and
-        /// [Serializable] class values (an NGUI button's EventDelegates) are copied with their references remapped.
-        /// </summary>
-        static object Remap(object value, Dictionary<object, object> map, int depth = 4)
+        static object Remap(object value, Dictionary<object, object> map)
         {
             object mapped;
-            if (value == null || depth <= 0) return value;
-            if (map.TryGetValue(value, out mapped)) return mapped;
-            Type type = value.GetType();
+            if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && (typeof(Object).IsAssignableFrom(type.GetElementType()) || type.GetElementType().IsSerializable && type.GetElementType().IsClass))
+            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth - 1), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            // serialized lists and [Serializable] classes (an NGUI EventDelegate) are copied, their references remapped
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
-                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map, depth - 1));
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map));
                 return copy;
             }
-            if (type.IsClass && type.IsSerializable && !(value is Object) && !(value is string) && !(value is Delegate) && type.Assembly != typeof(object).Assembly)
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Object) && type != typeof(string) && !type.IsArray)
             {
-                object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
-                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(copy, Remap(f.GetValue(value), map, depth - 1));
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                CopyFields(value, copy, map);
                 return copy;
             }
             return value;
