@@ -188,8 +188,8 @@ namespace StandIn
             status["levelStartExp"] = levels[Math.Min(level, levels.Count) - 1];
             status["levelUpExp"] = levels[Math.Min(level, levels.Count - 1)];
             if (level > oldLevel) status["nowStamina"] = status["maxStamina"];
-            var records = ServerState.List(player, "playerStageRecordPacketList");
-            player["playerStageRecordPacketList"] = records;
+            if (player["playerStageRecordPacketList"] == null) player["playerStageRecordPacketList"] = new JArray();
+            var records = (JArray)player["playerStageRecordPacketList"];
             var stageRecord = records.FirstOrDefault(r => (int)r["stageId"] == (int)open["stageId"]) as JObject;
             if (stageRecord == null) records.Add(stageRecord = new JObject { ["stageId"] = open["stageId"], ["playerRaceSeriesRecordPacketList"] = new JArray() });
             stageRecord["clearFlag"] = true;
@@ -240,9 +240,8 @@ namespace StandIn
         {
             var player = request.Player;
             var open = OpenSeries(player, (string)request.Packet["rsuid"]);
-            var retired = ServerState.List(player, "retiredRaceSeries");
-            retired.Add(open["start"]["rsuid"]);
-            player["retiredRaceSeries"] = retired;
+            if (player["retiredRaceSeries"] == null) player["retiredRaceSeries"] = new JArray();
+            ((JArray)player["retiredRaceSeries"]).Add(open["start"]["rsuid"]);
             player.Remove("raceSeries");
             player.Remove("raceReturnStatusPacket");
             return (JObject)player["playerStatusPacket"].DeepClone();

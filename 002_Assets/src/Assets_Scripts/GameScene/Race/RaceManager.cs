@@ -1922,7 +1922,7 @@ namespace Gallerex.MonsterDash.Race
                                     {
                                         this.RetireStatus = RaceRetireStatus.WaitResult;
                                     }
-                                    else if (RaceEndApiManager.Instance.GiveUp)
+                                    else if (RaceRetireApiManager.Instance.GiveUp)
                                     {
                                         Application.Quit();
                                     }

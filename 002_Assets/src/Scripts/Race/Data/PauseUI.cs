@@ -249,9 +249,8 @@ namespace Gallerex.MonsterDash.Race
 					
 					case Mode.SingleConfirm:
 					this.commonDialogUIManager.OnCloseDialog();
-					this.raceManager.OnRaceRetireDisconnect();
-					this.raceUI.StartHomeMenu();
-					this.raceManager.OnRaceRetireDisconnect();
+					this.raceManager.Paused = false;
+					this.raceManager.RunRetireApi();
 					this.playerPrefsUtil.IsRaceRetire = true;
 					this.mode = Mode.Invalid;
 					break;

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace MonsterDash.Tests
+{
+    /// <summary>
+    /// The single race. Until the race menus start one, a test opens player 1's race series through the stand-in's
+    /// race-api as the menus do (team 0, player 2 as helper) and restarts the program, which returns to the race.
+    /// </summary>
+    public class RaceTests
+    {
+        /// <summary>From the start to StartUp's question, yes: back to the race's result.</summary>
+        static readonly string[] Return = { "wait 6", "click TapScreen", "wait 40", "click confirmDialogTypeB/RightBtn", "wait 20" };
+
+        /// <summary>The first runner chosen (the leader, OK) and the race run to its end.</summary>
+        static readonly string[] Run = { "wait 12", "click UI/RaceStart/selectOkButtonObject", "wait 60" };
+
+        /// <summary>The failed race's result, then game over's continue (a crystal).</summary>
+        static readonly string[] Continue = { "click UI/RaceResult/TapNext", "wait 5", "click confirmDialogTypeB/RightBtn" };
+
+        static JObject Call(ExampleHost host, string cmd, object packet)
+        {
+            using (var http = new HttpClient())
+            {
+                http.DefaultRequestHeaders.Add("player-id", "1");
+                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "packet", JObject.FromObject(packet).ToString() } });
+                var answer = JObject.Parse(http.PostAsync(host.Server.BaseUrl + "race-api?cmd=" + cmd, form).Result.Content.ReadAsStringAsync().Result);
+                return JObject.Parse((string)answer["body"]);
+            }
+        }
+
+        /// <summary>Opens the series and starts its first race; ended: player 1 won it (31.5 s) and picked a box.</summary>
+        static string Open(ExampleHost host, int raceSeriesId, bool ended)
+        {
+            string rsuid = (string)Call(host, "race-series-start", new { raceSeriesId, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId = 0, extraMemberPlayerId = 2 } } })["rsuid"];
+            long ruid = (long)Call(host, "race-start", new { rsuid, activePlayerIdList = new[] { 1 } })["ruid"];
+            if (ended) Call(host, "race-end", new { rsuid, ruid, dropRewardBoxIdListMap = new Dictionary<string, int[]> { { "1", new[] { 201 } } },
+                raceResultPacketList = new[] { new { playerId = 1, courseLaneCode = "LANE_1", raceResultCode = "RANK_1", timeRecord = 31.5f } } });
+            return rsuid;
+        }
+
+        [Fact]
+        public void ASingleRaceRunsToTheGoalAndItsRewardsAreStored()
+        {
+            using var host = new ExampleHost();
+            Open(host, 102, true);
+            string output = host.PlayRegistered(1, Return.Concat(new[] { "click UI/RaceResult/TapNext" }).Concat(Run)
+                .Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen", "click UI/SingleResult/TapNext", "wait 10", "screen" }).ToArray());
+            var player = host.Server.State.Player(1);
+            var status = player["playerStatusPacket"];
+            Assert.Contains("ResultRaceTime01", output);
+            Assert.Matches("goldParam \"" + ((int)status["gold"] - 5000) + "\"", output);
+            Assert.Null(player["raceSeries"]);
+            Assert.Equal(6, (int)status["level"]);
+            Assert.Contains(player["playerStageRecordPacketList"].SelectMany(s => s["playerRaceSeriesRecordPacketList"]), r => (int)r["raceSeriesId"] == 102);
+        }
+
+        [Fact]
+        public void ARaceLeftAtARestartResumesFromStartUpAndAContinueFinishesIt()
+        {
+            using var host = new ExampleHost();
+            Open(host, 101, false);
+            string output = host.PlayRegistered(1, Return.Concat(Continue).Concat(Run).Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen" }).ToArray());
+            var player = host.Server.State.Player(1);
+            Assert.Contains("tournamentTitleParam \"草原レース1\"", output);
+            Assert.Equal(9, (int)player["crystalEntity"]["freeCrystal"]);
+            Assert.Null(player["raceSeries"]);
+        }
+
+        [Fact]
+        public void PauseStopsTheRaceAndRetireEndsTheSeriesAsRetired()
+        {
+            using var host = new ExampleHost();
+            string rsuid = Open(host, 101, false);
+            string output = host.PlayRegistered(1, Return.Concat(Continue).Concat(new[] { "wait 12", "click UI/RaceStart/selectOkButtonObject", "wait 10",
+                "click UI/PauseBtn", "wait 1", "screen", "wait 3", "screen", "click confirmDialogTypeB/LeftBtn", "wait 3", "screen",
+                "click UI/PauseBtn", "wait 3", "click confirmDialogTypeB/RightBtn", "wait 3", "click confirmDialogTypeA/RightBtn", "wait 5" }).ToArray());
+            var laps = Regex.Matches(output, "lapTimeParam \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(laps[0], laps[1]);
+            Assert.NotEqual(laps[1], laps[2]);
+            Assert.Contains(rsuid, host.Server.State.Player(1)["retiredRaceSeries"].Select(r => (string)r));
+            Assert.Null(host.Server.State.Player(1)["raceSeries"]);
+        }
+    }
+}
