@@ -466,7 +466,7 @@ namespace Gallerex.MonsterDash.Race
 					break;
 
 				case PlayTypeCode.MULTI:
-					if(playType == PlayTypeCode.MULTI && RaceDataCache.GetInstance().RaceSeriesStartResult.isFriend){
+					if(playType == PlayTypeCode.MULTI && RaceDataCache.GetInstance().RaceSeriesStartResult.isFriend || (int)rewardBoxTypeCode == -1){
 						animator.Play( "resultMultiResultStartOut", -1, 0 );
 					}else{
 						clearBoxAnimator.Play( "resultClearBox"+ (int)rewardBoxTypeCode, -1, 0 );

@@ -1323,7 +1323,7 @@ namespace Gallerex.MonsterDash.Race
                                         int buttonIndex = p.CheckSwitchCondition(course, false);
                                         if (buttonIndex != p.runnerIndex)
                                         {
-                                            OnMonsterSwitchButtonClick(p.Lane, buttonIndex);
+                                            OnMonsterSwitchButtonClick(p.Lane, buttonIndex, true);
                                             isSwitched = true;
                                         }
                                     }
@@ -3290,7 +3290,7 @@ namespace Gallerex.MonsterDash.Race
                 GameObject effect = EffectObjectCacheManager.Instance.GetEffectObj(RaceConstants.EFFECT_ID_PERFECT_DASH);
                 if(effect != null){
                     effect.transform.parent = player.gameObject.transform;
-                    effect.transform.localPosition = this.player.Runner.GetRightPos();
+                    effect.transform.localPosition = player.Runner.GetRightPos();
                 }
 
                 if (GetUserPlayer().PlayerId == userId)
@@ -3315,7 +3315,7 @@ namespace Gallerex.MonsterDash.Race
                 GameObject effect = EffectObjectCacheManager.Instance.GetEffectObj(RaceConstants.EFFECT_ID_NICE_DASH);
                 if(effect != null){
                     effect.transform.parent = player.gameObject.transform;
-                    effect.transform.localPosition = this.player.Runner.GetRightPos();
+                    effect.transform.localPosition = player.Runner.GetRightPos();
                 }
 
                 if (GetUserPlayer().PlayerId == userId)
@@ -3346,7 +3346,7 @@ namespace Gallerex.MonsterDash.Race
                     GameObject effect = EffectObjectCacheManager.Instance.GetEffectObj(RaceConstants.EFFECT_ID_NICE_DASH);
                     if(effect != null){
                         effect.transform.parent = player.gameObject.transform;
-                        effect.transform.localPosition = this.player.Runner.GetRightPos();
+                        effect.transform.localPosition = player.Runner.GetRightPos();
                     }
 
                     if (GetUserPlayer().PlayerId == userId)
@@ -3365,7 +3365,7 @@ namespace Gallerex.MonsterDash.Race
                     GameObject effect = EffectObjectCacheManager.Instance.GetEffectObj(RaceConstants.EFFECT_ID_PERFECT_DASH);
                     if(effect != null){
                         effect.transform.parent = player.gameObject.transform;
-                        effect.transform.localPosition = this.player.Runner.GetRightPos();
+                        effect.transform.localPosition = player.Runner.GetRightPos();
                     }
 
                     if (GetUserPlayer().PlayerId == userId)

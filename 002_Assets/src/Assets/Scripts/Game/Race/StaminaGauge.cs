@@ -68,7 +68,7 @@ namespace Gallerex.MonsterDash.Race
 				float oldRate = this.staminaValue / this.maxValue;
 				float currentRate = staminaValue / maxValue;
 				// 回復演出を行うか判定
-				if(Mathf.Abs(currentRate - oldRate) >= RaceConstants.STAMINA_RECOVERY_EFFECT_CHECK)
+				if(Mathf.Abs(currentRate - oldRate) >= RaceConstants.STAMINA_RECOVERY_EFFECT_CHECK && effectGauge != null)
 				{
 					Recovery(staminaValue);
 					return;

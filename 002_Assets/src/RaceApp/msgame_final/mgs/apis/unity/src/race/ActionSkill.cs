@@ -387,8 +387,8 @@ namespace Gallerex.MonsterDash.Race {
 			switch(Packet.actionSkillEffectTypeCode)
 			{
 				case ActionSkillEffectTypeCode.RANDOM_SPEED_UP:
-					int min = (int)Packet.minSpeedUpRate * 100;
-					int max = (int)Packet.maxSpeedUpRate * 100;
+					int min = (int)(Packet.minSpeedUpRate * 100);
+					int max = (int)(Packet.maxSpeedUpRate * 100);
 					randomSkillParameter.speedUpRate = UnityEngine.Random.Range(min, max + 1) / 100f;
 					break;
 			}

@@ -103,7 +103,7 @@ namespace Gallerex.MonsterDash.Race {
 				}
 
 				int centerIndex = UnityEngine.Random.Range(0, toSendPlayers.Count);
-				effectPlayer = RaceManager.Instance.Players[centerIndex];
+				effectPlayer = toSendPlayers[centerIndex];
 				float areaStart = effectPlayer.RunningPosition - Packet.effectArea;
 				float areaEnd = effectPlayer.RunningPosition + Packet.effectArea;
 				foreach (Player p in RaceManager.Instance.Players) {
