@@ -79,7 +79,8 @@ namespace MonsterDash.Example
                     UICamera.Press(held, false);
                     break;
                 case "swipe":
-                    UICamera.Swipe(Find(parts[1]));
+                    float[] delta = parts.Length > 2 ? parts[2].Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : new[] { -200f, 0f };
+                    UICamera.Swipe(Find(parts[1]), new Vector2(delta[0], delta[1]));
                     break;
                 case "type":
                     UICamera.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : "");

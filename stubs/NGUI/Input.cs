@@ -22,12 +22,15 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>A quick drag to the left over the object, as NGUI notifies it: OnPress(true), OnDragStart, OnDrag, OnDragEnd, OnPress(false).</summary>
-    public static void Swipe(GameObject go)
+    public static void Swipe(GameObject go) { Swipe(go, new Vector2(-200f, 0f)); }
+
+    /// <summary>A drag on the object by the delta (pixels), then the finger up.</summary>
+    public static void Swipe(GameObject go, Vector2 delta)
     {
         if (!Touchable(go)) return;
         Notify(go, "OnPress", true);
         Notify(go, "OnDragStart", null);
-        Notify(go, "OnDrag", new Vector2(-200f, 0f));
+        Notify(go, "OnDrag", delta);
         Notify(go, "OnDragEnd", null);
         Notify(go, "OnPress", false);
     }

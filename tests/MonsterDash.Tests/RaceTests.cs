@@ -22,6 +22,17 @@ namespace MonsterDash.Tests
         /// <summary>The failed race's result, then game over's continue (a crystal).</summary>
         static readonly string[] Continue = { "click UI/RaceResult/TapNext", "wait 5", "click confirmDialogTypeB/RightBtn" };
 
+        /// <summary>Back to the race left running, continued, and its first runner chosen.</summary>
+        static readonly string[] Started = Return.Concat(Continue).Concat(new[] { "wait 12", "click UI/RaceStart/selectOkButtonObject" }).ToArray();
+
+        /// <summary>Each screen's value of a label (the first one under the path).</summary>
+        static List<string> Labels(string output, string path)
+        {
+            string[] names = path.Split('/');
+            string pattern = "\n" + string.Join(@"\n(?:.*\n)*?", names.Select((p, i) => new string(' ', 2 * (i + 1)) + p + (i < names.Length - 1 ? "(?: .*)?" : " \"([^\"]*)\"")));
+            return output.Split("> screen").Skip(1).Select(screen => Regex.Match(screen, pattern).Groups[1].Value).ToList();
+        }
+
         static JObject Call(ExampleHost host, string cmd, object packet)
         {
             using (var http = new HttpClient())
@@ -34,9 +45,9 @@ namespace MonsterDash.Tests
         }
 
         /// <summary>Opens the series and starts its first race; ended: player 1 won it (31.5 s) and picked a box.</summary>
-        static string Open(ExampleHost host, int raceSeriesId, bool ended)
+        static string Open(ExampleHost host, int raceSeriesId, bool ended, int teamId = 0, int helper = 2)
         {
-            string rsuid = (string)Call(host, "race-series-start", new { raceSeriesId, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId = 0, extraMemberPlayerId = 2 } } })["rsuid"];
+            string rsuid = (string)Call(host, "race-series-start", new { raceSeriesId, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId, extraMemberPlayerId = helper } } })["rsuid"];
             long ruid = (long)Call(host, "race-start", new { rsuid, activePlayerIdList = new[] { 1 } })["ruid"];
             if (ended) Call(host, "race-end", new { rsuid, ruid, dropRewardBoxIdListMap = new Dictionary<string, int[]> { { "1", new[] { 201 } } },
                 raceResultPacketList = new[] { new { playerId = 1, courseLaneCode = "LANE_1", raceResultCode = "RANK_1", timeRecord = 31.5f } } });
@@ -72,14 +83,49 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
+        public void TheRunnersStaminaRunsDownAndASwitchBringsTheNextOneIn()
+        {
+            using var host = new ExampleHost();
+            Open(host, 101, false);
+            string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 12", "screen", "swipe UI/MonsterUIArea/2/scrollMe 0 -100", "wait 4", "screen" }).ToArray());
+            var first = Labels(output, "UI/MonsterUIArea/1/staminaGauge/param").Select(int.Parse).ToList();
+            var second = Labels(output, "UI/MonsterUIArea/2/staminaGauge/param").Select(int.Parse).ToList();
+            Assert.True(first[0] < 100 && first[1] > first[0], string.Join(",", first));
+            Assert.True(second[1] < second[0], string.Join(",", second));
+        }
+
+        [Fact]
+        public void ACheckPointItemAndASkillRaiseTheRunnersSpeed()
+        {
+            using var host = new ExampleHost();
+            Open(host, 101, false);
+            string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 11", "screen", "wait 2", "screen", "wait 1", "swipe UI/MonsterUIArea/2/scrollMe 0 -100",
+                "wait 11", "screen", "click UI/MonsterUIArea/2/skillObject", "wait 1", "screen" }).ToArray());
+            var speeds = Labels(output, "UI/RankSpeedArea/speedParam2").Select(int.Parse).ToList();
+            Assert.True(speeds[1] > speeds[0] && speeds[3] > speeds[2], string.Join(",", speeds));
+        }
+
+        [Fact]
+        public void TimeOverIsGameOverAndAContinueRunsTheRaceAgain()
+        {
+            using var host = new ExampleHost();
+            Open(host, 101, false, 1, -1);
+            string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 75", "click UI/RaceResult/TapNext", "wait 5", "screen",
+                "click confirmDialogTypeB/RightBtn", "wait 20" }).ToArray());
+            var player = host.Server.State.Player(1);
+            Assert.Contains("Race_GameOver_Continue_Title", output);
+            Assert.Equal(8, (int)player["crystalEntity"]["freeCrystal"]);
+            Assert.Equal(2, (int)player["raceSeries"]["continues"]);
+        }
+
+        [Fact]
         public void PauseStopsTheRaceAndRetireEndsTheSeriesAsRetired()
         {
             using var host = new ExampleHost();
             string rsuid = Open(host, 101, false);
-            string output = host.PlayRegistered(1, Return.Concat(Continue).Concat(new[] { "wait 12", "click UI/RaceStart/selectOkButtonObject", "wait 10",
-                "click UI/PauseBtn", "wait 1", "screen", "wait 3", "screen", "click confirmDialogTypeB/LeftBtn", "wait 3", "screen",
+            string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 10", "click UI/PauseBtn", "wait 1", "screen", "wait 3", "screen", "click confirmDialogTypeB/LeftBtn", "wait 3", "screen",
                 "click UI/PauseBtn", "wait 3", "click confirmDialogTypeB/RightBtn", "wait 3", "click confirmDialogTypeA/RightBtn", "wait 5" }).ToArray());
-            var laps = Regex.Matches(output, "lapTimeParam \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToList();
+            var laps = Labels(output, "UI/lapTime/lapTimeParam");
             Assert.Equal(laps[0], laps[1]);
             Assert.NotEqual(laps[1], laps[2]);
             Assert.Contains(rsuid, host.Server.State.Player(1)["retiredRaceSeries"].Select(r => (string)r));
