@@ -148,7 +148,8 @@ namespace StandIn
         /// <summary>
         /// race-api?cmd=race-series-end (RaceSeriesEndPacket) -> RaceSeriesEndResultPacket: closes a cleared series: the
         /// total time and trophy against the series' trophy times, the stage record, and the rewards: race.json's series
-        /// entry (gold in the clear box, experience with level up), the trophy's box and the reward boxes held (gold by box).
+        /// entry (gold in the clear box, experience with level up), the trophy's box, the reward boxes held (gold by box)
+        /// and a crystal for the first clear.
         /// </summary>
         public static JObject RaceSeriesEnd(ApiRequest request)
         {
@@ -202,6 +203,7 @@ namespace StandIn
             record["clearFlag"] = true;
             record["entryFlag"] = true;
             if (newRecord) record["raceRecord"] = total;
+            if (firstClear) player["crystalEntity"]["freeCrystal"] = (int)player["crystalEntity"]["freeCrystal"] + 1;
             if (string.CompareOrdinal(trophy, "NONE") != 0 && TrophyRank(trophy) > TrophyRank((string)record["raceSeriesTrophyCode"])) record["raceSeriesTrophyCode"] = trophy;
             player.Remove("raceSeries");
             player.Remove("raceReturnStatusPacket");

@@ -60,13 +60,16 @@ namespace MonsterDash.Tests
             using var host = new ExampleHost();
             Open(host, 102, true);
             string output = host.PlayRegistered(1, Return.Concat(new[] { "click UI/RaceResult/TapNext" }).Concat(Run)
-                .Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen", "click UI/SingleResult/TapNext", "wait 10", "screen" }).ToArray());
+                .Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen",
+                "click UI/SingleResult/TapNext", "wait 20", "screen", "click rewardResult/baseObject/TapNext", "wait 3", "click UI/BonusResult/TapNext", "wait 10", "screen" }).ToArray());
             var player = host.Server.State.Player(1);
             var status = player["playerStatusPacket"];
             Assert.Contains("ResultRaceTime01", output);
             Assert.Matches("goldParam \"" + ((int)status["gold"] - 5000) + "\"", output);
             Assert.Null(player["raceSeries"]);
             Assert.Equal(6, (int)status["level"]);
+            Assert.Contains("newLevelParam \"6\"", output);
+            Assert.Equal(11, (int)player["crystalEntity"]["freeCrystal"]);
             Assert.Contains(player["playerStageRecordPacketList"].SelectMany(s => s["playerRaceSeriesRecordPacketList"]), r => (int)r["raceSeriesId"] == 102);
         }
 
