@@ -31,7 +31,7 @@ namespace MonsterDash.Example
             StandIn.GameServer inProcess = options.ContainsKey("server") ? null : StandIn.GameServer.Start();
             Uri server = new Uri(inProcess != null ? inProcess.BaseUrl : options["server"]);
             foreach (string host in GameHosts) Engine.Hosts[host] = server.Host + ":" + server.Port;
-            Engine.SceneBuilder = SceneTable.Build;
+            Engine.SceneBuilder = scene => { Console.WriteLine("scene " + scene); SceneTable.Build(scene); };
             Engine.PrefabBuilder = SceneTable.BuildPrefab;
             Engine.LoadFirstLevel("Intro");
             Engine.Step(Step);

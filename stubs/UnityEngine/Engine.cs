@@ -49,6 +49,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of <c>deltaTime</c> seconds.</summary>
         public static void Step(float deltaTime)
         {
+            WWW.WaitPending();
             Time.deltaTime = deltaTime;
             Time.unscaledDeltaTime = deltaTime;
             Time.time += deltaTime * Time.timeScale;

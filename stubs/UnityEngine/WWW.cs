@@ -24,6 +24,20 @@ namespace UnityEngine
         {
             this.url = url;
             task = Task.Run(() => Fetch(url, postData, headers));
+            lock (pending) pending.Add(task);
+        }
+
+        static readonly List<Task> pending = new List<Task>();
+
+        /// <summary>
+        /// Waits (up to 30 s) for the requests of the frames before: each one is done on the frame after it was made,
+        /// so that runs repeat exactly whatever the server's speed.
+        /// </summary>
+        internal static void WaitPending()
+        {
+            Task[] tasks;
+            lock (pending) { tasks = pending.ToArray(); pending.Clear(); }
+            Task.WaitAll(tasks, 30000);
         }
 
         public string url { get; private set; }

@@ -29,6 +29,21 @@ namespace MonsterDash.Tests
             }
         }
 
+        /// <summary>The commands that start the program and reach Home for a registered player.</summary>
+        public static readonly string[] ToHome = { "wait 6", "click TapScreen", "wait 20" };
+
+        /// <summary>
+        /// Plays the commands on the device of a registered player whose app knows its id (PlayerPrefs), and who has
+        /// logged in today (no login bonus).
+        /// </summary>
+        public string PlayRegistered(int playerId, params string[] commands)
+        {
+            var player = Server.State.Player(playerId);
+            player["lastAccessDate"] = StandIn.ServerState.Now;
+            File.WriteAllText(Path.Combine(Data, "PlayerPrefs.json"), "PlayerId\ts\t" + playerId.ToString("D9") + "\n");
+            return Play((string)player["uid"], commands);
+        }
+
         public void Dispose()
         {
             Server.Dispose();
