@@ -5,10 +5,12 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    [Serializable]
     public class Parameter
     {
         public object obj;

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
@@ -319,10 +320,27 @@ namespace UnityEngine
             object mapped;
             if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+            if (array != null && !array.GetType().GetElementType().IsValueType)
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            // as Unity's serializer: a list and a [Serializable] object of the project or a library are copied, their
+            // references to the copied objects remapped (a prefab button's EventDelegate calls the copy)
+            Type type = value == null ? null : value.GetType();
+            if (value is System.Collections.IList && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) list.Add(Remap(item, map));
+                return list;
+            }
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate)
+                && type.Assembly != typeof(object).Assembly && !(value is Object))
+            {
+                object copy = FormatterServices.GetUninitializedObject(type);
+                map[value] = copy;
+                CopyFields(value, copy, map);
                 return copy;
             }
             return value;

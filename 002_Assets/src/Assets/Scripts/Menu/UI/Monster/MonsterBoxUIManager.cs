@@ -279,6 +279,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 														{
 																_monsterMaster.skillId = _monsterPassiveSkillPacket.passiveSkillId;
 																monsterMasterList.Add( _monsterMaster );
+																break;	//	同じパケットを重ねて加えると全部が最後のスキルになるので、最初のスキルで1つだけ加える.
 														}
 												}
 												else
@@ -362,6 +363,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 														{
 																_playerMonster.skillId = _monsterPassiveSkillPacket.passiveSkillId;
 																playerMonsterList.Add( _playerMonster );
+																break;	//	同じパケットを重ねて加えると全部が最後のスキルになるので、最初のスキルで1つだけ加える.
 														}
 												}
 												else
@@ -2658,7 +2660,7 @@ public class MonsterBoxUIManager : Gallerex.MonsterDash.Menu.Common.BaseUIManage
 		{
 				int sum = 0;	//	入手Gold合計.
 				int nowSaleNum = MonsterSaleMuIdList.Count;	//	現在の選択数を取得.
-				int monsterNum = this.boxItemList.Count;			//	所持数を取得.
+				int monsterNum = this.monsterCount;			//	所持数を取得（ヘッダーと同じくBOX枠を使うモンスターの数）.
 
 				List<Packet.PlayerMonsterPacket> playerMonsterList = PlayerObject.getInstance().PlayerMonsterList;
 				Dictionary<long,Packet.PlayerMonsterPacket> playerMonsterDictionary = PlayerObject.getInstance().PlayerMonsterDictionary;
