@@ -70,10 +70,10 @@ namespace MonsterDash.Example
                     foreach (GameObject root in Engine.RootObjects) Print(root, 0);
                     return;
                 case "click":
-                    UICamera.Click(Find(parts[1]));
+                    UICamera.Click(Find(parts));
                     break;
                 case "hold":
-                    GameObject held = Find(parts[1]);
+                    GameObject held = Find(parts);
                     UICamera.Press(held, true);
                     for (int i = 0; i < 30; i++) Engine.Step(Step);
                     UICamera.Press(held, false);
@@ -88,12 +88,21 @@ namespace MonsterDash.Example
             Engine.Step(Step);
         }
 
+        /// <summary>
+        /// The active object of a command by path (a/b/c) or by name; a number after it picks the n-th such object (1: the
+        /// first made), as in <c>click Grid/1/Icon 6</c> for a list's sixth row.
+        /// </summary>
+        static GameObject Find(string[] parts)
+        {
+            return Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 1);
+        }
+
         /// <summary>An active object by path (a/b/c) or by name.</summary>
-        static GameObject Find(string path)
+        static GameObject Find(string path, int n = 1)
         {
             GameObject found = Engine.AllObjects.Where(g => g.activeInHierarchy).Select(g => new { g, p = PathOf(g) })
-                .Where(x => x.p == path || x.p.EndsWith("/" + path)).Select(x => x.g).FirstOrDefault();
-            if (found == null) throw new ArgumentException("no active object " + path);
+                .Where(x => x.p == path || x.p.EndsWith("/" + path)).Select(x => x.g).Skip(n - 1).FirstOrDefault();
+            if (found == null) throw new ArgumentException("no active object " + path + (n > 1 ? " " + n : ""));
             return found;
         }
 

@@ -30,6 +30,11 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "monster-api/team-edit", MonsterApi.TeamEdit },
+            { "monster-api/team-name-edit", MonsterApi.TeamNameEdit },
+            { "monster-api/monster-fusion", MonsterApi.Fusion },
+            { "monster-api/monster-evolution", MonsterApi.Evolution },
+            { "monster-api/sell-monster", MonsterApi.Sell },
         };
 
         private readonly TcpListener listener;

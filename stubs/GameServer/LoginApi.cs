@@ -84,16 +84,6 @@ namespace StandIn
             var seasonResult = player["seasonResultPacket"];
             player.Remove("seasonResultPacket");
             int playerId = (int)player["playerProfilePacket"]["playerId"];
-            var monsters = ServerState.List(player, "playerMonsterPacketList");
-            var status = (JObject)player["playerStatusPacket"].DeepClone();
-            status["totalMonsterCount"] = monsters.Count;
-            var missionSchedules = ServerState.List(state.GameData, "missionSchedulePacketList");
-            var missions = new JArray(ServerState.List(player, "playerMissionPacketList").Select(m =>
-            {
-                var mission = (JObject)m.DeepClone();
-                mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
-                return mission;
-            }));
             var friendIds = ServerState.List(player, "friendIds").Select(id => (int)id).ToList();
             var extraMembers = new JArray(state.Players.Where(p => p != player)
                 .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
@@ -102,29 +92,12 @@ namespace StandIn
                     ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
                     ["playerSnapshotPacket"] = state.Snapshot(p),
                 }));
-            var beastiary = new JArray(monsters.GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key).Select(g => new JObject
-            {
-                ["monsterId"] = g.Key,
-                ["totalCount"] = g.Count(),
-                ["monsterBeastiaryStatusCode"] = "APPEAR",
-            }));
             return new JObject
             {
                 ["nowDate"] = request.Now,
                 ["crystalEntity"] = player["crystalEntity"],
                 ["playerProfilePacket"] = player["playerProfilePacket"],
-                ["playerPacket"] = new JObject
-                {
-                    ["playerStatusPacket"] = status,
-                    ["teamPacketList"] = ServerState.List(player, "teamPacketList"),
-                    ["playerMonsterPacketList"] = monsters,
-                    ["evolutionGoodsPacketList"] = ServerState.List(player, "evolutionGoodsPacketList"),
-                    ["playerItemPacketList"] = ServerState.List(player, "playerItemPacketList"),
-                    ["playerMissionPacketList"] = missions,
-                    ["dailyPlayerTermMissionPacketList"] = new JArray(),
-                    ["weeklyPlayerTermMissionPacketList"] = new JArray(),
-                    ["seasonPlayerTermMissionPacketList"] = new JArray(),
-                },
+                ["playerPacket"] = state.PlayerPacket(player),
                 ["playerExtraMemberResultPacket"] = new JObject { ["playerExtraMemberPacketList"] = extraMembers },
                 ["raceReturnStatusPacket"] = player["raceReturnStatusPacket"] ?? new JObject { ["raceReturnStatusCode"] = "NONE" },
                 ["playerFriendPacket"] = state.FriendPacket(player),
@@ -136,7 +109,7 @@ namespace StandIn
                     ["playerLoginBonusDetailPacket"] = firstLoginInDay ? state.LoginBonus : null,
                 },
                 ["seasonResultPacket"] = seasonResult,
-                ["allPlayerBeastiaryPacket"] = new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary },
+                ["allPlayerBeastiaryPacket"] = ServerState.Beastiary(player),
                 ["playerMedalExtensionPacket"] = new JObject { ["playerMedalExtensionPacketList"] = ServerState.List(player, "playerMedalExtensionPacketList") },
                 ["parentPlayerId"] = player["parentPlayerId"] ?? -1,
                 ["inviteNum"] = state.Players.Count(p => (int?)p["parentPlayerId"] == playerId),

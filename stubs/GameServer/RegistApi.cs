@@ -66,7 +66,7 @@ namespace StandIn
                 },
                 ["teamPacketList"] = new JArray(new JObject
                 {
-                    ["monsterTeamId"] = 0, ["monsterTeamName"] = "1", ["playerMonsterMuidList"] = new JArray(1L, -1L, -1L),
+                    ["monsterTeamId"] = 0, ["monsterTeamName"] = "1", ["playerMonsterMuidList"] = new JArray(1L, -1L, -1L, -1L),
                 }),
                 ["playerMonsterPacketList"] = new JArray(new JObject
                 {

@@ -110,6 +110,44 @@ namespace StandIn
         }
 
         /// <summary>
+        /// PlayerPacket: the player's status (with the count of monsters), teams, monsters, goods, items and missions.
+        /// </summary>
+        public JObject PlayerPacket(JObject player)
+        {
+            var status = (JObject)player["playerStatusPacket"].DeepClone();
+            status["totalMonsterCount"] = List(player, "playerMonsterPacketList").Count;
+            var missionSchedules = List(GameData, "missionSchedulePacketList");
+            var missions = new JArray(List(player, "playerMissionPacketList").Select(m =>
+            {
+                var mission = (JObject)m.DeepClone();
+                mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
+                return mission;
+            }));
+            return new JObject
+            {
+                ["playerStatusPacket"] = status,
+                ["teamPacketList"] = List(player, "teamPacketList"),
+                ["playerMonsterPacketList"] = List(player, "playerMonsterPacketList"),
+                ["evolutionGoodsPacketList"] = List(player, "evolutionGoodsPacketList"),
+                ["playerItemPacketList"] = List(player, "playerItemPacketList"),
+                ["playerMissionPacketList"] = missions,
+                ["dailyPlayerTermMissionPacketList"] = new JArray(),
+                ["weeklyPlayerTermMissionPacketList"] = new JArray(),
+                ["seasonPlayerTermMissionPacketList"] = new JArray(),
+            };
+        }
+
+        /// <summary>
+        /// AllPlayerBeastiaryPacket: each monster id that the player owns, with its count.
+        /// </summary>
+        public static JObject Beastiary(JObject player)
+        {
+            var beastiary = new JArray(List(player, "playerMonsterPacketList").GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key)
+                .Select(g => new JObject { ["monsterId"] = g.Key, ["totalCount"] = g.Count(), ["monsterBeastiaryStatusCode"] = "APPEAR" }));
+            return new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary };
+        }
+
+        /// <summary>
         /// PlayerSnapshotPacket: how other players see this one (its current team's leader monster).
         /// </summary>
         public JObject Snapshot(JObject player)
