@@ -145,6 +145,8 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    /// <summary>The label that shows the text.</summary>
+    public UILabel label;
     string text = "";
 
     public string value
@@ -154,6 +156,7 @@ public class UIInput : MonoBehaviour
         {
             if (text == (value ?? "")) return;
             text = value ?? "";
+            if (label != null) label.text = text;
             current = this;
             EventDelegate.Execute(onChange);
             current = null;
