@@ -106,6 +106,12 @@ namespace Gallerex.MonsterDash.Common.Monster {
 		
 		public void SetColor(Color color) {
 			this.color = color;
+			if (spriteType == SPRITE_TYPE.SPRITE) {
+				dashLevelSprite.color = color;
+			}
+			else {
+				spriteObjList.ForEach(obj => { obj.GetComponent<UISprite>().color = color; });
+			}
 		}
 		
 		public void SetAlpha(float alpha) {

@@ -336,6 +336,12 @@ namespace Gallerex.MonsterDash.Menu.Monster
             //合成素材はNewリストから削除
             foreach (long materialMuId in materialList)
             {
+                //未選択の素材モンスターはスルー
+                if (materialMuId == -1)
+                {
+                    continue;
+                }
+
                 PlayerMonsterPacket playerMonster = playerMonsterDictionary[materialMuId];
 
                 monsterIdList.Add(playerMonster.monsterId);
@@ -350,7 +356,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
             //合成パケットを作成
             MonsterFusionPacket monsterFusionPacket = new MonsterFusionPacket();
             monsterFusionPacket.mainMonsterMuid = MonsterDataCache.getInstance().MonsterFusionMainMuId;
-            monsterFusionPacket.materialMonsterMuidList = MonsterDataCache.getInstance().MonsterFusionMaterialMuIdList;
+            monsterFusionPacket.materialMonsterMuidList = materialList.FindAll(muId => muId != -1);
             Debug.Log("Request main:" + monsterFusionPacket.mainMonsterMuid + " material : " + monsterFusionPacket.materialMonsterMuidList.Count);
 
 
