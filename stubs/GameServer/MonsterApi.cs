@@ -105,17 +105,18 @@ namespace StandIn
         }
 
         /// <summary>
-        /// monster-api?cmd=monster-evolution (MonsterEvolutionPacket) -> MonsterEvolutionResultPacket: the base becomes the
-        /// monster of its master's evolution branch; the branch's material monsters leave the box and its goods and gold are
-        /// used. Missing materials, goods or gold answer an error.
+        /// monster-api?cmd=monster-evolution (MonsterEvolutionPacket) -> MonsterEvolutionResultPacket: the base (at its last
+        /// level) becomes the monster of its master's evolution branch; the branch's material monsters leave the box and its
+        /// goods and gold are used. Missing materials, goods or gold answer an error.
         /// </summary>
         public static JObject Evolution(ApiRequest request)
         {
             var player = request.Player;
             var main = Monster(player, (long)request.Packet["mainMonsterMuid"]);
-            var branch = ServerState.List(Master(request.State, (int)main["monsterId"]), "l4")
-                .FirstOrDefault(b => (int)b["p0"] == (int)request.Packet["branchId"]);
+            var master = Master(request.State, (int)main["monsterId"]);
+            var branch = ServerState.List(master, "l4").FirstOrDefault(b => (int)b["p0"] == (int)request.Packet["branchId"]);
             if (branch == null) throw new ApiError(400, 1, "no evolution branch " + request.Packet["branchId"]);
+            if ((int)main["level"] < master["l0"].Count()) throw new ApiError(400, 1, "the base is not at its last level");
             var materials = Materials(player, main, request.Packet["materialMonsterMuidList"]);
             var goods = ServerState.List(player, "evolutionGoodsPacketList");
             foreach (var need in branch["l0"])

@@ -694,6 +694,10 @@ namespace Gallerex.MonsterDash.Menu.Monster{
 
 		private void ChoiceDefaultMaterialGoods() {
 			long evolutionMainMuId = monsterDataCache.MonsterEvolutionMainMuId;
+			if (evolutionMainMuId == -1) {
+				// ベース未選択(CreateButtonInfo でボックスへ戻る).
+				return;
+			}
 			var playerMonsterDictionary = PlayerObject.getInstance().PlayerMonsterDictionary;
 			var baseMonster = playerMonsterDictionary[evolutionMainMuId];
 

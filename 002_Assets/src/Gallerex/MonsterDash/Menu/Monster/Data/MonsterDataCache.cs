@@ -14,11 +14,6 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 
 		private List<long> monsterCollectTeamEditMuIdList;
 		private List<long> monsterFusionMaterialMuIdList;
-		private List<long> tempMonsterFusionMaterialMuIdList;
-		private List<long> tempMonsterEvolutionMaterialMuIdList;
-		private List<long> tempMonsterSaleMuIdList;
-		private List<int> monsterEvolutionOwnMonsterList;
-		private Dictionary<int, Dictionary<int, List<long>>> monsterEvolutionMaterialMuIdListDicDic;
 
 		//----- Methods
 		private MonsterDataCache()
@@ -85,10 +80,7 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 			get { return monsterFusionMaterialMuIdList ?? (monsterFusionMaterialMuIdList = new List<long>()); }
 			set { monsterFusionMaterialMuIdList = value; }
 		}
-		public List<long> TempMonsterFusionMaterialMuIdList {
-			get { return tempMonsterFusionMaterialMuIdList ?? (tempMonsterFusionMaterialMuIdList = new List<long>()); }
-			set { tempMonsterFusionMaterialMuIdList = value; }
-		}
+		public List<long> TempMonsterFusionMaterialMuIdList { get; set; }
 		/// <summary>
 		/// 合成に使った素材のモンスターID
 		/// </summary>
@@ -102,28 +94,16 @@ namespace Gallerex.MonsterDash.Menu.Monster.Data
 		public int MonsterEvolutionMaterialMonsterNeedNum { get; set; }
 		public int MonsterEvolutionMaterialPageNo { get; set; }
 		/// <summary>
-		/// ページ番号 → 素材ID → 素材に選んだ muId
+		/// ページ番号 → 素材ID → 素材に選んだ muId(null: 進化トップが作り直す)
 		/// </summary>
-		public Dictionary<int, Dictionary<int, List<long>>> MonsterEvolutionMaterialMuIdListDicDic {
-			get { return monsterEvolutionMaterialMuIdListDicDic ?? (monsterEvolutionMaterialMuIdListDicDic = new Dictionary<int, Dictionary<int, List<long>>>()); }
-			set { monsterEvolutionMaterialMuIdListDicDic = value; }
-		}
-		public List<int> MonsterEvolutionOwnMonsterList {
-			get { return monsterEvolutionOwnMonsterList ?? (monsterEvolutionOwnMonsterList = new List<int>()); }
-			set { monsterEvolutionOwnMonsterList = value; }
-		}
-		public List<long> TempMonsterEvolutionMaterialMuIdList {
-			get { return tempMonsterEvolutionMaterialMuIdList ?? (tempMonsterEvolutionMaterialMuIdList = new List<long>()); }
-			set { tempMonsterEvolutionMaterialMuIdList = value; }
-		}
+		public Dictionary<int, Dictionary<int, List<long>>> MonsterEvolutionMaterialMuIdListDicDic { get; set; }
+		public List<int> MonsterEvolutionOwnMonsterList { get; set; }
+		public List<long> TempMonsterEvolutionMaterialMuIdList { get; set; }
 		public PlayerMonsterPacket BeforeEvolutionPlayerMonsterPacket { get; set; }
 		public MonsterEvolutionResultPacket CurrentMonsterEvolutionResultPacket { get; set; }
 
 		// 売却
 		public List<long> MonsterSaleMuIdList { get; set; }
-		public List<long> TempMonsterSaleMuIdList {
-			get { return tempMonsterSaleMuIdList ?? (tempMonsterSaleMuIdList = new List<long>()); }
-			set { tempMonsterSaleMuIdList = value; }
-		}
+		public List<long> TempMonsterSaleMuIdList { get; set; }
 	}
 }
