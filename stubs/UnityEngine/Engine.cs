@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
@@ -338,7 +337,7 @@ namespace UnityEngine
             if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate)
                 && type.Assembly != typeof(object).Assembly && !(value is Object))
             {
-                object copy = FormatterServices.GetUninitializedObject(type);
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 map[value] = copy;
                 CopyFields(value, copy, map);
                 return copy;
