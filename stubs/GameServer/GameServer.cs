@@ -35,6 +35,20 @@ namespace StandIn
             { "monster-api/monster-fusion", MonsterApi.Fusion },
             { "monster-api/monster-evolution", MonsterApi.Evolution },
             { "monster-api/sell-monster", MonsterApi.Sell },
+            { "shop-api/shop-stamina-recover", ShopApi.StaminaRecover },
+            { "shop-api/expand-slot", ShopApi.ExpandSlot },
+            { "shop-api/exchange-gold", ShopApi.ExchangeGold },
+            { "shop-api/medal-shop", ShopApi.MedalShop },
+            { "shop-api/item-shop", ShopApi.ItemShop },
+            { "player-api/info", ShopApi.PlayerInfo },
+            { "player-api/extramember", ShopApi.ExtraMember },
+            { "gacha-api/gacha", GachaApi.Gacha },
+            { "mail-api/mail-open", MailApi.Open },
+            { "mail-api/mail-delete", MailApi.Delete },
+            { "mission-api/mission-reward", MissionApi.Reward },
+            { "time-attack-api/info", TimeAttackApi.Info },
+            { "time-attack-api/ranking", TimeAttackApi.Ranking },
+            { "player-api/player-record", PlayerRecordApi.Record },
         };
 
         private readonly TcpListener listener;

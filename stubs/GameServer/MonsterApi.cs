@@ -33,7 +33,7 @@ namespace StandIn
             int mainTeamId = (int)request.Packet["mainMonsterTeamId"];
             Team(player, mainTeamId);
             player["playerStatusPacket"]["monsterTeamId"] = mainTeamId;
-            var playerPacket = request.State.PlayerPacket(player);
+            var playerPacket = LoginApi.PlayerPacket(request.State, player);
             return new JObject
             {
                 ["playerStatusPacket"] = playerPacket["playerStatusPacket"],
@@ -99,7 +99,7 @@ namespace StandIn
             return new JObject
             {
                 ["isSpecialFusion"] = false,
-                ["playerPacket"] = request.State.PlayerPacket(player),
+                ["playerPacket"] = LoginApi.PlayerPacket(request.State, player),
                 ["mainMonsterPacket"] = main,
             };
         }
@@ -146,7 +146,7 @@ namespace StandIn
             Remove(materials);
             return new JObject
             {
-                ["playerPacket"] = request.State.PlayerPacket(player),
+                ["playerPacket"] = LoginApi.PlayerPacket(request.State, player),
                 ["mainMonsterPacket"] = main,
                 ["allPlayerBeastiaryPacket"] = ServerState.Beastiary(player),
             };
@@ -165,7 +165,7 @@ namespace StandIn
             var status = player["playerStatusPacket"];
             status["gold"] = (int)status["gold"] + total;
             Remove(monsters);
-            var playerPacket = request.State.PlayerPacket(player);
+            var playerPacket = LoginApi.PlayerPacket(request.State, player);
             return new JObject
             {
                 ["totalGold"] = total,

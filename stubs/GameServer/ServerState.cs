@@ -50,6 +50,12 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
+        /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
+        /// </summary>
+        public JArray TimeAttacks { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -80,6 +86,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
         }
@@ -107,34 +114,6 @@ namespace StandIn
         public static JArray List(JObject player, string name)
         {
             return player[name] as JArray ?? new JArray();
-        }
-
-        /// <summary>
-        /// PlayerPacket: the player's status (with the count of monsters), teams, monsters, goods, items and missions.
-        /// </summary>
-        public JObject PlayerPacket(JObject player)
-        {
-            var status = (JObject)player["playerStatusPacket"].DeepClone();
-            status["totalMonsterCount"] = List(player, "playerMonsterPacketList").Count;
-            var missionSchedules = List(GameData, "missionSchedulePacketList");
-            var missions = new JArray(List(player, "playerMissionPacketList").Select(m =>
-            {
-                var mission = (JObject)m.DeepClone();
-                mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
-                return mission;
-            }));
-            return new JObject
-            {
-                ["playerStatusPacket"] = status,
-                ["teamPacketList"] = List(player, "teamPacketList"),
-                ["playerMonsterPacketList"] = List(player, "playerMonsterPacketList"),
-                ["evolutionGoodsPacketList"] = List(player, "evolutionGoodsPacketList"),
-                ["playerItemPacketList"] = List(player, "playerItemPacketList"),
-                ["playerMissionPacketList"] = missions,
-                ["dailyPlayerTermMissionPacketList"] = new JArray(),
-                ["weeklyPlayerTermMissionPacketList"] = new JArray(),
-                ["seasonPlayerTermMissionPacketList"] = new JArray(),
-            };
         }
 
         /// <summary>

@@ -103,7 +103,12 @@ namespace UnityEngine
             Objects.RemoveAll(g => g.destroyed);
         }
 
-        internal static void LoadLevel(string name, bool additive) { pendingLevels.Add(new KeyValuePair<string, bool>(name, additive)); }
+        /// <summary>Loads at the frame's end; a full load replaces the loads asked before it in the frame.</summary>
+        internal static void LoadLevel(string name, bool additive)
+        {
+            if (!additive) pendingLevels.Clear();
+            pendingLevels.Add(new KeyValuePair<string, bool>(name, additive));
+        }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
 
@@ -325,20 +330,17 @@ namespace UnityEngine
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
-            // as Unity's serializer: a list and a [Serializable] object of the project or a library are copied, their
-            // references to the copied objects remapped (a prefab button's EventDelegate calls the copy)
+            // serialized lists and [Serializable] classes (an NGUI EventDelegate) are copied, their references remapped
             Type type = value == null ? null : value.GetType();
-            if (value is System.Collections.IList && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
-                foreach (object item in (System.Collections.IList)value) list.Add(Remap(item, map));
-                return list;
+                System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (System.Collections.IList)value) copy.Add(Remap(item, map));
+                return copy;
             }
-            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate)
-                && type.Assembly != typeof(object).Assembly && !(value is Object))
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Object) && type != typeof(string) && !type.IsArray)
             {
                 object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-                map[value] = copy;
                 CopyFields(value, copy, map);
                 return copy;
             }

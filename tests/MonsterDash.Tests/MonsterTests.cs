@@ -5,9 +5,34 @@ using Xunit;
 
 namespace MonsterDash.Tests
 {
-    /// <summary>The monster screens, played from Home's Monster button (player 1: 8 monsters, 5000 gold).</summary>
+    /// <summary>The monster screens, played from Home's Monster button by player 1 (5000 gold, two evolution goods).</summary>
     public class MonsterTests
     {
+        /// <summary>
+        /// A host whose player 1 also has 105 (water), 106, 107 (fire, of 104's evolution line) and 108 out of the teams, 104 at
+        /// its last level; フレイムドラゴン (101) has a second passive skill and 104's evolution also takes a monster like 107.
+        /// </summary>
+        static ExampleHost Host()
+        {
+            var host = new ExampleHost();
+            var monsters = (JArray)host.Server.State.Player(1)["playerMonsterPacketList"];
+            foreach (int[] m in new[] { new[] { 105, 4 }, new[] { 106, 6 }, new[] { 107, 2 }, new[] { 108, 5 } })
+            {
+                monsters.Add(JObject.Parse("{ 'monsterBoxLicenseCode': 'NORMAL', 'monsterStatusCode': 'SET', 'exp': 0, 'level': 1,"
+                    + " 'actionSkillLevel': 1, 'dash': 2, 'dashLevel': 1 }"));
+                monsters.Last["slotId"] = m[0] - 100;
+                monsters.Last["muid"] = m[0];
+                monsters.Last["monsterId"] = m[1];
+            }
+            monsters[3]["level"] = 5;
+            monsters[3]["exp"] = 1000;
+            var master = host.Server.State.Master;
+            ((JArray)master["m2"]).Add(JObject.Parse("{ 'p0': 2, 'p1': 'STAMINA_RECOVERY', 'p2': 'がんばり', 'p3': '', 'p4': 1.05, 'p14': 0, 'l0': [] }"));
+            ((JArray)master["m0"][0]["l3"]).Add(JObject.Parse("{ 'p0': 2, 'p1': 1 }"));
+            ((JArray)master["m0"][1]["l4"][0]["l0"]).Add(JObject.Parse("{ 'p0': 'MONSTER', 'p1': 2, 'p2': 1 }"));
+            return host;
+        }
+
         static readonly string[] Sorts = { "Rarity", "Speed", "Stamina", "LeaderSkill", "ActionSkill", "MuId", "DashValue", "Attribute", "Property" };
 
         static string[] FromMonsterTop(params string[] commands)
@@ -29,7 +54,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void BoxSortsByEachKindOpensADetailAndLocks()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop(new[] { "click 05_Box", "wait 3" }
                 .Concat(Sorts.SelectMany(s => new[] { "click SortBtn", "wait 1", "click sortDialog/Grid/" + s + "Btn", "click sortDialog/OKBtn", "wait 3" }))
                 .Concat(new[] { "screen", "click Grid/1/Icon", "wait 2", "screen", "click monsterDetailUI/LockBtn", "click monsterDetailUI/BackSceneBtn", "wait 2" })
@@ -47,7 +72,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void HomeHoldLeadsToTeamsWhereASlotTakesAMonsterAndTheLeaderSwaps()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] {
                 "hold Team/1", "wait 3", "click Team(Clone)/3", "wait 3", "click Grid/5/Icon", "wait 2", "click Dialog/OKBtn", "wait 5",
                 "click Team(Clone)/0", "wait 3", "click Grid/2/Icon 2", "wait 2", "click Dialog/OKBtn", "wait 5" }).ToArray());
@@ -58,7 +83,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void TeamRenameRefusesAnEmptyNameAndCutsALongOne()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop("click 01_TeamEdit", "wait 3",
                 "click TeamEditNameChange", "wait 2", "type inputDialog/Input", "click inputDialog/OKBtn", "wait 4", "screen",
                 "click errDialog/OKBtn", "wait 2", "click TeamEditNameChange", "wait 2", "type inputDialog/Input ABCDEFGHIJKLMNOP",
@@ -70,7 +95,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void FusionOfTwoMaterialsLevelsTheBaseUpAndUsesThem()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop("click 02_Fusion", "wait 3", "click Grid/1/Icon", "wait 3",
                 "click Materials/0/Touch", "wait 3", "click Grid/3/Icon", "click Grid/5/Icon", "click FusionArea/OKBtn", "wait 3",
                 "click MainRoot/OKBtn", "wait 2", "click ConfirmDialog/OKBtn", "wait 6"));
@@ -86,7 +111,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void EvolutionTurnsTheBaseIntoItsNextFormWithItsMaterials()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop("click 03_Evolution", "wait 3", "click Grid/1/Icon", "wait 3",
                 "click MainRoot/OKBtn", "wait 2", "click ConfirmDialog/OKBtn", "wait 8", "screen"));
             Assert.Contains("monsterNameLabel \"フレイムドラゴン\"", Screen(output, 1));
@@ -99,7 +124,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void EvolutionGoodsShowTheirCount()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop("click 06_EvolutionGoods", "wait 3", "screen"));
             Assert.Contains("  Orb\n    0 \"0\"\n    1 \"2\"", Screen(output, 1));
         }
@@ -107,7 +132,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void SaleOfSeveralMonstersPaysTheirPrice()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             // a monster not placed in the box does not count in it
             ((JArray)host.Server.State.Player(1)["playerMonsterPacketList"]).Add(JObject.Parse("{ 'slotId': 9, 'monsterBoxLicenseCode': 'NORMAL',"
                 + " 'monsterStatusCode': 'EMPTY', 'muid': 109, 'monsterId': 6, 'exp': 0, 'level': 1, 'actionSkillLevel': 1, 'dash': 0, 'dashLevel': 1 }"));
@@ -123,7 +148,7 @@ namespace MonsterDash.Tests
         [Fact]
         public void BeastiaryListsTheMonstersAndShowsOne()
         {
-            using var host = new ExampleHost();
+            using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop("click 07_Beastiary", "wait 3", "screen", "hold Grid/1/Icon", "wait 2", "screen"));
             Assert.Contains("monsterCountLabel \"6/6\"", Screen(output, 1));
             Assert.Contains("monsterNameLabel \"フレイムドラゴン\"", Screen(output, 2));
