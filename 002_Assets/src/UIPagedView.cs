@@ -35,4 +35,29 @@ public class UIPagedView : MonoBehaviour
 	{
 		CurrentPage = Mathf.Clamp(page, 0, Mathf.Max(totalPages - 1, 0));
 	}
+
+	private float dragX;
+
+	/// <summary>
+	/// ドラッグ開始: 画面にページめくりの開始を知らせる
+	/// </summary>
+	void OnDragStart()
+	{
+		dragX = 0f;
+		SendMessageUpwards("OnBeginPage", SendMessageOptions.DontRequireReceiver);
+	}
+
+	void OnDrag(Vector2 delta)
+	{
+		dragX += delta.x;
+	}
+
+	/// <summary>
+	/// ドラッグ終了: 左へのドラッグで次、右へで前のページへ移り、画面に知らせる
+	/// </summary>
+	void OnDragEnd()
+	{
+		gotoPage(CurrentPage + (dragX < 0f ? 1 : dragX > 0f ? -1 : 0));
+		SendMessageUpwards("OnEndPage", SendMessageOptions.DontRequireReceiver);
+	}
 }

@@ -84,11 +84,13 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void HomesBannerGoesWhereItsTransViewSaysAndTheFooterSwitchesTabs()
+        public void HomesPagerTurnsTheTeamsMonstersItsBannerGoesWhereItsTransViewSaysAndTheFooterSwitchesTabs()
         {
             using (var host = new ExampleHost())
             {
-                Assert.Equal("RaceStageSelect", Scenes(host.PlayRegistered(1, FromStart("wait 4", "click Banner(Clone)/Tap", "wait 2"))).Last());
+                string output = host.PlayRegistered(1, FromStart("swipe pagedView", "wait 1", "screen", "wait 4", "click Banner(Clone)/Tap", "wait 2"));
+                Assert.Contains("monsterNameLabel \"アクアサーペント\"", output);
+                Assert.Equal("RaceStageSelect", Scenes(output).Last());
                 Assert.Equal("OtherTop", Scenes(host.PlayRegistered(1, FromStart("click Footer/Other", "wait 2"))).Last());
             }
         }
