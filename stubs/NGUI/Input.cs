@@ -156,7 +156,7 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
-    /// <summary>The label that shows the text.</summary>
+    /// <summary>The label that shows the text, as NGUI keeps it.</summary>
     public UILabel label;
     string text = "";
 

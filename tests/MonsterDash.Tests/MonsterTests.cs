@@ -10,7 +10,7 @@ namespace MonsterDash.Tests
     {
         /// <summary>
         /// A host whose player 1 also has 105 (water), 106, 107 (fire, of 104's evolution line) and 108 out of the teams, 104 at
-        /// its last level; フレイムドラゴン (101) has a second passive skill and 104's evolution also takes a monster like 107.
+        /// its last level (105 is シズク, of two passive skills); 104's evolution also takes a monster like 107.
         /// </summary>
         static ExampleHost Host()
         {
@@ -27,8 +27,6 @@ namespace MonsterDash.Tests
             monsters[3]["level"] = 5;
             monsters[3]["exp"] = 1000;
             var master = host.Server.State.Master;
-            ((JArray)master["m2"]).Add(JObject.Parse("{ 'p0': 2, 'p1': 'STAMINA_RECOVERY', 'p2': 'がんばり', 'p3': '', 'p4': 1.05, 'p14': 0, 'l0': [] }"));
-            ((JArray)master["m0"][0]["l3"]).Add(JObject.Parse("{ 'p0': 2, 'p1': 1 }"));
             ((JArray)master["m0"][1]["l4"][0]["l0"]).Add(JObject.Parse("{ 'p0': 'MONSTER', 'p1': 2, 'p2': 1 }"));
             return host;
         }
@@ -56,7 +54,7 @@ namespace MonsterDash.Tests
         {
             using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop(new[] { "click 05_Box", "wait 3" }
-                .Concat(Sorts.SelectMany(s => new[] { "click SortBtn", "wait 1", "click sortDialog/Grid/" + s + "Btn", "click sortDialog/OKBtn", "wait 3" }))
+                .Concat(Sorts.SelectMany(s => new[] { "click SortBtn", "wait 1", "click sortDialog/" + s + "Btn", "click sortDialog/OKBtn", "wait 3" }))
                 .Concat(new[] { "screen", "click Grid/1/Icon", "wait 2", "screen", "click monsterDetailUI/LockBtn", "click monsterDetailUI/BackSceneBtn", "wait 2" })
                 .ToArray()));
             Assert.Equal(1 + Sorts.Length, output.Split("scene MonsterBox").Length - 1);
@@ -64,7 +62,7 @@ namespace MonsterDash.Tests
             // sorted by passive skill, the monster of two skills is listed once, under its first
             Assert.Contains("monsterCountLabel \"8/30\"", Screen(output, 1));
             Assert.Contains("SkillBar \"スタミナ回復\"", Screen(output, 1));
-            Assert.DoesNotContain("SkillBar \"がんばり\"", Screen(output, 1));
+            Assert.DoesNotContain("SkillBar \"スピードアップ\"", Screen(output, 1));
             Assert.Contains("monsterNameLabel \"フレイムドラゴン\"", Screen(output, 2));
             Assert.Contains("LockMonsterMuIdList\ts\t101", File.ReadAllText(Path.Combine(host.Data, "PlayerPrefs.json")));
         }
