@@ -55,7 +55,7 @@ namespace MonsterDash.Tests
             using var host = Host();
             string output = host.PlayRegistered(1, FromMonsterTop(new[] { "click 05_Box", "wait 3" }
                 .Concat(Sorts.SelectMany(s => new[] { "click SortBtn", "wait 1", "click sortDialog/" + s + "Btn", "click sortDialog/OKBtn", "wait 3" }))
-                .Concat(new[] { "screen", "click Grid/1/Icon", "wait 2", "screen", "click monsterDetailUI/LockBtn", "click monsterDetailUI/BackSceneBtn", "wait 2" })
+                .Concat(new[] { "screen", "click Grid/1/Icon", "wait 2", "screen", "click cameraObj/LockBtn", "click cameraObj/BackSceneBtn", "wait 2" })
                 .ToArray()));
             Assert.Equal(1 + Sorts.Length, output.Split("scene MonsterBox").Length - 1);
             Assert.DoesNotContain("Exception", output);
