@@ -31,6 +31,11 @@ namespace StandIn
         public NameValueCollection Headers { get; private set; }
 
         /// <summary>
+        /// The form fields (the packet and any other).
+        /// </summary>
+        public NameValueCollection Form { get; private set; }
+
+        /// <summary>
         /// Scheme and authority that the client called, e.g. "http://127.0.0.1:8123".
         /// </summary>
         public string Host { get; private set; }
@@ -44,7 +49,8 @@ namespace StandIn
             Query = http.Query;
             Headers = http.Headers;
             Host = "http://" + http.Headers["Host"];
-            string packet = HttpUtility.ParseQueryString(http.Body)["packet"];
+            Form = HttpUtility.ParseQueryString(http.Body);
+            string packet = Form["packet"];
             try
             {
                 Packet = string.IsNullOrEmpty(packet) ? null : JObject.Parse(packet);

@@ -30,6 +30,11 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "player-api/name-change", OtherApi.NameChange },
+            { "system-api/invite", OtherApi.Invite },
+            { "serial-api/reward", OtherApi.SerialReward },
+            { "system-api/data-save", OtherApi.DataSave },
+            { "system-api/data-migration-info", OtherApi.DataMigrationInfo },
         };
 
         private readonly TcpListener listener;

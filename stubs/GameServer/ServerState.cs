@@ -50,6 +50,16 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
+        /// </summary>
+        public JObject InviteRewardMail { get; set; }
+
+        /// <summary>
+        /// The serial codes {serialCodeId, mails: [{mailTitle, mailtext, present}]}, each redeemed once a player (server.json).
+        /// </summary>
+        public JArray SerialCodes { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -80,6 +90,8 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                InviteRewardMail = (JObject)server["inviteRewardMail"],
+                SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 Folder = folder,
             };
         }

@@ -21,9 +21,15 @@ public class UICamera : MonoBehaviour
         if (Touchable(go)) Notify(go, "OnPress", pressed);
     }
 
-    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does.</summary>
+    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does; on a slider, drags it to that value.</summary>
     public static void Type(GameObject go, string text)
     {
+        UISlider slider = go.GetComponentsInChildren<UISlider>().FirstOrDefault();
+        if (slider != null && go.GetComponentsInChildren<UIInput>().Length == 0)
+        {
+            slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+            return;
+        }
         UIInput input = go.GetComponentInChildren<UIInput>();
         if (input == null) { Debug.LogWarning("no UIInput on " + go.name); return; }
         Notify(input.gameObject, "OnSelect", true);
@@ -145,6 +151,8 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    /// <summary>The label that shows the value (the scene's).</summary>
+    public UILabel label;
     string text = "";
 
     public string value
@@ -154,6 +162,7 @@ public class UIInput : MonoBehaviour
         {
             if (text == (value ?? "")) return;
             text = value ?? "";
+            if (label != null) label.text = text;
             current = this;
             EventDelegate.Execute(onChange);
             current = null;

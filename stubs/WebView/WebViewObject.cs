@@ -1,4 +1,4 @@
-// Stand-in for the web view plugin: WebViewObject records the URL it shows and its visibility.
+// Stand-in for the web view plugin: WebViewObject records (and prints) the URL it shows and its visibility.
 using System;
 using UnityEngine;
 
@@ -11,7 +11,11 @@ public class WebViewObject : MonoBehaviour
     /// <summary>The page's messages to the game; a page that is not shown sends none.</summary>
     public void Init(Action<string> cb) { }
 
-    public void LoadURL(string url) { Url = url; }
+    public void LoadURL(string url)
+    {
+        Url = url;
+        Console.WriteLine("WebView: " + url);
+    }
 
     public void SetVisibility(bool visibility) { Visible = visibility; }
 

@@ -30,7 +30,7 @@ namespace Assets.Script.ApiClient
 			string param1 = playerId.ToString();
 
 			string url = this.createURL();
-			Dictionary<string, string> param = null;
+			Dictionary<string, string> param = new Dictionary<string, string> { { "player-id", param1 } };
 			
 			this.monsterDashApiClient = new MonsterDashApiClient<DataMigrationInfoPacket>(url);
 			this.monsterDashApiClient.ApiRequest(param);
