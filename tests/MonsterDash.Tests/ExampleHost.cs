@@ -29,6 +29,26 @@ namespace MonsterDash.Tests
             }
         }
 
+        /// <summary>The commands that start the program and reach Home for a registered player.</summary>
+        public static readonly string[] ToHome = { "wait 6", "click TapScreen", "wait 20" };
+
+        /// <summary>
+        /// Plays the commands on the device of a registered player whose app knows its id (PlayerPrefs), and who has
+        /// logged in today (no login bonus).
+        /// </summary>
+        public string PlayRegistered(int playerId, params string[] commands)
+        {
+            Server.State.Player(playerId)["lastAccessDate"] = StandIn.ServerState.Now;
+            return Play(Installed(playerId), commands);
+        }
+
+        /// <summary>The device of a registered player whose app knows its id (PlayerPrefs).</summary>
+        public string Installed(int playerId)
+        {
+            File.WriteAllText(Path.Combine(Data, "PlayerPrefs.json"), "PlayerId\ts\t" + playerId.ToString("D9") + "\n");
+            return (string)Server.State.Player(playerId)["uid"];
+        }
+
         public void Dispose()
         {
             Server.Dispose();
