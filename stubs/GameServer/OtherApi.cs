@@ -47,10 +47,9 @@ namespace StandIn
             string code = (string)request.Packet["serialCodeId"];
             var serial = request.State.SerialCodes.FirstOrDefault(s => (string)s["serialCodeId"] == code);
             if (serial == null) throw new ApiError(306, 0, "unknown serial code");
-            var used = ServerState.List(player, "usedSerialCodes");
+            var used = Own(player, "usedSerialCodes");
             if (used.Any(c => (string)c == code)) throw new ApiError(307, 0, "serial code used already");
             used.Add(code);
-            player["usedSerialCodes"] = used;
             foreach (var mail in serial["mails"]) AddMail(player, mail, request.Now);
             return new JObject { ["mailPacketList"] = Mails(player) };
         }
@@ -98,8 +97,7 @@ namespace StandIn
         /// </summary>
         private static void AddMail(JObject player, JToken mail, DateTime now)
         {
-            var mails = ServerState.List(player, "mailPacketList");
-            player["mailPacketList"] = mails;
+            var mails = Own(player, "mailPacketList");
             mails.Add(new JObject
             {
                 ["mluid"] = mails.Select(m => (long)m["mluid"]).DefaultIfEmpty(0).Max() + 1,
@@ -110,6 +108,16 @@ namespace StandIn
                 ["deliveryDate"] = now,
                 ["present"] = mail["present"],
             });
+        }
+
+        /// <summary>
+        /// The player's list, made when the files leave it out (a list already set is not set again: Json.NET would copy it).
+        /// </summary>
+        private static JArray Own(JObject player, string name)
+        {
+            var list = player[name] as JArray;
+            if (list == null) player[name] = list = new JArray();
+            return list;
         }
 
         private static JArray Mails(JObject player)
