@@ -35,6 +35,7 @@ namespace StandIn
             { "serial-api/reward", OtherApi.SerialReward },
             { "system-api/data-save", OtherApi.DataSave },
             { "system-api/data-migration-info", OtherApi.DataMigrationInfo },
+            { "gacha-api/gacha", GachaApi.Gacha },
         };
 
         private readonly TcpListener listener;
