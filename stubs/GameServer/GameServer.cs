@@ -35,6 +35,13 @@ namespace StandIn
             { "serial-api/reward", OtherApi.SerialReward },
             { "system-api/data-save", OtherApi.DataSave },
             { "system-api/data-migration-info", OtherApi.DataMigrationInfo },
+            { "shop-api/shop-stamina-recover", ShopApi.StaminaRecover },
+            { "shop-api/expand-slot", ShopApi.ExpandSlot },
+            { "shop-api/exchange-gold", ShopApi.ExchangeGold },
+            { "shop-api/medal-shop", ShopApi.MedalShop },
+            { "shop-api/item-shop", ShopApi.ItemShop },
+            { "player-api/info", ShopApi.PlayerInfo },
+            { "player-api/extramember", ShopApi.ExtraMember },
             { "gacha-api/gacha", GachaApi.Gacha },
         };
 
