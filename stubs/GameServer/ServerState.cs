@@ -60,6 +60,12 @@ namespace StandIn
         public JArray SerialCodes { get; set; }
 
         /// <summary>
+        /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
+        /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
+        /// </summary>
+        public JArray TimeAttacks { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -92,6 +98,7 @@ namespace StandIn
                 LoginBonus = (JObject)server["loginBonus"],
                 InviteRewardMail = (JObject)server["inviteRewardMail"],
                 SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
+                TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
         }
