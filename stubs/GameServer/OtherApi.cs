@@ -34,7 +34,7 @@ namespace StandIn
             player["invitedBy"] = inviter["playerProfilePacket"]["playerId"];
             AddMail(inviter, request.State.InviteRewardMail, request.Now);
             AddMail(player, request.State.InviteRewardMail, request.Now);
-            return new JObject { ["mailPacketList"] = Mails(player) };
+            return new JObject { ["mailPacketList"] = MailApi.MailList(player) };
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace StandIn
             if (used.Any(c => (string)c == code)) throw new ApiError(307, 0, "serial code used already");
             used.Add(code);
             foreach (var mail in serial["mails"]) AddMail(player, mail, request.Now);
-            return new JObject { ["mailPacketList"] = Mails(player) };
+            return new JObject { ["mailPacketList"] = MailApi.MailList(player) };
         }
 
         /// <summary>
@@ -111,18 +111,12 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The player's list, made when the files leave it out (a list already set is not set again: Json.NET would copy it).
+        /// A list of the player's state, added when the files leave it out.
         /// </summary>
         private static JArray Own(JObject player, string name)
         {
-            var list = player[name] as JArray;
-            if (list == null) player[name] = list = new JArray();
-            return list;
-        }
-
-        private static JArray Mails(JObject player)
-        {
-            return new JArray(ServerState.List(player, "mailPacketList").Where(m => (string)m["mailStatusCode"] != "DELETE"));
+            if (!(player[name] is JArray)) player[name] = new JArray();
+            return (JArray)player[name];
         }
     }
 }

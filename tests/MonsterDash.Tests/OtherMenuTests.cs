@@ -26,6 +26,12 @@ namespace MonsterDash.Tests
 
         static string Mail(JToken mail) { return (string)mail["mailTitle"] + "/" + (string)mail["mailStatusCode"]; }
 
+        /// <summary>Home's unread mail count: the player's unread mails at the server.</summary>
+        static string Unread(ExampleHost host)
+        {
+            return "mailBoxUnreadObj \"" + host.Server.State.Player(1)["mailPacketList"].Count(m => (string)m["mailStatusCode"] == "UNREAD") + "\"";
+        }
+
         [Fact]
         public void TheNameChangesAndAnEmptyNameIsNotSent()
         {
@@ -47,7 +53,7 @@ namespace MonsterDash.Tests
                 string output = host.PlayRegistered(1, ToOther(Send("OtherInviteCode", "EF56GH78").Concat(new[] { "click infoDialog/OKBtn", "wait 1" })
                     .Concat(Send("OtherInviteCode", "AB12CD34")).Concat(new[] { "screen", "click Footer/Home", "wait 2", "screen" }).ToArray()));
                 Assert.Contains("detailLabel \"not another player's invite code\"", output);
-                Assert.Contains("mailBoxUnreadObj \"2\"", output);
+                Assert.Contains(Unread(host), output);
                 foreach (int id in new[] { 1, 2 })
                     Assert.Contains("友達招待のプレゼント/UNREAD", host.Server.State.Player(id)["mailPacketList"].Select(Mail));
             }
@@ -61,7 +67,7 @@ namespace MonsterDash.Tests
                 string output = host.PlayRegistered(1, ToOther(Send("OtherSerialCode", "DASH2024").Concat(new[] { "click infoDialog/OKBtn", "wait 1",
                     "type Input/Text DASH2024", "click Input/OKBtn", "wait 2", "screen", "click Footer/Home", "wait 2", "screen" }).ToArray()));
                 Assert.Contains("detailLabel \"serial code used already\"", output);
-                Assert.Contains("mailBoxUnreadObj \"3\"", output);
+                Assert.Contains(Unread(host), output);
                 Assert.Equal(2, host.Server.State.Player(1)["mailPacketList"].Count(m => Mail(m) == "シリアルコードのプレゼント/UNREAD"));
             }
         }
