@@ -162,7 +162,7 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
-    /// <summary>The label that shows the value (the scene's).</summary>
+    /// <summary>The label that shows the text, as NGUI keeps it.</summary>
     public UILabel label;
     string text = "";
 
