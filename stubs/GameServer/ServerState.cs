@@ -50,6 +50,16 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
+        /// </summary>
+        public JObject InviteRewardMail { get; set; }
+
+        /// <summary>
+        /// The serial codes {serialCodeId, mails: [{mailTitle, mailtext, present}]}, each redeemed once a player (server.json).
+        /// </summary>
+        public JArray SerialCodes { get; set; }
+
+        /// <summary>
         /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
         /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
         /// </summary>
@@ -86,6 +96,8 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                InviteRewardMail = (JObject)server["inviteRewardMail"],
+                SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
