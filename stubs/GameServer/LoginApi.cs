@@ -84,7 +84,6 @@ namespace StandIn
             var seasonResult = player["seasonResultPacket"];
             player.Remove("seasonResultPacket");
             int playerId = (int)player["playerProfilePacket"]["playerId"];
-            var monsters = ServerState.List(player, "playerMonsterPacketList");
             var friendIds = ServerState.List(player, "friendIds").Select(id => (int)id).ToList();
             var extraMembers = new JArray(state.Players.Where(p => p != player)
                 .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
@@ -93,12 +92,6 @@ namespace StandIn
                     ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
                     ["playerSnapshotPacket"] = state.Snapshot(p),
                 }));
-            var beastiary = new JArray(monsters.GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key).Select(g => new JObject
-            {
-                ["monsterId"] = g.Key,
-                ["totalCount"] = g.Count(),
-                ["monsterBeastiaryStatusCode"] = "APPEAR",
-            }));
             return new JObject
             {
                 ["nowDate"] = request.Now,
@@ -116,7 +109,7 @@ namespace StandIn
                     ["playerLoginBonusDetailPacket"] = firstLoginInDay ? state.LoginBonus : null,
                 },
                 ["seasonResultPacket"] = seasonResult,
-                ["allPlayerBeastiaryPacket"] = new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary },
+                ["allPlayerBeastiaryPacket"] = ServerState.Beastiary(player),
                 ["playerMedalExtensionPacket"] = new JObject { ["playerMedalExtensionPacketList"] = ServerState.List(player, "playerMedalExtensionPacketList") },
                 ["parentPlayerId"] = player["parentPlayerId"] ?? -1,
                 ["inviteNum"] = state.Players.Count(p => (int?)p["parentPlayerId"] == playerId),

@@ -56,6 +56,16 @@ namespace StandIn
         public JObject Race { get; set; }
 
         /// <summary>
+        /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
+        /// </summary>
+        public JObject InviteRewardMail { get; set; }
+
+        /// <summary>
+        /// The serial codes {serialCodeId, mails: [{mailTitle, mailtext, present}]}, each redeemed once a player (server.json).
+        /// </summary>
+        public JArray SerialCodes { get; set; }
+
+        /// <summary>
         /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
         /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
         /// </summary>
@@ -93,6 +103,8 @@ namespace StandIn
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
                 Race = (JObject)read("race.json"),
+                InviteRewardMail = (JObject)server["inviteRewardMail"],
+                SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
@@ -121,6 +133,16 @@ namespace StandIn
         public static JArray List(JObject player, string name)
         {
             return player[name] as JArray ?? new JArray();
+        }
+
+        /// <summary>
+        /// AllPlayerBeastiaryPacket: each monster id that the player owns, with its count.
+        /// </summary>
+        public static JObject Beastiary(JObject player)
+        {
+            var beastiary = new JArray(List(player, "playerMonsterPacketList").GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key)
+                .Select(g => new JObject { ["monsterId"] = g.Key, ["totalCount"] = g.Count(), ["monsterBeastiaryStatusCode"] = "APPEAR" }));
+            return new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary };
         }
 
         /// <summary>

@@ -35,9 +35,15 @@ public class UICamera : MonoBehaviour
         Notify(go, "OnPress", false);
     }
 
-    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does.</summary>
+    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does; on a slider, drags it to that value.</summary>
     public static void Type(GameObject go, string text)
     {
+        UISlider slider = go.GetComponentsInChildren<UISlider>().FirstOrDefault();
+        if (slider != null && go.GetComponentsInChildren<UIInput>().Length == 0)
+        {
+            slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+            return;
+        }
         UIInput input = go.GetComponentInChildren<UIInput>();
         if (input == null) { Debug.LogWarning("no UIInput on " + go.name); return; }
         Notify(input.gameObject, "OnSelect", true);
