@@ -104,6 +104,7 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		private List<TutorialStagePacket> tutorialStageList = new List<TutorialStagePacket>();
 		private AllPlayerBeastiaryPacket allPlayerBeastiary;
 		private SceneNameDefine.SCENE nowScene = SceneNameDefine.SCENE.INVALID;
+		private RACE_KIND raceKind = RACE_KIND.INVALID;
 		private List<MonsterMasterPacket> leaderMonsterMasterList = new List<MonsterMasterPacket>();
 
 		//----- Methods
@@ -161,8 +162,20 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		public SceneNameDefine.SCENE NextSceneAfterLoading { get; set; } = SceneNameDefine.SCENE.INVALID;
 
 		public RACE_MODE RaceMode { get; set; }
-		public RACE_KIND RaceKind { get; set; }
-		public RACE_KIND LastSoloRaceKind { get; set; }
+
+		/// <summary>
+		/// レース区分(一人プレイで選んだ区分はLastSoloRaceKindにも残す)
+		/// </summary>
+		public RACE_KIND RaceKind {
+			get { return raceKind; }
+			set {
+				raceKind = value;
+				if (RaceMode == RACE_MODE.SOLO_PLAY) {
+					LastSoloRaceKind = value;
+				}
+			}
+		}
+		public RACE_KIND LastSoloRaceKind { get; private set; } = RACE_KIND.NORMAL_RACE;
 		public RACE_OWNER_GUEST RaceOwnerGuest { get; set; }
 		public MISSION_RECEIVE_KIND MissionReceiveKind { get; set; }
 		public TIME_ATTACK_OPENED_KIND TimeAttackOpenedKind { get; set; }
@@ -222,7 +235,7 @@ namespace Gallerex.MonsterDash.Menu.Common.Data
 		public List<FusionCampaignPacket> FusionCampaignList { get; set; } = new List<FusionCampaignPacket>();
 
 		public AllStageSchedulePacket AllStageSchedule { get; set; }
-		public int TimeAttackEntryStageId { get; set; }
+		public int TimeAttackEntryStageId { get; set; } = -1;
 
 		/// <summary>
 		/// ステージ記録(設定するとステージ別・レースシリーズ別の辞書も作り直す)
