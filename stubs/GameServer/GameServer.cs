@@ -30,6 +30,11 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
+            { "player-api/extramember", RaceMenuApi.ExtraMember },
+            { "race-api/last-entry-team-info", RaceMenuApi.LastEntryTeamInfo },
+            { "race-api/race-series-start", RaceMenuApi.RaceSeriesStart },
+            { "race-api/race-start", RaceMenuApi.RaceStart },
+            { "monster-api/team-edit", RaceMenuApi.TeamEdit },
         };
 
         private readonly TcpListener listener;

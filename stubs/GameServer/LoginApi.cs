@@ -94,14 +94,7 @@ namespace StandIn
                 mission["missionScheduleData"] = missionSchedules.FirstOrDefault(s => (int)s["missionId"] == (int)m["missionId"]);
                 return mission;
             }));
-            var friendIds = ServerState.List(player, "friendIds").Select(id => (int)id).ToList();
-            var extraMembers = new JArray(state.Players.Where(p => p != player)
-                .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
-                .Select(p => new JObject
-                {
-                    ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
-                    ["playerSnapshotPacket"] = state.Snapshot(p),
-                }));
+            var extraMembers = state.ExtraMembers(player);
             var beastiary = new JArray(monsters.GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key).Select(g => new JObject
             {
                 ["monsterId"] = g.Key,

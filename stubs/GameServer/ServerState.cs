@@ -50,6 +50,11 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The CoursePacket of every race (server.json "course").
+        /// </summary>
+        public JObject Course { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -80,6 +85,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                Course = (JObject)server["course"],
                 Folder = folder,
             };
         }
@@ -131,6 +137,21 @@ namespace StandIn
                 ["lastAccessDate"] = player["lastAccessDate"],
                 ["playerRankRecordList"] = List(player, "playerRankRecordList"),
             };
+        }
+
+        /// <summary>
+        /// PlayerExtraMemberPackets: the helpers that the player may take, friends first, then the other players.
+        /// </summary>
+        public JArray ExtraMembers(JObject player)
+        {
+            var friendIds = List(player, "friendIds").Select(id => (int)id).ToList();
+            return new JArray(Players.Where(p => p != player)
+                .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
+                .Select(p => new JObject
+                {
+                    ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
+                    ["playerSnapshotPacket"] = Snapshot(p),
+                }));
         }
 
         /// <summary>

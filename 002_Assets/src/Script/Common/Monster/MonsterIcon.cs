@@ -96,9 +96,13 @@ namespace Gallerex.MonsterDash.Common.Monster {
 		}
 
 		/// <summary>
-		/// 助っ人のモンスターのアイコン
+		/// 助っ人のモンスターのアイコン。いなければ空のアイコン
 		/// </summary>
 		public void InitializeFromHelper(PlayerSnapshotPacket helper) {
+			if (helper == null || helper.playerMonsterSnapshot == null) {
+				SetBlank();
+				return;
+			}
 			PlayerMonsterSnapshot snapshot = helper.playerMonsterSnapshot;
 			SetMonster(GetMaster(snapshot.monsterId), snapshot.level, true);
 		}

@@ -155,7 +155,7 @@ namespace Gallerex.MonsterDash.Menu.Race.TeamSelect
 					}
 					break;
 				case API_STATE.RaceStart:
-					if (RaceSeriesStartApiManager.Instance.GiveUp) {
+					if (RaceStartApiManager.Instance.GiveUp) {
 						if (this.uiManagerFsm.Fsm.ActiveStateName.Equals("CommitDataWait")) {
 							this.apiState = API_STATE.Invalid;
 							this.isRaceApiCommit = false;

@@ -1,0 +1,225 @@
+// Stand-in for the game server: the race menus' cmds (helpers, a race series and its races, the last entry team, team edit).
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace StandIn
+{
+    public static class RaceMenuApi
+    {
+        /// <summary>
+        /// player-api?cmd=extramember -> PlayerExtraMemberResultPacket: the helpers, friends first, then the other players.
+        /// </summary>
+        public static JObject ExtraMember(ApiRequest request)
+        {
+            return new JObject { ["playerExtraMemberPacketList"] = request.State.ExtraMembers(request.Player) };
+        }
+
+        /// <summary>
+        /// race-api?cmd=last-entry-team-info&amp;race-series-id= -> RaceSeriesLastEntryTeamPacket: the team that the player
+        /// last entered in the series (the player's lastEntryTeamList); none answers an error.
+        /// </summary>
+        public static JObject LastEntryTeamInfo(ApiRequest request)
+        {
+            int raceSeriesId;
+            int.TryParse(request.Query["race-series-id"], out raceSeriesId);
+            var team = ServerState.List(request.Player, "lastEntryTeamList").FirstOrDefault(t => (int)t["raceSeriesId"] == raceSeriesId);
+            if (team == null) throw new ApiError(400, 0, "no team entered in race series " + raceSeriesId);
+            return new JObject { ["monsterTeamEntityList"] = team["monsterTeamEntityList"] };
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-series-start (RaceSeriesStartPacket) -> RaceSeriesStartResultPacket: a race series of an open
+        /// stage for the player's team (one with a leader) and a helper of another player (extraMemberPlayerId) or none. The
+        /// player pays the series' stamina (half in a HALF_STAMINA campaign), the stamina that recovered since
+        /// lastStaminaDate included; too little refuses the series. The series is the player's raceSeries: the result
+        /// packet (start), the stage, the team as it runs (team), the round (from 0), the rounds' results and boxes.
+        /// </summary>
+        public static JObject RaceSeriesStart(ApiRequest request)
+        {
+            var state = request.State;
+            var player = request.Player;
+            int raceSeriesId = (int)request.Packet["raceSeriesId"];
+            var schedule = StageSchedule(state, raceSeriesId);
+            if (schedule == null) throw new ApiError(400, 0, "no race series " + raceSeriesId);
+            if ((DateTime)schedule["schedulePacket"]["startDate"] > request.Now) throw new ApiError(400, 0, "the stage has not opened yet");
+            var stage = schedule["stagePacket"];
+            var series = stage["raceSeriesPacketList"].First(r => (int)r["raceSeriesId"] == raceSeriesId);
+            int playerId = (int)player["playerProfilePacket"]["playerId"];
+            var entry = ServerState.List(request.Packet, "raceSeriesStartTeamPacketList").FirstOrDefault(e => (int)e["playerId"] == playerId);
+            if (entry == null) throw new ApiError(400, 0, "the player has no team in the entry");
+            var team = Team(player, (int)entry["teamId"]);
+            if (team == null || (long)team["playerMonsterMuidList"][0] == -1) throw new ApiError(400, 0, "the team has no leader");
+            int helperId = (int)entry["extraMemberPlayerId"];
+            if (helperId > 0 && (helperId == playerId || state.Player(helperId) == null)) throw new ApiError(400, 0, "no helper " + helperId);
+            bool half = ServerState.List((JObject)schedule, "campaignPackets").Any(c => (string)c["campaignTypeCode"] == "HALF_STAMINA"
+                && (DateTime)c["schedulePacket"]["startDate"] <= request.Now && request.Now <= (DateTime)c["schedulePacket"]["endDate"]);
+            int cost = half ? (int)series["staminaCost"] / 2 : (int)series["staminaCost"];
+            var status = (JObject)player["playerStatusPacket"];
+            int stamina = Stamina(state, player, request.Now);
+            if (stamina < cost) throw new ApiError(310, 0, "スタミナが足りません");
+            status["lastStaminaDate"] = stamina >= (int)status["maxStamina"] ? request.Now
+                : LastStaminaDate(status, request.Now).AddSeconds((stamina - (int)status["nowStamina"]) * RecoverySeconds(state));
+            status["nowStamina"] = stamina - cost;
+            var start = new JObject
+            {
+                ["rsuid"] = raceSeriesId + "-" + playerId + "-" + request.Now.ToString("yyyyMMddHHmmss"),
+                ["raceSeriesId"] = raceSeriesId,
+                ["stageName"] = stage["stageName"],
+                ["raceSeriesName"] = series["raceSeriesName"],
+                ["allRoundNum"] = series["allRoundNum"],
+                ["isFriend"] = request.Packet["isFriend"] ?? false,
+                ["noContinue"] = stage["noContinue"] ?? false,
+                ["playTypeCode"] = series["playTypeCode"],
+            };
+            player["raceSeries"] = new JObject
+            {
+                ["start"] = start, ["stageId"] = stage["stageId"], ["team"] = RaceTeam(state, player, (int)entry["teamId"], helperId),
+                ["round"] = 0, ["results"] = new JArray(), ["boxes"] = new JArray(),
+            };
+            return start;
+        }
+
+        /// <summary>
+        /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (race): the player's team
+        /// and CPU teams of the master's monsters in the other three lanes, on the course of server.json.
+        /// </summary>
+        public static JObject RaceStart(ApiRequest request)
+        {
+            var state = request.State;
+            var player = request.Player;
+            var open = player["raceSeries"] as JObject;
+            string rsuid = (string)request.Packet["rsuid"];
+            if (open == null || (string)open["start"]["rsuid"] != rsuid) throw new ApiError(400, 0, "no race series " + rsuid);
+            var start = open["start"];
+            int raceSeriesId = (int)start["raceSeriesId"];
+            var teams = new JArray(open["team"].DeepClone());
+            var masters = ServerState.List(state.Master, "m0");
+            for (int lane = 1; lane < 4; lane++)
+            {
+                var monsters = Enumerable.Range(0, 3).Select(k => masters[(lane * 3 + k) % masters.Count]);
+                teams.Add(new JObject
+                {
+                    ["playerId"] = -1, ["teamId"] = -1, ["playerName"] = "CPU" + lane, ["courseLaneCode"] = "LANE_" + (lane + 1),
+                    ["startDashLevel"] = 1, ["niceTouchLevel"] = 1, ["raceGroupCode"] = "GROUP_" + (lane + 1),
+                    ["raceMonsterPacketList"] = new JArray(monsters.Select((m, k) => RaceMonster(state, k, -1, (int)m["p0"], 1, 1, 1))),
+                });
+            }
+            var stage = StageSchedule(state, raceSeriesId)["stagePacket"];
+            open["race"] = new JObject
+            {
+                ["raceId"] = raceSeriesId * 100 + (int)open["round"],
+                ["roundId"] = open["round"],
+                ["rsuid"] = rsuid,
+                ["ruid"] = request.Now.Ticks,
+                ["raceSeriesId"] = raceSeriesId,
+                ["playTypeCode"] = start["playTypeCode"],
+                ["raceTeamPacketList"] = teams,
+                ["coursePacket"] = state.Course,
+                ["raceStatusPacketList"] = new JArray(),
+                ["tutorialStage"] = (bool?)stage["tutorialStage"] == true
+                    || (string)player["playerStatusPacket"]["tutorialStatusCode"] != "COMPLETE",
+            };
+            return (JObject)open["race"];
+        }
+
+        /// <summary>
+        /// monster-api?cmd=team-edit (AllTeamEditPacket) -> AllTeamPacket: the player's teams as edited (monsters of the
+        /// player's box, none twice in a team) and the main team, which needs a leader.
+        /// </summary>
+        public static JObject TeamEdit(ApiRequest request)
+        {
+            var player = request.Player;
+            var monsters = ServerState.List(player, "playerMonsterPacketList");
+            var owned = monsters.Select(m => (long)m["muid"]).ToList();
+            var edits = ServerState.List(request.Packet, "teamEditPacketList");
+            foreach (var edit in edits)
+            {
+                var muids = edit["playerMonsterMuidList"].Select(m => (long)m).Where(m => m != -1).ToList();
+                if (Team(player, (int)edit["monsterTeamId"]) == null) throw new ApiError(400, 0, "no team " + edit["monsterTeamId"]);
+                if (muids.Any(m => !owned.Contains(m)) || muids.Distinct().Count() != muids.Count) throw new ApiError(400, 0, "monsters not in the box or twice in a team");
+            }
+            int main = (int)request.Packet["mainMonsterTeamId"];
+            var mainEdit = edits.FirstOrDefault(e => (int)e["monsterTeamId"] == main);
+            var mainTeam = mainEdit != null ? mainEdit : Team(player, main);
+            if (mainTeam == null || (long)mainTeam["playerMonsterMuidList"][0] == -1) throw new ApiError(400, 0, "the main team has no leader");
+            foreach (var edit in edits) Team(player, (int)edit["monsterTeamId"])["playerMonsterMuidList"] = edit["playerMonsterMuidList"].DeepClone();
+            player["playerStatusPacket"]["monsterTeamId"] = main;
+            return new JObject
+            {
+                ["playerStatusPacket"] = player["playerStatusPacket"],
+                ["teamPacketList"] = player["teamPacketList"],
+                ["playerMonsterPacketList"] = monsters,
+            };
+        }
+
+        /// <summary>The stage schedule that holds the race series, null if none.</summary>
+        private static JToken StageSchedule(ServerState state, int raceSeriesId)
+        {
+            return ServerState.List(state.GameData, "stageSchedulePacketList").FirstOrDefault(s =>
+                s["stagePacket"]["raceSeriesPacketList"].Any(r => (int)r["raceSeriesId"] == raceSeriesId));
+        }
+
+        private static JToken Team(JObject player, int teamId)
+        {
+            return ServerState.List(player, "teamPacketList").FirstOrDefault(t => (int)t["monsterTeamId"] == teamId);
+        }
+
+        private static int RecoverySeconds(ServerState state)
+        {
+            return (int)state.Master["m8"]["p1"];
+        }
+
+        /// <summary>The player's stamina now: nowStamina and one a staminaRecoverySeconds since lastStaminaDate, up to the max.</summary>
+        private static int Stamina(ServerState state, JObject player, DateTime now)
+        {
+            var status = player["playerStatusPacket"];
+            int stamina = (int)status["nowStamina"], max = (int)status["maxStamina"];
+            if (stamina >= max) return stamina;
+            int recovered = (int)((now - LastStaminaDate(status, now)).TotalSeconds / RecoverySeconds(state));
+            return Math.Min(max, stamina + recovered);
+        }
+
+        private static DateTime LastStaminaDate(JToken status, DateTime now)
+        {
+            return status["lastStaminaDate"] == null ? now : (DateTime)status["lastStaminaDate"];
+        }
+
+        /// <summary>RaceTeamPacket of the player's team in lane 1: its monsters (leader first), then the helper's.</summary>
+        private static JObject RaceTeam(ServerState state, JObject player, int teamId, int helperId)
+        {
+            var box = ServerState.List(player, "playerMonsterPacketList");
+            var muids = Team(player, teamId)["playerMonsterMuidList"].Select(m => (long)m).ToList();
+            var monsters = new JArray();
+            for (int i = 0; i < muids.Count; i++)
+            {
+                var m = box.FirstOrDefault(x => (long)x["muid"] == muids[i]);
+                if (m != null) monsters.Add(RaceMonster(state, i, muids[i], (int)m["monsterId"], (int)m["level"], (int)m["actionSkillLevel"], (int)m["dashLevel"]));
+            }
+            var helper = helperId > 0 ? state.Player(helperId) : null;
+            var snapshot = helper == null ? null : state.Snapshot(helper)["playerMonsterSnapshot"] as JObject;
+            if (snapshot != null)
+                monsters.Add(RaceMonster(state, 4, (long)snapshot["muid"], (int)snapshot["monsterId"], (int)snapshot["level"], (int)snapshot["actionSkillLevel"], (int)snapshot["dashLevel"]));
+            var profile = player["playerProfilePacket"];
+            return new JObject
+            {
+                ["playerId"] = profile["playerId"], ["teamId"] = teamId, ["playerName"] = profile["playerName"], ["courseLaneCode"] = "LANE_1",
+                ["startDashLevel"] = monsters[0]["dashLevel"], ["niceTouchLevel"] = 1, ["raceGroupCode"] = "GROUP_1", ["raceMonsterPacketList"] = monsters,
+            };
+        }
+
+        /// <summary>RaceMonsterPacket: member (0 leader, 1-3 members, 4 the helper), full stamina of its level.</summary>
+        private static JObject RaceMonster(ServerState state, int member, long muid, int monsterId, int level, int actionSkillLevel, int dashLevel)
+        {
+            var master = ServerState.List(state.Master, "m0").First(m => (int)m["p0"] == monsterId);
+            var staminas = (JArray)master["l1"];
+            return new JObject
+            {
+                ["teamMemberCode"] = member == 0 ? "LEADER" : member == 4 ? "EXTRA_MEMBER" : "MEMBER_" + member,
+                ["muid"] = muid, ["monsterId"] = monsterId, ["level"] = level, ["speedPowerUp"] = 0, ["staminaPowerUp"] = 0,
+                ["actionSkillLevel"] = actionSkillLevel, ["dashLevel"] = dashLevel,
+                ["stamina"] = staminas[Math.Min(level, staminas.Count) - 1], ["skillGauge"] = 0,
+            };
+        }
+    }
+}
