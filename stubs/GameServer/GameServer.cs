@@ -35,6 +35,7 @@ namespace StandIn
             { "race-api/race-series-start", RaceMenuApi.RaceSeriesStart },
             { "race-api/race-start", RaceMenuApi.RaceStart },
             { "monster-api/team-edit", RaceMenuApi.TeamEdit },
+            { "gacha-api/gacha", GachaApi.Gacha },
         };
 
         private readonly TcpListener listener;
