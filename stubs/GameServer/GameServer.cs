@@ -35,6 +35,8 @@ namespace StandIn
             { "race-api/race-series-start", RaceMenuApi.RaceSeriesStart },
             { "race-api/race-start", RaceMenuApi.RaceStart },
             { "monster-api/team-edit", RaceMenuApi.TeamEdit },
+            { "race-api/friend-match-enter", RaceMenuApi.FriendMatchEnter },
+            { "race-api/party-match-enter", RaceMenuApi.PartyMatchEnter },
             { "gacha-api/gacha", GachaApi.Gacha },
         };
 

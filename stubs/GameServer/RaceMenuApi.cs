@@ -124,6 +124,33 @@ namespace StandIn
         }
 
         /// <summary>
+        /// race-api?cmd=friend-match-enter (RaceFriendMatchEnterPacket) -> RaceFriendMatchEnterResultPacket: the friend
+        /// match that a player holds under the code (its friendMatch, an enter result packet); a code that no held match
+        /// has is refused.
+        /// </summary>
+        public static JObject FriendMatchEnter(ApiRequest request)
+        {
+            return HeldMatch(request, "friendMatch", "friendMatchCode");
+        }
+
+        /// <summary>
+        /// race-api?cmd=party-match-enter (RacePartyMatchEnterPacket) by code -> RacePartyMatchEnterResultPacket: the party
+        /// that a player holds under the code (its partyMatch); a code that no held party has is refused.
+        /// </summary>
+        public static JObject PartyMatchEnter(ApiRequest request)
+        {
+            return HeldMatch(request, "partyMatch", "partyMatchCode");
+        }
+
+        private static JObject HeldMatch(ApiRequest request, string match, string codeName)
+        {
+            string code = (string)request.Packet[codeName];
+            var holder = request.State.Players.FirstOrDefault(p => p[match] != null && (string)p[match][codeName] == code);
+            if (holder == null) throw new ApiError(320, 0, "コード " + code + " の大会はありません");
+            return (JObject)holder[match];
+        }
+
+        /// <summary>
         /// monster-api?cmd=team-edit (AllTeamEditPacket) -> AllTeamPacket: the player's teams as edited (monsters of the
         /// player's box, none twice in a team) and the main team, which needs a leader.
         /// </summary>
