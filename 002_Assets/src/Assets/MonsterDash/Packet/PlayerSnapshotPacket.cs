@@ -77,5 +77,13 @@ namespace Gallerex.MonsterDash.Packet
         public override void OnDeserialized ()
         {
         }
+
+        /// <summary>
+        /// 値を引き継いだ新しいインスタンス
+        /// </summary>
+        public PlayerSnapshotPacket ClonePacket ()
+        {
+            return (PlayerSnapshotPacket)MemberwiseClone ();
+        }
     }
 }

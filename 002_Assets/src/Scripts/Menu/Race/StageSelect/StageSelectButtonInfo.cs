@@ -692,7 +692,7 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                 }
             }
 
-            if (string.IsNullOrEmpty(afterDateLabel.text))
+            if (StageSchedule.stagePacket.stageTypeCode != StageTypeCode.EVENT)
             {
                 this.afterDateLabel.text = afterDate;
             }

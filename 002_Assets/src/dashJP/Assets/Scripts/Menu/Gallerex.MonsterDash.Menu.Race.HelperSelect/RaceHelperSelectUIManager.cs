@@ -464,8 +464,9 @@ namespace Gallerex.MonsterDash.Menu.Race.HelperSelect
                         {
                             foreach (MonsterPassiveSkillPacket passive in monsterPassiveSkillList)
                             {
-                                p.playerSnapshotPacket.skillId = passive.passiveSkillId;
-                                helperList.Add(p);
+                                PlayerExtraMemberPacket helper = new PlayerExtraMemberPacket { friendPoint = p.friendPoint, extraMemberTypeCode = p.extraMemberTypeCode, playerSnapshotPacket = p.playerSnapshotPacket.ClonePacket() };
+                                helper.playerSnapshotPacket.skillId = passive.passiveSkillId;
+                                helperList.Add(helper);
                             }
                         }
                         else
