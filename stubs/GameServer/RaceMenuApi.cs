@@ -1,4 +1,4 @@
-// Stand-in for the game server: the race menus' cmds (helpers, a race series and its races, the last entry team, team edit).
+// Stand-in for the game server: the race menus' cmds (a race series and its races, the last entry team, tournaments by code, team edit).
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -7,14 +7,6 @@ namespace StandIn
 {
     public static class RaceMenuApi
     {
-        /// <summary>
-        /// player-api?cmd=extramember -> PlayerExtraMemberResultPacket: the helpers, friends first, then the other players.
-        /// </summary>
-        public static JObject ExtraMember(ApiRequest request)
-        {
-            return new JObject { ["playerExtraMemberPacketList"] = request.State.ExtraMembers(request.Player) };
-        }
-
         /// <summary>
         /// race-api?cmd=last-entry-team-info&amp;race-series-id= -> RaceSeriesLastEntryTeamPacket: the team that the player
         /// last entered in the series (the player's lastEntryTeamList); none answers an error.

@@ -140,21 +140,6 @@ namespace StandIn
         }
 
         /// <summary>
-        /// PlayerExtraMemberPackets: the helpers that the player may take, friends first, then the other players.
-        /// </summary>
-        public JArray ExtraMembers(JObject player)
-        {
-            var friendIds = List(player, "friendIds").Select(id => (int)id).ToList();
-            return new JArray(Players.Where(p => p != player)
-                .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
-                .Select(p => new JObject
-                {
-                    ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
-                    ["playerSnapshotPacket"] = Snapshot(p),
-                }));
-        }
-
-        /// <summary>
         /// PlayerFriendPacket: the player's friends and the players who asked to be.
         /// </summary>
         public JObject FriendPacket(JObject player)
