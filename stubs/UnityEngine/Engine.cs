@@ -324,7 +324,7 @@ namespace UnityEngine
             object mapped;
             if (value != null && map.TryGetValue(value, out mapped)) return mapped;
             Array array = value as Array;
-            if (array != null && !array.GetType().GetElementType().IsValueType)
+            if (array != null && array.Rank == 1 && !array.GetType().GetElementType().IsValueType)
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
