@@ -36,6 +36,11 @@ namespace StandIn
             { "monster-api/team-edit", RaceMenuApi.TeamEdit },
             { "race-api/friend-match-enter", RaceMenuApi.FriendMatchEnter },
             { "race-api/party-match-enter", RaceMenuApi.PartyMatchEnter },
+            { "friend-api/friend-search", FriendApi.Search },
+            { "friend-api/friend-request", FriendApi.Request },
+            { "friend-api/friend-approve", FriendApi.Approve },
+            { "friend-api/friend-delete", FriendApi.Delete },
+            { "system-api/invite-code-search", FriendApi.InviteCodeSearch },
             { "shop-api/shop-stamina-recover", ShopApi.StaminaRecover },
             { "shop-api/expand-slot", ShopApi.ExpandSlot },
             { "shop-api/exchange-gold", ShopApi.ExchangeGold },
@@ -44,6 +49,12 @@ namespace StandIn
             { "player-api/info", ShopApi.PlayerInfo },
             { "player-api/extramember", ShopApi.ExtraMember },
             { "gacha-api/gacha", GachaApi.Gacha },
+            { "mail-api/mail-open", MailApi.Open },
+            { "mail-api/mail-delete", MailApi.Delete },
+            { "mission-api/mission-reward", MissionApi.Reward },
+            { "time-attack-api/info", TimeAttackApi.Info },
+            { "time-attack-api/ranking", TimeAttackApi.Ranking },
+            { "player-api/player-record", PlayerRecordApi.Record },
         };
 
         private readonly TcpListener listener;
