@@ -46,15 +46,18 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void HelpersAreListedAndNoHelperIsOfferedWhereTheEntryRulesAllowIt()
+        public void HelpersAreListedSortedAndNoHelperIsOfferedWhereTheEntryRulesAllowIt()
         {
             using var host = new ExampleHost();
-            string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "screen", "click BackSceneBtn", "wait 3" })
-                .Concat(Stage1Race1).Concat(new[] { "screen", "click HelperSelectBtn", "wait 3", "screen" }).ToArray());
+            string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "screen", "click BackSceneBtn", "wait 3" }).Concat(Stage1Race1)
+                .Concat(new[] { "click SortBtn", "wait 2", "click Menu/sortDialog/PropertyBtn", "click Menu/sortDialog/OKBtn", "wait 4", "screen" }).ToArray());
             Assert.Equal(2, Regex.Matches(output, @"(?m)^\s+playerNameLabel ""モンスター花子""").Count);
             Assert.Equal(2, Regex.Matches(output, @"(?m)^\s+playerNameLabel ""かけっこ次郎""").Count);
-            Assert.Single(Regex.Matches(output, @"NoHelperSelectBtn\(Clone\)"));
-            Assert.Matches(@"helperPlayerNameLabel ""[^-]", output); // the first helper goes with the teams
+            Assert.Single(Regex.Matches(output, @"NoHelperSelectBtn\(Clone\)")); // stage 5 has entry rules, stage 1 none
+            // sorted by passive skill: player 4's monster has two skills and is listed under each
+            string sorted = output.Substring(output.LastIndexOf("> screen"));
+            Assert.Matches(@"skillNameLabel ""スタミナ回復""\s+HelperSelectBtn\(Clone\)\s+[\s\S]*?playerNameLabel ""はやて四郎""", sorted);
+            Assert.Matches(@"skillNameLabel ""スピードアップ""\s+HelperSelectBtn\(Clone\)\s+[\s\S]*?playerNameLabel ""はやて四郎""", sorted);
         }
 
         [Fact]
