@@ -55,6 +55,16 @@ namespace StandIn
         public JObject Course { get; set; }
 
         /// <summary>
+        /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
+        /// </summary>
+        public JObject InviteRewardMail { get; set; }
+
+        /// <summary>
+        /// The serial codes {serialCodeId, mails: [{mailTitle, mailtext, present}]}, each redeemed once a player (server.json).
+        /// </summary>
+        public JArray SerialCodes { get; set; }
+
+        /// <summary>
         /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
         /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
         /// </summary>
@@ -92,6 +102,8 @@ namespace StandIn
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
                 Course = (JObject)server["course"],
+                InviteRewardMail = (JObject)server["inviteRewardMail"],
+                SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
