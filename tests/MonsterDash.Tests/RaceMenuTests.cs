@@ -61,10 +61,11 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void ATeamThatBreaksTheEntryRulesIsRejectedWithItsMonsters()
+        public void ATeamThatBreaksTheEntryRulesIsRejectedWithItsMonstersAndAValidOneStarts()
         {
             using var host = new ExampleHost();
-            string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "click NoHelperSelectBtn(Clone)", "wait 3", "click OKBtn", "wait 2", "screen" }).ToArray());
+            string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "click NoHelperSelectBtn(Clone)", "wait 3", "click OKBtn", "wait 2", "screen",
+                "click RaceEntryRejectOkBtn", "wait 2", "swipe Teams", "wait 1", "click OKBtn", "wait 5" }).ToArray());
             string dialog = output.Substring(output.IndexOf("    RejectEntry []"));
             dialog = dialog.Substring(0, dialog.IndexOf("  RaceSeriesStartApiManager"));
             Assert.Contains("detailLabel \"レア1の炎と木のモンスター、同じモンスターは1体まで\"", dialog);
@@ -72,7 +73,11 @@ namespace MonsterDash.Tests
             Assert.Contains("[Ficon_frame00]", dialog);
             Assert.Contains("[Ficon_frame01]", dialog);
             Assert.DoesNotContain("[Ficon_frame02]", dialog);
-            Assert.Null(Player(host)["raceSeries"]);
+            // team 2 (monster 2, fire, rare 1) keeps the rules
+            Assert.Equal("Race", Scenes(output).Last());
+            var race = Player(host)["raceSeries"]["race"];
+            Assert.Equal(501, (int)race["raceSeriesId"]);
+            Assert.Equal(new[] { 2 }, race["raceTeamPacketList"][0]["raceMonsterPacketList"].Select(m => (int)m["monsterId"]));
         }
 
         [Fact]
@@ -121,6 +126,16 @@ namespace MonsterDash.Tests
                 "click RaceHistoryApplyBtn", "wait 3" }).ToArray());
             Assert.Equal(new[] { "RaceTeamSelect", "RaceTeamHistory", "RaceTeamSelect" }, Scenes(output).TakeLast(3));
             Assert.Equal(new[] { 104L, 103L, 101L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
+        }
+
+        [Fact]
+        public void ANewPlayersTutorialRaceStartsThroughRegistsApiManagers()
+        {
+            using var host = new ExampleHost();
+            string output = host.Play("new-device", ExampleHost.ToHome.Concat(new[] { "click AgreeBtn", "wait 2", "type InputPlayerNameArea/Name Taro",
+                "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2", "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 4" }).ToArray());
+            Assert.Equal("Race", Scenes(output).Last());
+            Assert.NotNull(host.Server.State.Players.Single(p => (string)p["uid"] == "new-device")["raceSeries"]["race"]);
         }
     }
 }
