@@ -50,6 +50,11 @@ namespace StandIn
         public JObject LoginBonus { get; set; }
 
         /// <summary>
+        /// The CoursePacket of every race (server.json "course").
+        /// </summary>
+        public JObject Course { get; set; }
+
+        /// <summary>
         /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
         /// </summary>
         public JObject InviteRewardMail { get; set; }
@@ -96,6 +101,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                Course = (JObject)server["course"],
                 InviteRewardMail = (JObject)server["inviteRewardMail"],
                 SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 TimeAttacks = (JArray)read("time-attack.json"),
