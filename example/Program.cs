@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 
 namespace MonsterDash.Example
@@ -66,6 +68,9 @@ namespace MonsterDash.Example
                     float seconds = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                     for (float t = 0; t < seconds - 1e-4f; t += Step) Engine.Step(Step);
                     return;
+                case "until":
+                    Until(parts[1], parts.Length > 2 && parts[2] == "gone");
+                    return;
                 case "screen":
                     foreach (GameObject root in Engine.RootObjects) Print(root, 0);
                     return;
@@ -85,19 +90,51 @@ namespace MonsterDash.Example
                     UICamera.Type(Find(parts[1]), parts.Length > 2 ? parts[2] : "");
                     break;
                 default:
-                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, swipe, type, wait, screen, quit)");
+                    Console.WriteLine("unknown command: " + parts[0] + " (click, hold, swipe, type, wait, until, screen, quit)");
                     return;
             }
             Engine.Step(Step);
         }
 
+        /// <summary>
+        /// Runs frames (one at least) until the object is there to click (active, its button enabled), or with "gone" until it is not;
+        /// between frames the host waits a little, for what it waits for may be another program's player (multi play).
+        /// It gives up after a minute.
+        /// </summary>
+        static void Until(string path, bool gone)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            do
+            {
+                if (clock.Elapsed.TotalSeconds > 60)
+                {
+                    Console.WriteLine("until: gave up waiting for " + path);
+                    return;
+                }
+                Engine.Step(Step);
+                Thread.Sleep(5);
+            }
+            while (Clickable(TryFind(path)) == gone);
+        }
+
+        static bool Clickable(GameObject go)
+        {
+            UIButton button = go == null ? null : go.GetComponents<UIButton>().FirstOrDefault();
+            return go != null && (button == null || button.isEnabled);
+        }
+
         /// <summary>An active object by path (a/b/c) or by name.</summary>
         static GameObject Find(string path)
         {
-            GameObject found = Engine.AllObjects.Where(g => g.activeInHierarchy).Select(g => new { g, p = PathOf(g) })
-                .Where(x => x.p == path || x.p.EndsWith("/" + path)).Select(x => x.g).FirstOrDefault();
+            GameObject found = TryFind(path);
             if (found == null) throw new ArgumentException("no active object " + path);
             return found;
+        }
+
+        static GameObject TryFind(string path)
+        {
+            return Engine.AllObjects.Where(g => g.activeInHierarchy).Select(g => new { g, p = PathOf(g) })
+                .Where(x => x.p == path || x.p.EndsWith("/" + path)).Select(x => x.g).FirstOrDefault();
         }
 
         static string PathOf(GameObject go)

@@ -38,9 +38,14 @@ namespace StandIn
             { "race-api/friend-match-enter", RaceMenuApi.FriendMatchEnter },
             { "race-api/party-match-enter", RaceMenuApi.PartyMatchEnter },
             { "gacha-api/gacha", GachaApi.Gacha },
+            { "race-api/race-matching", MultiApi.RaceMatching },
+            { "race-api/friend-match-open", MultiApi.FriendMatchOpen },
+            { "race-api/party-match-open", MultiApi.PartyMatchOpen },
         };
 
         private readonly TcpListener listener;
+
+        private readonly RealtimeServer realtime;
 
         public ServerState State { get; private set; }
 
@@ -56,6 +61,7 @@ namespace StandIn
         private GameServer(ServerState state, int port)
         {
             State = state;
+            realtime = new RealtimeServer(state);
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -74,6 +80,7 @@ namespace StandIn
         public void Dispose()
         {
             listener.Stop();
+            realtime.Dispose();
         }
 
         public static void Main(string[] args)

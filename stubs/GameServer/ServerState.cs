@@ -60,6 +60,21 @@ namespace StandIn
         public string Folder { get; set; }
 
         /// <summary>
+        /// The realtime race stand-in's rooms by key code (a friend or party code, a global matching id).
+        /// </summary>
+        public Dictionary<int, Room> Rooms { get; } = new Dictionary<int, Room>();
+
+        /// <summary>
+        /// The realtime race stand-in's address, "127.0.0.1:port", that the matching cmds answer as hostname.
+        /// </summary>
+        public string RealtimeAddress { get; set; }
+
+        /// <summary>
+        /// The key code of the next room that a matching cmd opens (server.json's firstMatchCode, then counting up).
+        /// </summary>
+        public int NextMatchCode { get; set; }
+
+        /// <summary>
         /// Server time, to the second (no time zone, as the client reads it).
         /// </summary>
         public static DateTime Now
@@ -85,6 +100,7 @@ namespace StandIn
                 Players = read("players.json").Cast<JObject>().ToList(),
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
+                NextMatchCode = (int)server["firstMatchCode"],
                 Course = (JObject)server["course"],
                 Folder = folder,
             };

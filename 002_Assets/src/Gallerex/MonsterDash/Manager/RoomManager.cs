@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Script.ApiClient;
@@ -12,6 +12,7 @@ namespace Gallerex.MonsterDash.Manager
 {
 	/// <summary>
 	/// マルチプレイ(フレンド・パーティ・グローバル)の部屋。
+	/// グローバルはマッチングAPI、フレンドの主催はフレンドマッチOPEN APIで部屋を決め、
 	/// MultiGameController を GameController.Mode.Multi で接続して部屋に入り、入退室を画面に伝え、
 	/// 出走確定後はホストがレース開始APIを呼んで全員に配る。接続はそのままレース画面が引き継ぐ
 	/// </summary>
@@ -40,6 +41,8 @@ namespace Gallerex.MonsterDash.Manager
 		private enum API_STATE
 		{
 			None,
+			RaceMatching,
+			FriendMatchOpen,
 			RaceSeriesStart,
 			RaceStart,
 		}
@@ -57,6 +60,9 @@ namespace Gallerex.MonsterDash.Manager
 		private int ownerPlayerId;
 		private API_STATE apiState;
 		private string raceStartMultiToken;
+		private string matchingId;
+		private RaceMatchingApiClient raceMatchingApiClient;
+		private RaceFriendMatchOpenApiClient raceFriendMatchOpenApiClient;
 		private RaceSeriesStartApiClient raceSeriesStartApiClient;
 		private RaceStartApiClient raceStartApiClient;
 		private RaceSeriesStartResultPacket raceSeriesStartResultPacket;
@@ -152,9 +158,80 @@ namespace Gallerex.MonsterDash.Manager
 			apiState = API_STATE.None;
 
 			AddEvents(GameController.Instance);
+			isConnecting = true;
+			if (!isReEntry && playType == ROOM_PLAY_TYPE.Global) {
+				raceMatchingApiClient = new RaceMatchingApiClient();
+				raceMatchingApiClient.Request(new RaceMatchingPacket { raceSeriesId = cache.raceSeriesId });
+				apiState = API_STATE.RaceMatching;
+			} else if (!isReEntry && playType == ROOM_PLAY_TYPE.Friend && cache.raceOwnerGuest == MenuUIInfo.RACE_OWNER_GUEST.OWNER) {
+				// 部屋が決まるまでは期限なし
+				FriendMatchCode = null;
+				RoomExpireTime = float.MaxValue;
+				raceFriendMatchOpenApiClient = new RaceFriendMatchOpenApiClient();
+				raceFriendMatchOpenApiClient.Request(new RaceFriendMatchOpenPacket { raceSeriesId = cache.raceSeriesId });
+				apiState = API_STATE.FriendMatchOpen;
+			} else {
+				Attach();
+			}
+		}
+
+		private void Attach()
+		{
+			RaceEntryDataCache cache = RaceEntryDataCache.GetInstance();
 			MultiGameController.Instace.AttachGameController(GameController.Mode.Multi, cache.matchingServerUrl, playerId,
 				cache.keepaliveInterval, cache.keepaliveTimeoutPeriod, cache.actionSkillTimeoutPeriod);
-			isConnecting = true;
+		}
+
+		/// <summary>
+		/// 部屋を決めるAPIを待つ。結果を RaceEntryDataCache に入れて部屋に接続する
+		/// </summary>
+		/// <returns>APIを待っている</returns>
+		private bool UpdateRoomApi()
+		{
+			RaceEntryDataCache cache = RaceEntryDataCache.GetInstance();
+			switch (apiState) {
+			case API_STATE.RaceMatching:
+				if (!raceMatchingApiClient.CheckUpdateComplete()) {
+					return true;
+				}
+				RaceMatchingResultPacket matching = raceMatchingApiClient.GetResult();
+				if (matching == null) {
+					GiveUp();
+					return true;
+				}
+				matchingId = matching.matchingId;
+				cache.matchingServerUrl = matching.hostname;
+				cache.rsuid = matching.rsuid;
+				cache.keepaliveInterval = matching.keepaliveInterval;
+				cache.keepaliveTimeoutPeriod = matching.keepaliveTimeoutPeriod;
+				cache.actionSkillTimeoutPeriod = matching.actionSkillTimeoutPeriod;
+				break;
+			case API_STATE.FriendMatchOpen:
+				if (!raceFriendMatchOpenApiClient.CheckUpdateComplete()) {
+					return true;
+				}
+				RaceFriendMatchOpenResultPacket open = raceFriendMatchOpenApiClient.GetResult();
+				if (open == null) {
+					GiveUp();
+					return true;
+				}
+				FriendMatchCode = cache.friendMatchCode = open.friendMatchCode;
+				RoomExpireTime = cache.expire = open.expire;
+				cache.matchingServerUrl = open.hostname;
+				cache.rsuid = open.rsuid;
+				cache.stageId = open.stageId;
+				cache.keepaliveInterval = open.keepaliveInterval;
+				cache.keepaliveTimeoutPeriod = open.keepaliveTimeoutPeriod;
+				cache.firstMatchReward = open.firstMatchReward;
+				cache.firstMatchRewardPlayerIdList = open.firstMatchRewardPlayerIdList;
+				cache.actionSkillTimeoutPeriod = open.actionSkillTimeoutPeriod;
+				break;
+			default:
+				return false;
+			}
+			apiState = API_STATE.None;
+			Attach();
+			return true;
 		}
 
 		/// <summary>
@@ -162,7 +239,7 @@ namespace Gallerex.MonsterDash.Manager
 		/// </summary>
 		public void Update()
 		{
-			if (!isConnecting) {
+			if (!isConnecting || UpdateRoomApi()) {
 				return;
 			}
 
@@ -259,7 +336,7 @@ namespace Gallerex.MonsterDash.Manager
 				}
 			}
 			int keyCode;
-			int.TryParse(cache.friendMatchCode, out keyCode);
+			int.TryParse(playType == ROOM_PLAY_TYPE.Global ? matchingId : cache.friendMatchCode, out keyCode);
 
 			Gallerex.Sdk.Net.Packet packet;
 			if (playType != ROOM_PLAY_TYPE.Party) {
@@ -277,11 +354,12 @@ namespace Gallerex.MonsterDash.Manager
 		}
 
 		/// <summary>
-		/// 入ろうとしたパーティが開いていなかった
+		/// 入ろうとしたパーティが開いていなかった: 切断して画面に伝える(入室前の切断は「開いていない」と表示する)
 		/// </summary>
 		private void OnNotOpenPartyRoom()
 		{
-			RoomState = ROOM_STATE.ApiGiveUp;
+			Disconnect();
+			uiManager.OnTimeOutDisconnect();
 		}
 
 		private void OnUserEntry(int entryUserId, List<PlayerInfoPacket> userInfos, int hostUserId, int ownerUserId)

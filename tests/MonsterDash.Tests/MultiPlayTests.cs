@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace MonsterDash.Tests
+{
+    /// <summary>
+    /// Multi play (issue 15) over the realtime stand-in: two registered players, each its own program, against one
+    /// server; player 1 (ダッシュ太郎) holds, player 2 (モンスター花子) joins. It ends where both load the Race scene.
+    /// </summary>
+    public class MultiPlayTests
+    {
+        static readonly string[] Digits = { "ZeroBtn", "OneBtn", "TwoBtn", "ThreeBtn", "FourBtn", "FiveBtn", "SixBtn", "SevenBtn", "EightBtn", "NineBtn" };
+
+        /// <summary>From Home to the race top and a play's button (friend and party play lead to the entry select).</summary>
+        static IEnumerable<string> ToPlay(string play)
+        {
+            return ExampleHost.ToHome.Concat(new[] { "click RaceBtn", "wait 5", "click " + play, "wait 5" });
+        }
+
+        /// <summary>The stage of the play (the only one), a helper and the first team; OK goes to the room.</summary>
+        static readonly string[] Entry = { "click StageSelectBtn", "wait 3", "click StageSelectSubBtn", "wait 5", "click HelperSelectBtn", "wait 5", "click OKBtn" };
+
+        /// <summary>The owner holds a friend or party tournament.</summary>
+        static IEnumerable<string> Hold(string play)
+        {
+            return ToPlay(play).Concat(new[] { "click HoldingBtn", "wait 5" }).Concat(Entry);
+        }
+
+        /// <summary>The guest joins by the code, takes a helper and its first team; OK goes to the room.</summary>
+        static IEnumerable<string> Join(string play, int code)
+        {
+            return ToPlay(play).Concat(new[] { "click ParticipateBtn", "wait 5" }).Concat(code.ToString().Select(d => "click " + Digits[d - '0']))
+                .Concat(new[] { "click ParticipateBtn", "wait 5", "click HelperSelectBtn", "wait 5", "click OKBtn" });
+        }
+
+        /// <summary>The party owner publishes the room's code (party-match-open) and shows it.</summary>
+        static IEnumerable<string> Publish()
+        {
+            return Hold("PartyPlayBtn").Concat(new[] { "wait 3", "click RaceHoldPartyMatchCodeBtn", "until NextBtn", "screen" });
+        }
+
+        /// <summary>The packet of the type that the room sent to the player.</summary>
+        static JObject Sent(ExampleHost host, int code, int playerId, string type)
+        {
+            return host.Server.State.Rooms[code].Sent.Single(s => s.Key == playerId && (string)s.Value["type"] == type).Value;
+        }
+
+        static void WaitForOwnerInRoom(ExampleHost host, int code)
+        {
+            host.WaitFor(s => s.Rooms.ContainsKey(code) && s.Rooms[code].Players.Any());
+        }
+
+        [Fact]
+        public async Task FriendMatchOpensAndTheFriendEntersByItsCode()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "screen", "click StartBtn", "until Race" }).ToArray());
+            WaitForOwnerInRoom(host, code);
+            string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(new[] { "until Players/1/background", "screen", "until Race" }).ToArray());
+            Assert.Contains("FriendMatchCode \"" + code + "\"", await owner);
+            Assert.Contains("playerNameLabel \"モンスター花子\"", await owner);
+            Assert.Contains("playerNameLabel \"ダッシュ太郎\"", guest);
+            Assert.Contains("scene Race\n", guest);
+        }
+
+        [Fact]
+        public async Task PartyRoomsCodeLetsASecondPlayerJoinAndBothLoadTheSameRace()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            var owner = host.Start(1, Publish().Concat(new[] { "click NextBtn", "until StartBtn", "click StartBtn", "until Race" }).ToArray());
+            host.WaitFor(s => s.Rooms.ContainsKey(code) && s.Rooms[code].Open);
+            string guest = await host.Start(2, Join("PartyPlayBtn", code).Concat(new[] { "until Race" }).ToArray());
+            Assert.Contains("PartyMatchCode \"" + code + "\"", await owner);
+            Assert.Contains("scene Race\n", await owner);
+            Assert.Contains("scene RacePartyMatching", guest);
+            Assert.Contains("scene Race\n", guest);
+            Assert.Equal(Sent(host, code, 1, "GET_READY").ToString(), Sent(host, code, 2, "GET_READY").ToString());
+        }
+
+        [Fact]
+        public async Task GlobalMatchingPairsTwoWaitingPlayers()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            string[] match = ToPlay("GlobalMultiPlayBtn").Concat(Entry).Concat(new[] { "until Race" }).ToArray();
+            var first = host.Start(1, match);
+            WaitForOwnerInRoom(host, code);
+            string second = await host.Start(2, match);
+            Assert.Contains("scene RaceGlobalMatching", await first);
+            Assert.Contains("scene Race\n", await first);
+            Assert.Contains("scene Race\n", second);
+            Assert.Equal(new[] { 1, 2 }, Sent(host, code, 2, "RACE_ENTRY_FIX")["orderPlayerIds"].Select(id => (int)id));
+            Assert.Equal(Sent(host, code, 1, "GET_READY").ToString(), Sent(host, code, 2, "GET_READY").ToString());
+        }
+
+        [Fact]
+        public async Task APartyCodeWhoseRoomIsNotOpenShowsTheNotOpenDialog()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            await host.Start(1, Publish().ToArray());
+            string guest = await host.Start(2, Join("PartyPlayBtn", code).Concat(new[] { "until infoDialog/OKBtn", "screen", "click infoDialog/OKBtn", "wait 5" }).ToArray());
+            Assert.Contains("titleLabel \"Race_Party_NotOpen_Title\"", guest);
+            Assert.Contains("scene RaceTeamSelect", guest.Substring(guest.IndexOf("Race_Party_NotOpen_Title")));
+        }
+
+        [Fact]
+        public async Task APlayerWhoLeavesTheRoomIsShownAsGoneToTheOther()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until Players/1/background", "until Players/1/background gone", "screen" }).ToArray());
+            WaitForOwnerInRoom(host, code);
+            string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(new[] { "until Players/1/background", "click CancelBtn", "wait 5" }).ToArray());
+            string shown = (await owner).Substring((await owner).LastIndexOf("\nRaceFriendMatching"));
+            Assert.Contains("playerNameLabel \"ダッシュ太郎\"", shown);
+            Assert.DoesNotContain("モンスター花子", shown);
+            Assert.Contains("scene RaceTeamSelect", guest);
+            Assert.Equal(2, (int)Sent(host, code, 1, "PLAYER_LEAVE")["leavePlayerId"]);
+        }
+    }
+}
