@@ -94,7 +94,7 @@ namespace StandIn
             }
             using (var server = Start(port, data))
             {
-                Console.WriteLine("GameServer listening on " + server.BaseUrl);
+                Console.WriteLine("GameServer listening on " + server.BaseUrl + ", realtime race rooms on " + server.State.RealtimeAddress);
                 var stop = new ManualResetEventSlim();
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
                 stop.Wait();
