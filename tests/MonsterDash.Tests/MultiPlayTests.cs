@@ -64,6 +64,7 @@ namespace MonsterDash.Tests
             Assert.Contains("FriendMatchCode \"" + code + "\"", await owner);
             Assert.Contains("playerNameLabel \"モンスター花子\"", await owner);
             Assert.Contains("playerNameLabel \"ダッシュ太郎\"", guest);
+            Assert.DoesNotContain("  StartBtn", guest);
             Assert.Contains("scene Race\n", guest);
         }
 
