@@ -55,6 +55,22 @@ namespace StandIn
         public JObject Course { get; set; }
 
         /// <summary>
+        /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
+        /// </summary>
+        public JObject InviteRewardMail { get; set; }
+
+        /// <summary>
+        /// The serial codes {serialCodeId, mails: [{mailTitle, mailtext, present}]}, each redeemed once a player (server.json).
+        /// </summary>
+        public JArray SerialCodes { get; set; }
+
+        /// <summary>
+        /// The time attacks' server side (time-attack.json): each {timeAttackId, updateDate of its ranking, rewards
+        /// [{minRank, maxRank, rewards}], records of other runners [{playerId, playerName, raceSeriesRecord, oldRank, team}]}.
+        /// </summary>
+        public JArray TimeAttacks { get; set; }
+
+        /// <summary>
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
@@ -102,6 +118,9 @@ namespace StandIn
                 LoginBonus = (JObject)server["loginBonus"],
                 NextMatchCode = (int)server["firstMatchCode"],
                 Course = (JObject)server["course"],
+                InviteRewardMail = (JObject)server["inviteRewardMail"],
+                SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
+                TimeAttacks = (JArray)read("time-attack.json"),
                 Folder = folder,
             };
         }
@@ -153,21 +172,6 @@ namespace StandIn
                 ["lastAccessDate"] = player["lastAccessDate"],
                 ["playerRankRecordList"] = List(player, "playerRankRecordList"),
             };
-        }
-
-        /// <summary>
-        /// PlayerExtraMemberPackets: the helpers that the player may take, friends first, then the other players.
-        /// </summary>
-        public JArray ExtraMembers(JObject player)
-        {
-            var friendIds = List(player, "friendIds").Select(id => (int)id).ToList();
-            return new JArray(Players.Where(p => p != player)
-                .OrderBy(p => friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? 0 : 1)
-                .Select(p => new JObject
-                {
-                    ["extraMemberTypeCode"] = friendIds.Contains((int)p["playerProfilePacket"]["playerId"]) ? "FRIEND" : "NORMAL_PLAYER",
-                    ["playerSnapshotPacket"] = Snapshot(p),
-                }));
         }
 
         /// <summary>

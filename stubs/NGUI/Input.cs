@@ -32,9 +32,15 @@ public class UICamera : MonoBehaviour
         Notify(go, "OnPress", false);
     }
 
-    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does.</summary>
+    /// <summary>Types <c>text</c> into the object's UIInput and submits it, as the keyboard does; on a slider, drags it to that value.</summary>
     public static void Type(GameObject go, string text)
     {
+        UISlider slider = go.GetComponentsInChildren<UISlider>().FirstOrDefault();
+        if (slider != null && go.GetComponentsInChildren<UIInput>().Length == 0)
+        {
+            slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+            return;
+        }
         UIInput input = go.GetComponentInChildren<UIInput>();
         if (input == null) { Debug.LogWarning("no UIInput on " + go.name); return; }
         Notify(input.gameObject, "OnSelect", true);
@@ -156,6 +162,8 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    /// <summary>The label that shows the text, as NGUI keeps it.</summary>
+    public UILabel label;
     string text = "";
 
     public string value
@@ -165,6 +173,7 @@ public class UIInput : MonoBehaviour
         {
             if (text == (value ?? "")) return;
             text = value ?? "";
+            if (label != null) label.text = text;
             current = this;
             EventDelegate.Execute(onChange);
             current = null;
