@@ -64,9 +64,14 @@ namespace StandIn
             { "time-attack-api/info", TimeAttackApi.Info },
             { "time-attack-api/ranking", TimeAttackApi.Ranking },
             { "player-api/player-record", PlayerRecordApi.Record },
+            { "race-api/race-matching", MultiApi.RaceMatching },
+            { "race-api/friend-match-open", MultiApi.FriendMatchOpen },
+            { "race-api/party-match-open", MultiApi.PartyMatchOpen },
         };
 
         private readonly TcpListener listener;
+
+        private readonly RealtimeServer realtime;
 
         public ServerState State { get; private set; }
 
@@ -82,6 +87,7 @@ namespace StandIn
         private GameServer(ServerState state, int port)
         {
             State = state;
+            realtime = new RealtimeServer(state);
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -100,6 +106,7 @@ namespace StandIn
         public void Dispose()
         {
             listener.Stop();
+            realtime.Dispose();
         }
 
         public static void Main(string[] args)
@@ -113,7 +120,7 @@ namespace StandIn
             }
             using (var server = Start(port, data))
             {
-                Console.WriteLine("GameServer listening on " + server.BaseUrl);
+                Console.WriteLine("GameServer listening on " + server.BaseUrl + ", realtime race rooms on " + server.State.RealtimeAddress);
                 var stop = new ManualResetEventSlim();
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
                 stop.Wait();
