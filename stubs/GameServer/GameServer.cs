@@ -30,7 +30,6 @@ namespace StandIn
             { "system-api/validate", SystemApi.Validate },
             { "system-api/data-migration", SystemApi.DataMigration },
             { "race-api/race-return", RaceApi.RaceReturn },
-            { "race-api/race-series-start", RaceApi.RaceSeriesStart },
             { "race-api/race-start", RaceApi.RaceStart },
             { "race-api/race-end", RaceApi.RaceEnd },
             { "race-api/race-continue", RaceApi.RaceContinue },
@@ -41,6 +40,10 @@ namespace StandIn
             { "monster-api/monster-fusion", MonsterApi.Fusion },
             { "monster-api/monster-evolution", MonsterApi.Evolution },
             { "monster-api/sell-monster", MonsterApi.Sell },
+            { "race-api/last-entry-team-info", RaceMenuApi.LastEntryTeamInfo },
+            { "race-api/race-series-start", RaceMenuApi.RaceSeriesStart },
+            { "race-api/friend-match-enter", RaceMenuApi.FriendMatchEnter },
+            { "race-api/party-match-enter", RaceMenuApi.PartyMatchEnter },
             { "player-api/name-change", OtherApi.NameChange },
             { "system-api/invite", OtherApi.Invite },
             { "serial-api/reward", OtherApi.SerialReward },
@@ -65,9 +68,14 @@ namespace StandIn
             { "time-attack-api/info", TimeAttackApi.Info },
             { "time-attack-api/ranking", TimeAttackApi.Ranking },
             { "player-api/player-record", PlayerRecordApi.Record },
+            { "race-api/race-matching", MultiApi.RaceMatching },
+            { "race-api/friend-match-open", MultiApi.FriendMatchOpen },
+            { "race-api/party-match-open", MultiApi.PartyMatchOpen },
         };
 
         private readonly TcpListener listener;
+
+        private readonly RealtimeServer realtime;
 
         public ServerState State { get; private set; }
 
@@ -83,6 +91,7 @@ namespace StandIn
         private GameServer(ServerState state, int port)
         {
             State = state;
+            realtime = new RealtimeServer(state);
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -101,6 +110,7 @@ namespace StandIn
         public void Dispose()
         {
             listener.Stop();
+            realtime.Dispose();
         }
 
         public static void Main(string[] args)
@@ -114,7 +124,7 @@ namespace StandIn
             }
             using (var server = Start(port, data))
             {
-                Console.WriteLine("GameServer listening on " + server.BaseUrl);
+                Console.WriteLine("GameServer listening on " + server.BaseUrl + ", realtime race rooms on " + server.State.RealtimeAddress);
                 var stop = new ManualResetEventSlim();
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
                 stop.Wait();

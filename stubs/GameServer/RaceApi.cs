@@ -7,55 +7,17 @@ using Newtonsoft.Json.Linq;
 namespace StandIn
 {
     /// <summary>
-    /// A player's race series is kept in its state as "raceSeries": the start packet (start), the team (team), the
-    /// current round (round, from 0), the race packet of that round (race), the end result of each round (results) and
-    /// the reward boxes held (boxes). While a round has started and the series is open, login tells raceReturnStatusPacket.
+    /// A player's race series is kept in its state as "raceSeries" (race-series-start, RaceMenuApi): the start packet
+    /// (start), the team (team), the current round (round, from 0), the race packet of that round (race), the end result
+    /// of each round (results) and the reward boxes held (boxes). While a round has started and the series is open, login
+    /// tells raceReturnStatusPacket.
     /// </summary>
     public static class RaceApi
     {
         /// <summary>
-        /// race-api?cmd=race-series-start (RaceSeriesStartPacket) -> RaceSeriesStartResultPacket: opens a series of the
-        /// stage's race series with the player's team and a helper's leader (extraMemberPlayerId); spends its stamina cost.
-        /// </summary>
-        public static JObject RaceSeriesStart(ApiRequest request)
-        {
-            var player = request.Player;
-            int raceSeriesId = (int)request.Packet["raceSeriesId"];
-            var stage = Stages(request.State).FirstOrDefault(s => Series(s).Any(r => (int)r["raceSeriesId"] == raceSeriesId));
-            if (stage == null) throw new ApiError(400, 1, "unknown race series " + raceSeriesId);
-            var series = Series(stage).First(r => (int)r["raceSeriesId"] == raceSeriesId);
-            var entry = ServerState.List((JObject)request.Packet, "raceSeriesStartTeamPacketList").FirstOrDefault(t => (int)t["playerId"] == PlayerId(player));
-            var status = player["playerStatusPacket"];
-            int cost = (int?)series["staminaCost"] ?? 0;
-            if ((int)status["nowStamina"] < cost) throw new ApiError(410, 0, "not enough stamina");
-            status["nowStamina"] = (int)status["nowStamina"] - cost;
-            var start = new JObject
-            {
-                ["rsuid"] = Guid.NewGuid().ToString("N"),
-                ["raceSeriesId"] = raceSeriesId,
-                ["stageName"] = stage["stageName"],
-                ["raceSeriesName"] = series["raceSeriesName"],
-                ["allRoundNum"] = series["allRoundNum"],
-                ["isFriend"] = request.Packet["isFriend"] ?? false,
-                ["noContinue"] = stage["noContinue"] ?? false,
-                ["playTypeCode"] = series["playTypeCode"],
-            };
-            player["raceSeries"] = new JObject
-            {
-                ["start"] = start,
-                ["stageId"] = stage["stageId"],
-                ["team"] = Team(request.State, player, entry == null ? (int)status["monsterTeamId"] : (int)entry["teamId"],
-                    entry == null ? -1 : (int)entry["extraMemberPlayerId"]),
-                ["round"] = 0,
-                ["results"] = new JArray(),
-                ["boxes"] = new JArray(),
-            };
-            return start;
-        }
-
-        /// <summary>
         /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (again after a failed one),
-        /// run by the player's team against the NPC teams of race.json on the series' course.
+        /// run by the player's team (raceSeries, as race-series-start opened it) against the NPC teams of race.json, on
+        /// the series' course of race.json (else server.json's course); a tutorial's while the player's tutorial runs.
         /// </summary>
         public static JObject RaceStart(ApiRequest request)
         {
@@ -65,6 +27,7 @@ namespace StandIn
             var start = (JObject)open["start"];
             int raceSeriesId = (int)start["raceSeriesId"];
             var course = (JObject)race["courses"][raceSeriesId.ToString()];
+            var stage = Stages(request.State).First(st => Series(st).Any(r => (int)r["raceSeriesId"] == raceSeriesId));
             var teams = new JArray(open["team"].DeepClone());
             int lane = 1;
             foreach (JObject npc in race["npcTeams"].Take(3))
@@ -77,8 +40,8 @@ namespace StandIn
                     ["raceMonsterPacketList"] = new JArray(npc["monsters"].Select((m, i) => Runner(request.State, m, i == 0 ? "LEADER" : "MEMBER_" + i))),
                 });
             }
-            var landforms = course["landformList"].Select(l => (int)l["landformId"]).Distinct().ToList();
-            var checkPoints = course["checkPointList"].Select(c => (int)c["checkPointId"]).Distinct().ToList();
+            var landforms = course == null ? null : course["landformList"].Select(l => (int)l["landformId"]).Distinct().ToList();
+            var checkPoints = course == null ? null : course["checkPointList"].Select(c => (int)c["checkPointId"]).Distinct().ToList();
             open["race"] = new JObject
             {
                 ["raceId"] = raceSeriesId * 100 + (int)open["round"],
@@ -88,7 +51,7 @@ namespace StandIn
                 ["raceSeriesId"] = raceSeriesId,
                 ["playTypeCode"] = start["playTypeCode"],
                 ["raceTeamPacketList"] = teams,
-                ["coursePacket"] = new JObject
+                ["coursePacket"] = course == null ? request.State.Course : new JObject
                 {
                     ["courseName"] = course["courseName"], ["courseText"] = course["courseText"], ["backgroundId"] = course["backgroundId"],
                     ["normalBgmId"] = course["normalBgmId"], ["endBgmId"] = course["endBgmId"],
@@ -97,7 +60,7 @@ namespace StandIn
                     ["landformMasterPacketList"] = new JArray(race["landforms"].Where(l => landforms.Contains((int)l["landformId"]))),
                     ["checkPointItemPacketList"] = new JArray(race["checkPointItems"].Where(c => checkPoints.Contains((int)c["checkPointId"]))),
                 },
-                ["tutorialStage"] = false,
+                ["tutorialStage"] = (bool?)stage["tutorialStage"] == true || (string)player["playerStatusPacket"]["tutorialStatusCode"] != "COMPLETE",
             };
             open.Remove("ended");
             StatusPackets(player, open);
@@ -343,27 +306,6 @@ namespace StandIn
                 ["raceRecord"] = open["results"].Sum(r => r["raceResultPacketList"].Where(p => (int)p["playerId"] == (int)team["playerId"]).Sum(p => (float)p["timeRecord"])),
                 ["rewardBoxTypeCodeList"] = new JArray(open["boxes"].Select(b => b.DeepClone())),
             });
-        }
-
-        /// <summary>
-        /// The player's RaceTeamPacket (lane 1): the team's monsters and the helper's leader as its extra member.
-        /// </summary>
-        private static JObject Team(ServerState state, JObject player, int teamId, int helperId)
-        {
-            var team = ServerState.List(player, "teamPacketList").FirstOrDefault(t => (int)t["monsterTeamId"] == teamId);
-            if (team == null) throw new ApiError(400, 1, "unknown team " + teamId);
-            var monsters = ServerState.List(player, "playerMonsterPacketList");
-            var runners = new JArray(team["playerMonsterMuidList"].Select(muid => monsters.FirstOrDefault(m => (long)m["muid"] == (long)muid))
-                .Where(m => m != null).Select((m, i) => Runner(state, m, i == 0 ? "LEADER" : "MEMBER_" + i)));
-            var helper = state.Player(helperId);
-            var snapshot = helper == null ? null : state.Snapshot(helper)["playerMonsterSnapshot"] as JObject;
-            if (snapshot != null) runners.Add(Runner(state, snapshot, "EXTRA_MEMBER"));
-            var profile = player["playerProfilePacket"];
-            return new JObject
-            {
-                ["playerId"] = profile["playerId"], ["teamId"] = teamId, ["playerName"] = profile["playerName"], ["courseLaneCode"] = "LANE_1",
-                ["startDashLevel"] = 1, ["niceTouchLevel"] = 1, ["raceGroupCode"] = "GROUP_1", ["raceMonsterPacketList"] = runners,
-            };
         }
 
         /// <summary>

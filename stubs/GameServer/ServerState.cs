@@ -56,6 +56,11 @@ namespace StandIn
         public JObject Race { get; set; }
 
         /// <summary>
+        /// The CoursePacket of every race (server.json "course").
+        /// </summary>
+        public JObject Course { get; set; }
+
+        /// <summary>
         /// The mail {mailTitle, mailtext, present} that an invite code gives to both players (server.json).
         /// </summary>
         public JObject InviteRewardMail { get; set; }
@@ -75,6 +80,21 @@ namespace StandIn
         /// The data folder: a package's file that stands in its assets/ folder is served with that content, others blank.
         /// </summary>
         public string Folder { get; set; }
+
+        /// <summary>
+        /// The realtime race stand-in's rooms by key code (a friend or party code, a global matching id).
+        /// </summary>
+        public Dictionary<int, Room> Rooms { get; } = new Dictionary<int, Room>();
+
+        /// <summary>
+        /// The realtime race stand-in's address, "127.0.0.1:port", that the matching cmds answer as hostname.
+        /// </summary>
+        public string RealtimeAddress { get; set; }
+
+        /// <summary>
+        /// The key code of the next room that a matching cmd opens (server.json's firstMatchCode, then counting up).
+        /// </summary>
+        public int NextMatchCode { get; set; }
 
         /// <summary>
         /// Server time, to the second (no time zone, as the client reads it).
@@ -103,6 +123,8 @@ namespace StandIn
                 StarterMonsterIds = server["starterMonsterIds"].ToObject<int[]>(),
                 LoginBonus = (JObject)server["loginBonus"],
                 Race = (JObject)read("race.json"),
+                NextMatchCode = (int)server["firstMatchCode"],
+                Course = (JObject)server["course"],
                 InviteRewardMail = (JObject)server["inviteRewardMail"],
                 SerialCodes = (JArray)server["serialCodes"] ?? new JArray(),
                 TimeAttacks = (JArray)read("time-attack.json"),
