@@ -8,8 +8,8 @@ using Xunit;
 namespace MonsterDash.Tests
 {
     /// <summary>
-    /// The single race. Until the race menus start one, a test opens player 1's race series through the stand-in's
-    /// race-api as the menus do (team 0, player 2 as helper) and restarts the program, which returns to the race.
+    /// The single race, from the race menus; or a race that a test opens through the stand-in's race-api as the menus do
+    /// and leaves running, to which the program returns at its start.
     /// </summary>
     public class RaceTests
     {
@@ -44,13 +44,11 @@ namespace MonsterDash.Tests
             }
         }
 
-        /// <summary>Opens the series and starts its first race; ended: player 1 won it (31.5 s) and picked a box.</summary>
-        static string Open(ExampleHost host, int raceSeriesId, bool ended, int teamId = 0, int helper = 2)
+        /// <summary>Opens the series (player 1's team, player 2's helper by default) and starts its first race.</summary>
+        static string Open(ExampleHost host, int raceSeriesId, int teamId = 0, int helper = 2)
         {
             string rsuid = (string)Call(host, "race-series-start", new { raceSeriesId, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId, extraMemberPlayerId = helper } } })["rsuid"];
-            long ruid = (long)Call(host, "race-start", new { rsuid, activePlayerIdList = new[] { 1 } })["ruid"];
-            if (ended) Call(host, "race-end", new { rsuid, ruid, dropRewardBoxIdListMap = new Dictionary<string, int[]> { { "1", new[] { 201 } } },
-                raceResultPacketList = new[] { new { playerId = 1, courseLaneCode = "LANE_1", raceResultCode = "RANK_1", timeRecord = 31.5f } } });
+            Call(host, "race-start", new { rsuid, activePlayerIdList = new[] { 1 } });
             return rsuid;
         }
 
@@ -58,26 +56,25 @@ namespace MonsterDash.Tests
         public void ASingleRaceRunsToTheGoalAndItsRewardsAreStored()
         {
             using var host = new ExampleHost();
-            Open(host, 102, true);
-            string output = host.PlayRegistered(1, Return.Concat(new[] { "click UI/RaceResult/TapNext" }).Concat(Run)
-                .Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen",
-                "click UI/SingleResult/TapNext", "wait 20", "screen", "click rewardResult/baseObject/TapNext", "wait 3", "click UI/BonusResult/TapNext", "wait 10", "screen" }).ToArray());
+            string output = host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] { "click RaceBtn", "wait 3", "click SinglePlayBtn", "wait 3",
+                "click 00001-1_StageSelectBtnArea/StageSelectBtn", "wait 2", "click 00001-1-101_SubStageBtn/StageSelectSubBtn", "wait 3",
+                "click HelperSelectBtn", "wait 3", "click OKBtn", "wait 9", "click UI/RaceStart/selectOkButtonObject", "wait 70",
+                "click UI/RaceResult/TapNext", "wait 10", "screen", "click UI/SingleResult/TapNext", "wait 20", "screen", "click UI/BonusResult/TapNext", "wait 10", "screen" }).ToArray());
             var player = host.Server.State.Player(1);
             var status = player["playerStatusPacket"];
-            Assert.Contains("ResultRaceTime01", output);
-            Assert.Matches("goldParam \"" + ((int)status["gold"] - 5000) + "\"", output);
-            Assert.Null(player["raceSeries"]);
+            var time = Labels(output, "UI/SingleResult/totalTimeParam")[0];
+            Assert.Equal(time, Labels(output, "UI/SingleResult/raceTimeListParentObject/ResultRaceTime00/timeParam")[0]);
+            Assert.Equal((int)status["gold"] - 5000, int.Parse(Labels(output, "UI/BonusResult/goldParam")[1]));
+            Assert.Equal("6", Labels(output, "UI/ResultUp/newLevelParam")[2]);
             Assert.Equal(6, (int)status["level"]);
-            Assert.Contains("newLevelParam \"6\"", output);
-            Assert.Equal(11, (int)player["crystalEntity"]["freeCrystal"]);
-            Assert.Contains(player["playerStageRecordPacketList"].SelectMany(s => s["playerRaceSeriesRecordPacketList"]), r => (int)r["raceSeriesId"] == 102);
+            Assert.Null(player["raceSeries"]);
         }
 
         [Fact]
         public void ARaceLeftAtARestartResumesFromStartUpAndAContinueFinishesIt()
         {
             using var host = new ExampleHost();
-            Open(host, 101, false);
+            Open(host, 101);
             string output = host.PlayRegistered(1, Return.Concat(Continue).Concat(Run).Concat(new[] { "wait 10", "click UI/RaceResult/TapNext", "wait 10", "screen" }).ToArray());
             var player = host.Server.State.Player(1);
             Assert.Contains("tournamentTitleParam \"草原レース1\"", output);
@@ -89,7 +86,7 @@ namespace MonsterDash.Tests
         public void TheRunnersStaminaRunsDownAndASwitchBringsTheNextOneIn()
         {
             using var host = new ExampleHost();
-            Open(host, 101, false);
+            Open(host, 101);
             string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 12", "screen", "swipe UI/MonsterUIArea/2/scrollMe 0 -100", "wait 4", "screen" }).ToArray());
             var first = Labels(output, "UI/MonsterUIArea/1/staminaGauge/param").Select(int.Parse).ToList();
             var second = Labels(output, "UI/MonsterUIArea/2/staminaGauge/param").Select(int.Parse).ToList();
@@ -101,7 +98,7 @@ namespace MonsterDash.Tests
         public void ACheckPointItemAndASkillRaiseTheRunnersSpeed()
         {
             using var host = new ExampleHost();
-            Open(host, 101, false);
+            Open(host, 101);
             string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 11", "screen", "wait 2", "screen", "wait 1", "swipe UI/MonsterUIArea/2/scrollMe 0 -100",
                 "wait 11", "screen", "click UI/MonsterUIArea/2/skillObject", "wait 1", "screen" }).ToArray());
             var speeds = Labels(output, "UI/RankSpeedArea/speedParam2").Select(int.Parse).ToList();
@@ -112,7 +109,7 @@ namespace MonsterDash.Tests
         public void TimeOverIsGameOverAndAContinueRunsTheRaceAgain()
         {
             using var host = new ExampleHost();
-            Open(host, 101, false, 1, -1);
+            Open(host, 101, 1, -1);
             string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 75", "click UI/RaceResult/TapNext", "wait 5", "screen",
                 "click confirmDialogTypeB/RightBtn", "wait 20" }).ToArray());
             var player = host.Server.State.Player(1);
@@ -125,7 +122,7 @@ namespace MonsterDash.Tests
         public void PauseStopsTheRaceAndRetireEndsTheSeriesAsRetired()
         {
             using var host = new ExampleHost();
-            string rsuid = Open(host, 101, false);
+            string rsuid = Open(host, 101);
             string output = host.PlayRegistered(1, Started.Concat(new[] { "wait 10", "click UI/PauseBtn", "wait 1", "screen", "wait 3", "screen", "click confirmDialogTypeB/LeftBtn", "wait 3", "screen",
                 "click UI/PauseBtn", "wait 3", "click confirmDialogTypeB/RightBtn", "wait 3", "click confirmDialogTypeA/RightBtn", "wait 5" }).ToArray());
             var laps = Labels(output, "UI/lapTime/lapTimeParam");
