@@ -63,6 +63,7 @@ namespace MonsterDash.Tests
             var player = host.Server.State.Player(1);
             var status = player["playerStatusPacket"];
             var time = Labels(output, "UI/SingleResult/totalTimeParam")[0];
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", time);
             Assert.Equal(time, Labels(output, "UI/SingleResult/raceTimeListParentObject/ResultRaceTime00/timeParam")[0]);
             Assert.Equal((int)status["gold"] - 5000, int.Parse(Labels(output, "UI/BonusResult/goldParam")[1]));
             Assert.Equal("6", Labels(output, "UI/ResultUp/newLevelParam")[2]);
