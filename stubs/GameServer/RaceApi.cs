@@ -112,7 +112,7 @@ namespace StandIn
         /// race-api?cmd=race-series-end (RaceSeriesEndPacket) -> RaceSeriesEndResultPacket: closes a cleared series: the
         /// total time and trophy against the series' trophy times, the stage record, and the rewards: race.json's series
         /// entry (gold in the clear box, experience with level up), the trophy's box, the reward boxes held (gold by box)
-        /// and a crystal for the first clear.
+        /// and a crystal for the first clear. A new player's cleared series (the tutorial race) completes the tutorial.
         /// </summary>
         public static JObject RaceSeriesEnd(ApiRequest request)
         {
@@ -152,6 +152,7 @@ namespace StandIn
             status["levelStartExp"] = levels[Math.Min(level, levels.Count) - 1];
             status["levelUpExp"] = levels[Math.Min(level, levels.Count - 1)];
             if (level > oldLevel) status["nowStamina"] = status["maxStamina"];
+            status["tutorialStatusCode"] = "COMPLETE";
             if (player["playerStageRecordPacketList"] == null) player["playerStageRecordPacketList"] = new JArray();
             var records = (JArray)player["playerStageRecordPacketList"];
             var stageRecord = records.FirstOrDefault(r => (int)r["stageId"] == (int)open["stageId"]) as JObject;
