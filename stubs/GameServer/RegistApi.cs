@@ -8,7 +8,7 @@ namespace StandIn
     {
         /// <summary>
         /// regist-api?cmd=regist-data -> PlayerRegistDataPacket: the starter monsters (server.json "starterMonsterIds") from the
-        /// master, the master, a tutorial stage per starter attribute and the URLs.
+        /// master, the master, a tutorial stage per starter attribute (a single-play stage of it) and the URLs.
         /// </summary>
         public static JObject RegistData(ApiRequest request)
         {
@@ -22,7 +22,7 @@ namespace StandIn
                 ["tutorialStagePacketList"] = new JArray(leaders.Select(m => (string)m["p6"]).Distinct().Select(attribute => new JObject
                 {
                     ["attributeTypeCode"] = attribute,
-                    ["stagePacket"] = stages.FirstOrDefault(s => (string)s["attributeTypeCode"] == attribute) ?? stages.First(),
+                    ["stagePacket"] = stages.FirstOrDefault(s => (string)s["attributeTypeCode"] == attribute && (string)s["playTypeCode"] == "SINGLE") ?? stages.First(),
                 })),
                 ["urlPacket"] = state.GameData["urlPacket"],
             };
