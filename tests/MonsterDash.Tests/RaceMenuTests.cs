@@ -127,15 +127,5 @@ namespace MonsterDash.Tests
             Assert.Equal(new[] { "RaceTeamSelect", "RaceTeamHistory", "RaceTeamSelect" }, Scenes(output).TakeLast(3));
             Assert.Equal(new[] { 104L, 103L, 101L, -1L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
         }
-
-        [Fact]
-        public void ANewPlayersTutorialRaceStartsThroughRegistsApiManagers()
-        {
-            using var host = new ExampleHost();
-            string output = host.Play("new-device", ExampleHost.ToHome.Concat(new[] { "click AgreeBtn", "wait 2", "type InputPlayerNameArea/Name Taro",
-                "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2", "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 4" }).ToArray());
-            Assert.Equal("Race", Scenes(output).Last());
-            Assert.NotNull(host.Server.State.Players.Single(p => (string)p["uid"] == "new-device")["raceSeries"]["race"]);
-        }
     }
 }

@@ -16,19 +16,33 @@ namespace MonsterDash.Tests
             return output.Split('\n').Where(l => l.StartsWith("scene ")).Select(l => l.Substring(6).Trim()).ToArray();
         }
 
+        /// <summary>
+        /// The tutorial race: its dialogs (the first runner chosen after the first; start, auto move, switch, skill, goal),
+        /// the results (a first clear's crystal), the clear dialog, and on to Home.
+        /// </summary>
+        static readonly string[] Tutorial = new[] { "until tutDialog/OKBtn", "click tutDialog/OKBtn", "wait 1", "click UI/RaceStart/selectOkButtonObject" }
+            .Concat(Enumerable.Repeat(new[] { "until tutDialog/OKBtn", "click tutDialog/OKBtn", "wait 1" }, 5).SelectMany(c => c))
+            .Concat(new[] { "until UI/RaceResult/TapNext", "click UI/RaceResult/TapNext", "until UI/SingleResult/TapNext", "click UI/SingleResult/TapNext",
+                "until UI/BonusResult/rewardResult/baseObject/TapNext", "wait 3", "click UI/BonusResult/rewardResult/baseObject/TapNext",
+                "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "until UI/ResultUp/TapNext", "wait 5", "click UI/ResultUp/TapNext",
+                "until tutDialog/OKBtn", "click tutDialog/OKBtn", "wait 20" }).ToArray();
+
         [Fact]
         public void ANewDeviceRegistersWithANameAndAStarter()
         {
             using (var host = new ExampleHost())
             {
-                string output = host.Play("new-device", FromStart("click AgreeBtn", "wait 2", "click InputPlayerNameArea/OKBtn", "wait 1",
+                string output = host.Play("new-device", FromStart(new[] { "click AgreeBtn", "wait 2", "click InputPlayerNameArea/OKBtn", "wait 1",
                     "type InputPlayerNameArea/Name Taro", "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2",
-                    "click OKBtn", "wait 5"));
-                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist" }, Scenes(output));
+                    "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial).ToArray()));
+                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist", "Race", "Loading", "Menu", "Home" }, Scenes(output));
+                Assert.DoesNotContain("until: gave up", output); // each dialog and result came
                 JObject player = host.Server.State.Players.Single(p => (string)p["uid"] == "new-device");
                 Assert.Equal("Taro", (string)player["playerProfilePacket"]["playerName"]);
                 Assert.Equal(4, (int)player["playerMonsterPacketList"][0]["monsterId"]);
                 Assert.Equal(1, output.Split('\n').Count(l => l.StartsWith("uiManager.playerName"))); // the empty name was not taken
+                Assert.Equal("COMPLETE", (string)player["playerStatusPacket"]["tutorialStatusCode"]);
+                Assert.Equal(new[] { "StartUp", "Menu", "Home" }, Scenes(host.Play("new-device", FromStart())).Skip(3));
             }
         }
 

@@ -599,7 +599,6 @@ namespace Gallerex.MonsterDash.Race
                 tired = Mathf.Lerp(design.baseFixTiredSpeedFactor, 1f, rate);
             }
             runner.Speed = raw * tired;
-            if (IsPlayer && Time.frameCount % 60 == 0) Debug.Log("DBG speed max=" + runner.MaxSpeed + " dash=" + runner.Dash + " attr=" + attr + " rate=" + GetAttributeSpeedRate(runner, attr) + " skill=" + runner.skillEffect.SpeedRate + " g=" + (ground == null ? "null" : ground.master.speedRate + "/" + ground.master.accelerateRate) + " acc=" + accelerate + " raw=" + raw + " tired=" + tired);
         }
 
         /// <summary>

@@ -161,7 +161,6 @@ namespace Gallerex.MonsterDash.Race
                 {
                     nextInitializeStatus = NextInitializeStatus.Start;
                 }
-                if (status != value) Debug.Log("DBG status " + value + " tut=" + TutorialStatus);
                 status = value;
             }
         }
@@ -876,7 +875,6 @@ namespace Gallerex.MonsterDash.Race
                 case RaceStatus.RaceReady:
                     {
                         MessagePacketRaceReady raceReady = new MessagePacketRaceReady() { playerId = this.player.RaceTeamPacket.playerId };
-                        Debug.Log("DBG type=" + PlayType + " conn=" + gameController.IsConnecting + " own=" + OwnPlayerId + " team=" + this.player.RaceTeamPacket.playerId + " entry=" + string.Join(",", gameController.GetEntryUserIdList()) + " teams=" + string.Join(",", RacePacket.raceTeamPacketList.ConvertAll(t => t.playerId.ToString()).ToArray()));
                         this.gameController.Send(raceReady);
                         commonUIManager.IndicatorUI.Show();
                         Status = RaceStatus.WaitingForOtherPlayers;
@@ -1145,7 +1143,6 @@ namespace Gallerex.MonsterDash.Race
 
                 case RaceStatus.Running:
                     {
-                        if (Time.frameCount % 60 == 0) Debug.Log("DBG pos " + GetUserPlayer().RunningPosition + " dist=" + CourseOverViewUI.Instance.GetDistanceMeter() + " rem=" + CourseOverViewUI.Instance.GetRemainingGoalDistance(GetUserPlayer().RunningPosition) + " paused=" + Paused + " lap=" + RaceLapTime);
                         if (TutorialStatus == RaceTutorialStatus.RACE_WAIT)
                         {
                             if (!isAutoMove){
