@@ -28,9 +28,12 @@ namespace StandIn
             int raceSeriesId = (int)start["raceSeriesId"];
             var course = (JObject)race["courses"][raceSeriesId.ToString()];
             var stage = Stages(request.State).First(st => Series(st).Any(r => (int)r["raceSeriesId"] == raceSeriesId));
-            var teams = new JArray(open["team"].DeepClone());
-            int lane = 1;
-            foreach (JObject npc in race["npcTeams"].Take(3))
+            // a multi race's host starts it for every active player whose series it opened (race-series-start)
+            var racers = ServerState.List(request.Packet, "activePlayerIdList").Select(id => request.State.Player((int)id))
+                .Where(p => p != null && p != player && p["raceSeries"] != null && (string)p["raceSeries"]["start"]["rsuid"] == (string)start["rsuid"]).ToList();
+            var teams = new JArray(new JToken[] { open }.Concat(racers.Select(p => p["raceSeries"])).Select(o => o["team"].DeepClone()));
+            int lane = teams.Count;
+            foreach (JObject npc in race["npcTeams"].Take(4 - teams.Count))
             {
                 teams.Add(new JObject
                 {
@@ -64,11 +67,15 @@ namespace StandIn
             };
             open.Remove("ended");
             StatusPackets(player, open);
-            player["raceReturnStatusPacket"] = new JObject
+            foreach (var p in new[] { player }.Concat(racers))
             {
-                ["raceReturnStatusCode"] = "EXIST", ["rsuid"] = start["rsuid"], ["ruid"] = open["race"]["ruid"],
-                ["stageName"] = start["stageName"], ["raceSeriesName"] = start["raceSeriesName"],
-            };
+                p["raceSeries"]["race"] = open["race"].DeepClone();
+                p["raceReturnStatusPacket"] = new JObject
+                {
+                    ["raceReturnStatusCode"] = "EXIST", ["rsuid"] = start["rsuid"], ["ruid"] = open["race"]["ruid"],
+                    ["stageName"] = start["stageName"], ["raceSeriesName"] = start["raceSeriesName"],
+                };
+            }
             return (JObject)open["race"];
         }
 
@@ -86,8 +93,20 @@ namespace StandIn
             var own = results.FirstOrDefault(r => (int)r["playerId"] == playerId);
             if (own == null) throw new ApiError(400, 1, "no result of player " + playerId);
             var drops = request.Packet["dropRewardBoxIdListMap"] as JObject;
-            var dropped = drops == null || drops[playerId.ToString()] == null ? new List<int>() : drops[playerId.ToString()].Select(b => (int)b).ToList();
-            return End(request.State, open, playerId, results, (string)own["raceResultCode"], dropped);
+            JObject answer = null;
+            foreach (var result in new[] { own }.Concat(results.Where(r => r != own)))
+            {
+                // a multi race's host ends it for every player in the same series
+                int id = (int)result["playerId"];
+                var racer = id == playerId ? player : request.State.Player(id);
+                var series = racer == null ? null : racer["raceSeries"] as JObject;
+                if (series == null || (string)series["start"]["rsuid"] != (string)open["start"]["rsuid"]) continue;
+                var dropped = drops == null || drops[id.ToString()] == null ? new List<int>() : drops[id.ToString()].Select(b => (int)b).ToList();
+                var ended = End(request.State, series, id, results, (string)result["raceResultCode"], dropped);
+                if (answer == null) answer = ended;
+                else ((JArray)answer["raceEndResultDetailPacketList"]).Add(ended["raceEndResultDetailPacketList"][0].DeepClone());
+            }
+            return answer;
         }
 
         /// <summary>
@@ -116,15 +135,25 @@ namespace StandIn
         /// </summary>
         public static JObject RaceSeriesEnd(ApiRequest request)
         {
-            var state = request.State;
-            var player = request.Player;
-            var open = OpenSeries(player, (string)request.Packet["rsuid"]);
+            string rsuid = (string)request.Packet["rsuid"];
+            var open = OpenSeries(request.Player, rsuid);
+            // a multi race's host ends the series for every active player in it
+            var racers = ServerState.List(request.Packet, "activePlayerIdList").Select(id => request.State.Player((int)id))
+                .Where(p => p != null && p != request.Player && p["raceSeries"] != null && (string)p["raceSeries"]["start"]["rsuid"] == rsuid);
+            return new JObject
+            {
+                ["raceSeriesEndResultDetailPacketList"] = new JArray(new[] { request.Player }.Concat(racers).Select(p => SeriesEnd(request.State, p, (JObject)p["raceSeries"]))),
+            };
+        }
+
+        private static JObject SeriesEnd(ServerState state, JObject player, JObject open)
+        {
             int playerId = PlayerId(player);
             var race = RaceJson(state);
             var start = (JObject)open["start"];
             int raceSeriesId = (int)start["raceSeriesId"];
             var series = Stages(state).SelectMany(Series).First(r => (int)r["raceSeriesId"] == raceSeriesId);
-            var reward = race["courses"][raceSeriesId.ToString()]["reward"];
+            var reward = race["courses"][raceSeriesId.ToString()] == null ? race["reward"] : race["courses"][raceSeriesId.ToString()]["reward"];
             var ownResults = new JArray(open["results"].Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
             float total = ownResults.Sum(r => (float)r["timeRecord"]);
             string trophy = total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
@@ -173,29 +202,26 @@ namespace StandIn
             player.Remove("raceReturnStatusPacket");
             return new JObject
             {
-                ["raceSeriesEndResultDetailPacketList"] = new JArray(new JObject
+                ["playerId"] = playerId,
+                ["raceSeriesResultEntity"] = new JObject
                 {
-                    ["playerId"] = playerId,
-                    ["raceSeriesResultEntity"] = new JObject
-                    {
-                        ["playerId"] = playerId, ["totalClearTime"] = total, ["raceResultCode"] = ownResults.Last()["raceResultCode"],
-                        ["raceSeriesTrophyCode"] = trophy, ["raceResultPacketList"] = ownResults, ["rankPoint"] = 0,
-                    },
-                    ["isFinalRaceSeiresFirstClear"] = firstClear,
-                    ["isNewRecord"] = newRecord,
-                    ["isFirstGoldTrophy"] = false,
-                    ["rankingRaceSeriesRewardBoxPacket"] = clearBox,
-                    ["tropyRaceSeriesRewardBoxPacket"] = trophyReward,
-                    ["multiWinCount"] = 0,
-                    ["rewardBoxPacketList"] = boxes,
-                    ["raceSeriesPlayerRewardPacket"] = new JObject
-                    {
-                        ["gold"] = gold, ["gachaPoint"] = 0, ["exp"] = exp, ["addLevel"] = level - oldLevel, ["addExpGaugeRate"] = 0, ["honorPoint"] = 0, ["medal"] = 0,
-                    },
-                    ["playerStatusPacket"] = status.DeepClone(),
-                    ["playerSnapshotPacketList"] = new JArray(),
-                    ["raceRewardEffectEntity"] = new JObject { ["gold"] = 1f, ["exp"] = 1f, ["medal"] = 1f, ["honorPoint"] = 1f },
-                }),
+                    ["playerId"] = playerId, ["totalClearTime"] = total, ["raceResultCode"] = ownResults.Last()["raceResultCode"],
+                    ["raceSeriesTrophyCode"] = trophy, ["raceResultPacketList"] = ownResults, ["rankPoint"] = 0,
+                },
+                ["isFinalRaceSeiresFirstClear"] = firstClear,
+                ["isNewRecord"] = newRecord,
+                ["isFirstGoldTrophy"] = false,
+                ["rankingRaceSeriesRewardBoxPacket"] = clearBox,
+                ["tropyRaceSeriesRewardBoxPacket"] = trophyReward,
+                ["multiWinCount"] = 0,
+                ["rewardBoxPacketList"] = boxes,
+                ["raceSeriesPlayerRewardPacket"] = new JObject
+                {
+                    ["gold"] = gold, ["gachaPoint"] = 0, ["exp"] = exp, ["addLevel"] = level - oldLevel, ["addExpGaugeRate"] = 0, ["honorPoint"] = 0, ["medal"] = 0,
+                },
+                ["playerStatusPacket"] = status.DeepClone(),
+                ["playerSnapshotPacketList"] = new JArray(),
+                ["raceRewardEffectEntity"] = new JObject { ["gold"] = 1f, ["exp"] = 1f, ["medal"] = 1f, ["honorPoint"] = 1f },
             };
         }
 

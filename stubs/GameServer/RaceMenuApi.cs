@@ -64,11 +64,20 @@ namespace StandIn
                 ["noContinue"] = stage["noContinue"] ?? false,
                 ["playTypeCode"] = series["playTypeCode"],
             };
-            player["raceSeries"] = new JObject
+            // a multi race's host opens the series for every entry, each team in its own lane
+            var entries = ServerState.List(request.Packet, "raceSeriesStartTeamPacketList").ToList();
+            foreach (var e in entries.Where(e => state.Player((int)e["playerId"]) != null))
             {
-                ["start"] = start, ["stageId"] = stage["stageId"], ["team"] = RaceTeam(state, player, (int)entry["teamId"], helperId),
-                ["round"] = 0, ["results"] = new JArray(), ["boxes"] = new JArray(),
-            };
+                var racer = state.Player((int)e["playerId"]);
+                var lined = RaceTeam(state, racer, (int)e["teamId"], (int)e["extraMemberPlayerId"]);
+                lined["courseLaneCode"] = "LANE_" + (entries.IndexOf(e) + 1);
+                lined["raceGroupCode"] = "GROUP_" + (entries.IndexOf(e) + 1);
+                racer["raceSeries"] = new JObject
+                {
+                    ["start"] = start.DeepClone(), ["stageId"] = stage["stageId"], ["team"] = lined,
+                    ["round"] = 0, ["results"] = new JArray(), ["boxes"] = new JArray(),
+                };
+            }
             return start;
         }
 

@@ -34,6 +34,10 @@ namespace Gallerex.MonsterDash.Race
         {
             for (int i = 0; i < monsterDragUIList.Count; i++)
             {
+                if (!monsterDragUIList[i].gameObject.activeSelf)
+                {
+                    continue;
+                }
                 if (i == index)
                 {
                     monsterDragUIList[i].ChangeRunnerMode();
