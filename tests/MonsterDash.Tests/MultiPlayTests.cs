@@ -84,6 +84,28 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
+        public async Task BothPlayersRaceTheSameRaceEachTeamInItsOwnLane()
+        {
+            using var host = new ExampleHost();
+            int code = host.Server.State.NextMatchCode;
+            string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen" };
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).ToArray());
+            WaitForOwnerInRoom(host, code);
+            string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).ToArray());
+            foreach (string output in new[] { await owner, guest })
+            {
+                Assert.Contains("nameParam \"ダッシュ太郎\"", output);
+                Assert.Contains("nameParam \"モンスター花子\"", output);
+                Assert.DoesNotContain("Exception", output);
+            }
+            var lanes = new[] { 1, 2 }.Select(id => host.Server.State.Player(id)["raceSeries"]["race"]["raceTeamPacketList"]
+                .ToDictionary(t => (int)t["playerId"], t => (string)t["courseLaneCode"])).ToList();
+            Assert.Equal("LANE_1", lanes[0][1]);
+            Assert.Equal("LANE_2", lanes[0][2]);
+            Assert.Equal(lanes[0], lanes[1]);
+        }
+
+        [Fact]
         public async Task GlobalMatchingPairsTwoWaitingPlayers()
         {
             using var host = new ExampleHost();
