@@ -154,7 +154,9 @@ namespace StandIn
             int raceSeriesId = (int)start["raceSeriesId"];
             var series = Stages(state).SelectMany(Series).First(r => (int)r["raceSeriesId"] == raceSeriesId);
             var reward = race["courses"][raceSeriesId.ToString()] == null ? race["reward"] : race["courses"][raceSeriesId.ToString()]["reward"];
-            var ownResults = new JArray(open["results"].Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
+            // a multi race's player who did not clear its round (the host's race-end) ends the series with that round
+            var rounds = open["results"].Any() ? open["results"] : open["ended"]["raceEndResultDetailPacketList"];
+            var ownResults = new JArray(rounds.Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
             float total = ownResults.Sum(r => (float)r["timeRecord"]);
             string trophy = total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
                 : total <= ((float?)series["bronzeTropyTime"] ?? 0) ? "BRONZE" : "NONE";

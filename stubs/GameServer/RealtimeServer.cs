@@ -42,8 +42,8 @@ namespace StandIn
     /// <summary>
     /// The realtime race server of friend, party and global play: a connection gets CONNECTED, enters a room by its key
     /// code (ENTRY_REQUEST, PARTY_OPEN, PARTY_ENTRY: PLAYER_ENTRY to all) and leaves by closing (PLAYER_LEAVE to the
-    /// others). Announce packets go to every player of the room (host-only ones only from the host), the first COMMAND of
-    /// a kind wins, broadcasts go to the others, and message packets are answered as the client's SingleServerMock does.
+    /// others). Announce packets go to every player of the room (host-only ones only from the host), the host's first
+    /// COMMAND of a kind wins (GameHost's host authority), broadcasts go to the others, and message packets are answered as the client's SingleServerMock does.
     /// Its rooms are the state's, under the state's lock.
     /// </summary>
     public sealed class RealtimeServer : IDisposable
@@ -135,7 +135,8 @@ namespace StandIn
                     foreach (var p in room.Players.ToList()) Send(p, kind, body);
                     break;
                 case "COMMAND":
-                    if (!room.WonCommands.Add(type + "/" + body["authorityType"])) return;
+                    // GameHost's host authority: only the room's host wins race-start, race-end and race-series-end
+                    if (player.Id != room.HostId || !room.WonCommands.Add(type + "/" + body["authorityType"])) return;
                     foreach (var p in room.Players.ToList()) Send(p, kind, body);
                     break;
                 case "BROADCAST":
