@@ -90,6 +90,13 @@ namespace StandIn
             var open = OpenSeries(player, (string)request.Packet["rsuid"]);
             int playerId = PlayerId(player);
             var results = (JArray)request.Packet["raceResultPacketList"];
+            // a multi race has no continue: every team's round counts, a team that did not reach the goal ranks after
+            // those that did, in lane order
+            if ((string)open["start"]["playTypeCode"] == "MULTI")
+            {
+                int goals = results.Count(r => ((string)r["raceResultCode"]).StartsWith("RANK_"));
+                foreach (var r in results.Where(r => !((string)r["raceResultCode"]).StartsWith("RANK_")).ToList()) r["raceResultCode"] = "RANK_" + ++goals;
+            }
             var own = results.FirstOrDefault(r => (int)r["playerId"] == playerId);
             if (own == null) throw new ApiError(400, 1, "no result of player " + playerId);
             var drops = request.Packet["dropRewardBoxIdListMap"] as JObject;
@@ -154,9 +161,7 @@ namespace StandIn
             int raceSeriesId = (int)start["raceSeriesId"];
             var series = Stages(state).SelectMany(Series).First(r => (int)r["raceSeriesId"] == raceSeriesId);
             var reward = race["courses"][raceSeriesId.ToString()] == null ? race["reward"] : race["courses"][raceSeriesId.ToString()]["reward"];
-            // a multi race's player who did not clear its round (the host's race-end) ends the series with that round
-            var rounds = open["results"].Any() ? open["results"] : open["ended"]["raceEndResultDetailPacketList"];
-            var ownResults = new JArray(rounds.Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
+            var ownResults = new JArray(open["results"].Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
             float total = ownResults.Sum(r => (float)r["timeRecord"]);
             string trophy = total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
                 : total <= ((float?)series["bronzeTropyTime"] ?? 0) ? "BRONZE" : "NONE";

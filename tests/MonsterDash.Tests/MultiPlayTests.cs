@@ -8,7 +8,7 @@ namespace MonsterDash.Tests
 {
     /// <summary>
     /// Multi play (issue 15) over the realtime stand-in: two registered players, each its own program, against one
-    /// server; player 1 (ダッシュ太郎) holds, player 2 (モンスター花子) joins. It ends where both load the Race scene.
+    /// server; player 1 (ダッシュ太郎) holds, player 2 (モンスター花子) joins.
     /// </summary>
     public class MultiPlayTests
     {
@@ -88,7 +88,8 @@ namespace MonsterDash.Tests
         {
             using var host = new ExampleHost();
             int code = host.Server.State.NextMatchCode;
-            string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen" };
+            string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen",
+                "until UI/MultiResult/TapNext", "screen" };
             var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).ToArray());
             WaitForOwnerInRoom(host, code);
             string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).ToArray());
@@ -98,11 +99,24 @@ namespace MonsterDash.Tests
                 Assert.Contains("nameParam \"モンスター花子\"", output);
                 Assert.DoesNotContain("Exception", output);
             }
-            var lanes = new[] { 1, 2 }.Select(id => host.Server.State.Player(id)["raceSeries"]["race"]["raceTeamPacketList"]
+            var lanes = new[] { 1, 2 }.Select(id => Sent(host, code, id, "GET_READY")["racePacket"]["raceTeamPacketList"]
                 .ToDictionary(t => (int)t["playerId"], t => (string)t["courseLaneCode"])).ToList();
             Assert.Equal("LANE_1", lanes[0][1]);
             Assert.Equal("LANE_2", lanes[0][2]);
             Assert.Equal(lanes[0], lanes[1]);
+            // the host's race-end and race-series-end end it on both sides: both result screens show the same ranks
+            var shown = new[] { await owner, guest }.Select(MultiResult).ToList();
+            Assert.Matches("re_ranking01]\n *nameParam \"ダッシュ太郎\"", shown[0]);
+            Assert.Matches("re_ranking02]\n *nameParam \"モンスター花子\"", shown[0]);
+            Assert.Equal(shown[0], shown[1]);
+            Assert.All(new[] { 1, 2 }, id => Assert.Null(host.Server.State.Player(id)["raceSeries"]));
+        }
+
+        /// <summary>The multi result screen's ranks as last shown.</summary>
+        static string MultiResult(string output)
+        {
+            int at = output.LastIndexOf("\n    MultiResult\n");
+            return output.Substring(at, output.IndexOf("\n    Pause\n", at) - at);
         }
 
         [Fact]
