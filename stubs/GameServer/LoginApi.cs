@@ -73,7 +73,7 @@ namespace StandIn
 
         /// <summary>
         /// The LoginPacket of a player. The first login since the day's change (4:00) carries the login bonus of
-        /// server.json; a season result waiting in the player's state is sent once.
+        /// server.json and gives its present; a season result waiting in the player's state is sent once.
         /// </summary>
         public static JObject Login(ApiRequest request, JObject player)
         {
@@ -81,6 +81,7 @@ namespace StandIn
             DateTime dayStart = request.Now.AddHours(-4).Date.AddHours(4);
             bool firstLoginInDay = (DateTime)player["lastAccessDate"] < dayStart;
             player["lastAccessDate"] = request.Now;
+            if (firstLoginInDay) Rewards.Grant(player, state.LoginBonus["present"]);
             var seasonResult = player["seasonResultPacket"];
             player.Remove("seasonResultPacket");
             int playerId = (int)player["playerProfilePacket"]["playerId"];

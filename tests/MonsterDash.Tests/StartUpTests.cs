@@ -59,15 +59,31 @@ namespace MonsterDash.Tests
             }
         }
 
+        /// <summary>
+        /// A season result on the first login of the day: SeasonResult, then the login bonus (its crystal given), then Home
+        /// opens the notice (HOME_NOTICE on); a second start that day goes straight to Home.
+        /// </summary>
         [Fact]
         public void TheFirstLoginOfTheDayShowsTheLoginBonusAndASeasonResultComesFirst()
         {
             using (var host = new ExampleHost())
             {
-                host.Server.State.Player(3)["lastAccessDate"] = ServerState.Now.AddDays(-2);
-                Assert.Contains("LoginBonus", Scenes(host.Play(host.Installed(3), FromStart())));
-                Assert.DoesNotContain("LoginBonus", Scenes(host.Play(host.Installed(3), FromStart())));
-                Assert.Equal(new[] { "StartUp", "SeasonResult", "Menu" }, Scenes(host.PlayRegistered(2, FromStart())).Skip(3).Take(3));
+                JObject player = host.Server.State.Player(2);
+                player["lastAccessDate"] = ServerState.Now.AddDays(-2);
+                host.Server.State.GameData["menuPacketList"].Single(m => (string)m["menuIdCode"] == "HOME_NOTICE")["menuStatusCode"] = "ENABLE";
+                string output = host.Play(host.Installed(2), "wait 6", "click TapScreen", "until NextBtn", "wait 1", "screen", "click NextBtn",
+                    "until loginBonusNameLabel", "wait 1", "screen", "click NextBtn", "wait 10", "screen");
+                Assert.Equal(new[] { "StartUp", "SeasonResult", "LoginBonus", "Menu", "Home" }, Scenes(output).Skip(3));
+                Assert.Contains("seasonLabel \"3\"", output);
+                Assert.Contains("honorPointLabel \"240\"", output);
+                Assert.Contains("loginBonusNameLabel \"ログインボーナス\"", output);
+                Assert.Contains("loginBonusDayLabel \"1\"", output);
+                Assert.Contains("rewardItemNameLabel \"クリスタル x1\"", output);
+                Assert.Contains("billingItemLabel \"4\"", output); // 3 and the bonus's crystal
+                Assert.Contains("WebView: https://www.game-server.example/monster-dash/notice", output);
+                Assert.DoesNotContain("Exception", output);
+                Assert.Equal(new[] { "StartUp", "Menu", "Home" }, Scenes(host.Play(host.Installed(2), FromStart())).Skip(3));
+                Assert.Equal(4, (int)player["crystalEntity"]["freeCrystal"]);
             }
         }
 
