@@ -1,4 +1,3 @@
-using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
 using Gallerex.MonsterDash.Packet;
@@ -42,30 +41,13 @@ namespace Gallerex.MonsterDash.Menu.Login.LoginBonus
 			loginBonusDayLabel.text = loginBonus.loginBonusDay.ToString ();
 			straightLoginBonusDayLabel.text = loginBonus.straightLoginBonusDay.ToString ();
 			rewardItemNameLabel.text = string.Join ("\n", loginBonus.rewardItemNameList);
-
-			menuUIInfo.IsButtonTapEnabled = true;
-		}
-
-		public override void OnTapProc (ButtonName btnName)
-		{
-			if (!MenuUIInfo.getInstance ().IsButtonTapEnabled) {
-				return;
-			}
-
-			switch (btnName.getButtonName ()) {
-			case ButtonNameDefine.NEXT:
-				SoundManager.Instance.PlaySe ("se00", false, 1f);
-				OnGoNextScene ();
-				break;
-			}
 		}
 
 		/// <summary>
-		/// メニューへ
+		/// 次へ(タップまたは表示時間の経過で): メニューへ
 		/// </summary>
-		void OnGoNextScene ()
+		public void OnGoNextScene ()
 		{
-			MenuUIInfo.getInstance ().IsButtonTapEnabled = false;
 			SetMainRootFsmString ("NextSceneName", "Menu");
 			SetMainRootFsmEvent ("DO_SCENE_SWITCH");
 		}

@@ -1,4 +1,3 @@
-using Gallerex.MonsterDash.Manager;
 using Gallerex.MonsterDash.Menu.Common;
 using Gallerex.MonsterDash.Menu.Common.Data;
 using Gallerex.MonsterDash.Packet;
@@ -38,32 +37,14 @@ namespace Gallerex.MonsterDash.Menu.Login.SeasonResult
 			honorPointLabel.text = MenuUtil.GetReadableNumberText (seasonResult.honorPoint);
 			bonusHonorPointLabel.text = MenuUtil.GetReadableNumberText (seasonResult.bonusHonorPoint);
 			subRankSprite.spriteName = "rank_badge" + string.Format ("{0:D2}", (int)seasonResult.playerSubRankCode);
-
-			menuUIInfo.IsButtonTapEnabled = true;
-		}
-
-		public override void OnTapProc (ButtonName btnName)
-		{
-			if (!MenuUIInfo.getInstance ().IsButtonTapEnabled) {
-				return;
-			}
-
-			switch (btnName.getButtonName ()) {
-			case ButtonNameDefine.NEXT:
-				SoundManager.Instance.PlaySe ("se00", false, 1f);
-				OnGoNextScene ();
-				break;
-			}
 		}
 
 		/// <summary>
-		/// 本日初ログインならログインボーナスへ、それ以外はメニューへ
+		/// 次へ(タップまたは表示時間の経過で): 本日初ログインならログインボーナスへ、それ以外はメニューへ
 		/// </summary>
-		void OnGoNextScene ()
+		public void OnGoNextScene ()
 		{
 			MenuUIInfo menuUIInfo = MenuUIInfo.getInstance ();
-			menuUIInfo.IsButtonTapEnabled = false;
-
 			if (menuUIInfo.PlayerLoginBonus.isFirstLoginInDay) {
 				menuUIInfo.PlayerLoginBonus.isFirstLoginInDay = false;
 				SetMainRootFsmString ("NextSceneName", "LoginBonus");
