@@ -21,6 +21,8 @@ public class AdvanceListContent : MonoBehaviour
 
 	private List<GameObject> rowList = new List<GameObject>();
 
+	private bool reloadRequested;
+
 	/// <summary>
 	/// データを設定して行を作り直す
 	/// </summary>
@@ -49,22 +51,32 @@ public class AdvanceListContent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 先頭の行を設定し直す
+	/// 先頭の行のデータが届いた時: 全行が表示中なので、フレームの終わりに全行を設定し直す
 	/// </summary>
 	public void ReloadFirstItem()
 	{
-		if (rowList.Count > 0) {
-			SetItemData(0);
-		}
+		reloadRequested = true;
 	}
 
 	/// <summary>
-	/// 最後の行を設定し直す
+	/// 最後の行のデータが届いた時: 全行が表示中なので、フレームの終わりに全行を設定し直す
 	/// </summary>
 	public void ReloadLastItem()
 	{
-		if (rowList.Count > 0) {
-			SetItemData(rowList.Count - 1);
+		reloadRequested = true;
+	}
+
+	/// <summary>
+	/// 届いたデータで、最後の行から先頭の行へ設定し直す
+	/// </summary>
+	private void LateUpdate()
+	{
+		if (!reloadRequested) {
+			return;
+		}
+		reloadRequested = false;
+		for (int i = rowList.Count - 1; i >= 0; i--) {
+			SetItemData(i);
 		}
 	}
 
