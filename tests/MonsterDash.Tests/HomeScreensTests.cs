@@ -86,9 +86,17 @@ namespace MonsterDash.Tests
         public void TheRankingComesByPagesAndShowsARankersTeam()
         {
             using var host = new ExampleHost();
+            var records = (JArray)host.Server.State.TimeAttacks[0]["records"];
+            for (int i = 0; i < 260; i++)
+                records.Add(new JObject { ["playerId"] = 5000 + i, ["playerName"] = "ランナー" + i, ["raceSeriesRecord"] = 60 + i * 0.5, ["team"] = new JArray(1, 2, 3) });
             string output = Play(host, "click EventBtn", "wait 3", "click TimeAttackBtn", "wait 2", "click TimeAttackTopRankingBtn", "wait 5",
-                "click RankingItemBtn", "wait 2");
-            string ranking = output.Split("\nTimeAttackRanking\n").Last();
+                "click RankingItemBtn", "wait 2", "screen", "click RecordDialog/OKBtn", "click TimeAttackRankingJumpBtn", "wait 2", "click JumpDialog/200", "wait 5");
+            string[] scenes = output.Split("\nTimeAttackRanking\n");
+            string ranking = scenes[1];
+            Assert.DoesNotContain("rankLabel \"\"", ranking.Split("  RankingList\n")[1]);
+            Assert.Contains("playerNameLabel \"ランナー200\"\n      recordLabel \"02:40:00\"", ranking);
+            Assert.Contains("playerNameLabel \"ランナー200\"\n      recordLabel \"02:40:00\"", scenes[2]);
+            Assert.DoesNotContain("Exception", output);
             Assert.Contains("timeAttackTitleLabel \"草原タイムアタック\"", ranking);
             Assert.Contains("rankLabel \"18\"\n", ranking);
             Assert.Contains("playerNameLabel \"ダッシュ太郎\"", ranking);
