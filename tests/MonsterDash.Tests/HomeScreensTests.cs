@@ -64,11 +64,17 @@ namespace MonsterDash.Tests
         public void AnAchievedMissionPaysItsReward()
         {
             using var host = new ExampleHost();
-            string output = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ReceiveRewardBtn", "wait 5");
+            string output = Play(host, "click MissionBtn", "wait 3", "click MissionItemBtn", "wait 3", "click ReceiveRewardBtn", "wait 5",
+                "click SwitchReceiveKindBtn", "wait 3", "screen", "click SwitchReceiveKindBtn", "wait 3");
             Assert.Contains("billingItemLabel \"11\"", output);
             Assert.Equal(11, (int)host.Server.State.Player(1)["crystalEntity"]["freeCrystal"]);
             Assert.Equal("RECIEVED", (string)host.Server.State.Player(1)["playerMissionPacketList"][0]["missionStatusCode"]);
-            Assert.DoesNotContain("missionTitleLabel \"はじめてのクリア\"", output.Split("\nMissionTop\n").Last());
+            string[] lists = output.Split("\nMissionTop\n");
+            Assert.Contains("missionTitleLabel \"はじめてのクリア\"", lists[1]);
+            Assert.DoesNotContain("missionTitleLabel \"レベル10\"", lists[1]);
+            Assert.DoesNotContain("missionTitleLabel \"はじめてのクリア\"", lists[2]);
+            Assert.Contains("missionTitleLabel \"レベル10\"", lists[2]);
+            Assert.DoesNotContain("Exception", output);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Gallerex.MonsterDash.Menu.Home.Mission
 {
     /// <summary>
-    /// ミッション一覧画面: 開催中のミッションを並べ、タップされたミッションの詳細へ進む
+    /// ミッション一覧画面: 開催中のミッション(切替ボタンで受取済みのミッション)を並べ、タップされたミッションの詳細へ進む
     /// </summary>
     public class MissionTopUIManager : BaseUIManager
     {
@@ -54,6 +54,7 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
         {
             MenuUIInfo menuUIInfo = MenuUIInfo.getInstance();
             menuUIInfo.NowScene = SceneNameDefine.SCENE.MAIN_HOME_MISSION_TOP;
+            this.headerObj.GetComponent<Header>().SetTitleArea();
             this.CreateMissionList();
         }
 
@@ -87,6 +88,19 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
                 case "LeftBtn":
                     Singleton<SoundManager>.Instance.PlaySe("se01", false, 1f);
                     this.SetMainRootFsmString("NextSceneName", "Home");
+                    break;
+                case "SwitchReceiveKindBtn":
+                    // 受取種別を切り替えて一覧を作り直す
+                    Singleton<SoundManager>.Instance.PlaySe("se00", false, 1f);
+                    if (menuUIInfo.MissionReceiveKind == MenuUIInfo.MISSION_RECEIVE_KIND.NOT_RECEIVING)
+                    {
+                        menuUIInfo.MissionReceiveKind = MenuUIInfo.MISSION_RECEIVE_KIND.RECEIVED;
+                    }
+                    else
+                    {
+                        menuUIInfo.MissionReceiveKind = MenuUIInfo.MISSION_RECEIVE_KIND.NOT_RECEIVING;
+                    }
+                    this.SetMainRootFsmString("NextSceneName", "MissionTop");
                     break;
                 default:
                     // タップされたミッションを既読にして詳細へ
@@ -128,12 +142,22 @@ namespace Gallerex.MonsterDash.Menu.Home.Mission
         }
 
         /// <summary>
-        /// ミッション行を作る(未読には NEW を出す)
+        /// 報酬を受け取ったミッション(期間のないもの)
+        /// </summary>
+        private static IEnumerable<PlayerMissionPacket> GetReceivedMissionList()
+        {
+            List<PlayerMissionPacket> playerMissionList = MenuUIInfo.getInstance().PlayerMissionList ?? new List<PlayerMissionPacket>();
+            return playerMissionList.Where(mission => !(mission is PlayerTermMissionPacket) && mission.missionStatusCode == MissionStatusCode.RECIEVED).ToList();
+        }
+
+        /// <summary>
+        /// 受取種別のミッション行を作る(未読には NEW を出す)
         /// </summary>
         private void CreateMissionList()
         {
             List<int> readMissionList = this.playerPrefsUtil.ReadMissionList;
-            foreach (PlayerMissionPacket mission in GetAvailableMissionList())
+            bool isReceived = MenuUIInfo.getInstance().MissionReceiveKind == MenuUIInfo.MISSION_RECEIVE_KIND.RECEIVED;
+            foreach (PlayerMissionPacket mission in isReceived ? GetReceivedMissionList() : GetAvailableMissionList())
             {
                 MissionInfo missionInfo = Instantiate(this.missionInfoPref);
                 missionInfo.gameObject.SetActive(true);
