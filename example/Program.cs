@@ -16,7 +16,7 @@ namespace MonsterDash.Example
         static readonly string[] GameHosts =
         {
             "api.prod.game-server.example", "api.stg.game-server.example", "api-master.example", "api-expo.example",
-            "api.sand.cmn.example", "api.trial.cmn.example", "api.prod.cmn.example",
+            "api.sand.cmn.example", "api.trial.cmn.example", "api.prod.cmn.example", "store.example",
         };
 
         static int Main(string[] args)

@@ -1,4 +1,4 @@
-// Stand-in for the GALLANO account and billing service: sessions, currency products, balances, age limits, transactions and the app version; it answers unpaid.
+// Stand-in for the GALLANO account and billing service: sessions, currency products, balances, age limits, transactions and the app version; it answers unpaid. It also answers the store's prices (store.example).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -14,8 +14,8 @@ namespace StandIn
         /// <summary>The free currency that a new app user starts with; paid currency only comes from a paid transaction.</summary>
         public const long FreeGrant = 100;
 
-        /// <summary>Currency products: serial, market product id, free amount, paid amount (the same in both markets).</summary>
-        private static readonly object[][] Products = { new object[] { 1L, "crystal_5", 0L, 5L }, new object[] { 2L, "crystal_60", 10L, 50L } };
+        /// <summary>Currency products: serial, market product id, free amount, paid amount, the store's price in yen (the same in both markets).</summary>
+        private static readonly object[][] Products = { new object[] { 1L, "crystal_5", 0L, 5L, 600L }, new object[] { 2L, "crystal_60", 10L, 50L, 6000L } };
 
         private static readonly JArray AgeRestrictions = JArray.Parse("[{age_until:15,purchase_limit:5000},{age_until:19,purchase_limit:10000}]");
 
@@ -37,7 +37,7 @@ namespace StandIn
         /// <summary>The paths of the ENV URL templates that this service answers.</summary>
         public static bool Serves(string path)
         {
-            return Regex.IsMatch(path, "^/(auth|currency|app_version)/");
+            return Regex.IsMatch(path, "^/(auth|currency|app_version|markets)/");
         }
 
         /// <summary>Answers one request with its JSON and HTTP status; errors are {"error_code": service code}.</summary>
@@ -74,6 +74,11 @@ namespace StandIn
                 if (!int.TryParse(headers["app-version"], out current)) Fail("10210100");
                 return new JObject { ["latest"] = current, ["must"] = current, ["examination"] = null,
                     ["marketURL"] = "https://store.example/apps/" + m.Groups[1].Value + "?market_id=" + query["market_id"] };
+            }
+            if ((m = Regex.Match(path, "^/markets/[12]/prices$")).Success)
+            {
+                string[] ids = (query["product_ids"] ?? "").Split(',');
+                return new JObject { ["prices"] = new JObject(Products.Where(p => ids.Contains((string)p[1])).Select(p => new JProperty((string)p[1], (long)p[4]))) };
             }
             if (!(m = Regex.Match(path, "^/currency/apps/(\\d+)/(currency_products|age_restrictions|appusers/([^/]+)(/transactions(/([^/]+))?)?)$")).Success) Fail("10110100");
             if (m.Groups[2].Value == "age_restrictions") return new JObject { ["age_restrictions"] = AgeRestrictions };

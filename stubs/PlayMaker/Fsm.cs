@@ -98,6 +98,10 @@ namespace HutongGames.PlayMaker
                         PlayMakerFSM other = PlayMakerFSM.Find(a[1]);
                         if (other != null) other.Fsm.Event(a[2]);
                         break;
+                    case "set":
+                        PlayMakerFSM target = PlayMakerFSM.Find(a[1]);
+                        if (target != null) target.Fsm.GetFsmString(a[2]).Value = a[3];
+                        break;
                     case "wait": resumeAt = Time.time + float.Parse(a[1], CultureInfo.InvariantCulture); return;
                     default: Debug.LogError(owner.FsmName + ": unknown action " + a[0]); break;
                 }

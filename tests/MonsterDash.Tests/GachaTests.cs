@@ -41,17 +41,21 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void DrawTenTakesTheCrystalsAndShowsTheTenMonsters()
+        public void DrawTenTakesTheCrystalsAndShowsTheTenMonstersAndTwelveDrawsOfPointsDrawTen()
         {
             using var host = new ExampleHost();
             Player(host)["crystalEntity"]["freeCrystal"] = 52;
+            Player(host)["playerStatusPacket"]["gachaPoint"] = 2400;
             string output = Play(host, Confirm.Prepend("click PremiumMultiGachaBtn")
                 .Concat(new[] { "swipe swaipeObject", "wait 3", "screen" })
-                .Concat(Enumerable.Repeat(new[] { "click resultTapObject", "wait 2" }, 3).SelectMany(c => c)).ToArray());
+                .Concat(Enumerable.Repeat(new[] { "click resultTapObject", "wait 2" }, 3).SelectMany(c => c))
+                .Concat(Confirm.Prepend("click NormalMultiGachaBtn")).ToArray());
             Assert.Equal(2, (int)Player(host)["crystalEntity"]["freeCrystal"]);
+            Assert.Equal(400, (int)Player(host)["playerStatusPacket"]["gachaPoint"]); // the "10回ガチャ" shown is the ten drawn
             var box = Player(host)["playerMonsterPacketList"];
-            Assert.Equal(14, box.Count());
+            Assert.Equal(24, box.Count());
             Assert.All(box.Skip(4), m => Assert.Contains((int)m["monsterId"], new[] { 1, 2, 3, 4, 5, 6 }));
+            Assert.DoesNotContain("Exception", output);
             Assert.Equal(10, Regex.Matches(output, @"Icon\(Clone\)").Count);
             Assert.Equal(2, Regex.Matches(output, "scene GachaTop").Count);
         }

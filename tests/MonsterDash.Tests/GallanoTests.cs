@@ -18,7 +18,7 @@ namespace MonsterDash.Tests
         public GallanoTests()
         {
             foreach (var f in typeof(GallerexEventManager).GetFields()) if (f.IsStatic && !f.IsLiteral) f.SetValue(null, null);
-            Engine.Hosts["api.prod.cmn.example"] = "127.0.0.1:" + server.Port;
+            Engine.Hosts["api.prod.cmn.example"] = Engine.Hosts["store.example"] = "127.0.0.1:" + server.Port;
             Settings.CurrentAppVersion = 16;
             Settings.Initialize(19, player, RuntimePlatform.Android, ENV_TYPE.PRODUCTION);
         }
@@ -82,14 +82,18 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void PurchaseFailsUnpaidAndSucceedsOnlyWhenMarkedPaid()
+        public void PurchaseFailsUnpaidAndSucceedsOnlyWhenMarkedPaidAddingItsStorePriceToTheMonth()
         {
             long error = 0;
             string paid = null;
+            List<Product> products = null;
             GallerexEventManager.purchaseErrorEvent = e => error = e;
             GallerexEventManager.purchaseSuccessEvent = t => paid = t;
+            GallerexEventManager.getPurchaseProductSuccessEvent = p => products = p;
             BankInit();
-            Product product = new Product { ProductID = "crystal_5" };
+            GallerexBridge.Instance.requestPurchaseProduct();
+            Until(() => products != null);
+            Product product = products[0];
             GallerexBridge.Instance.purchase(product);
             Until(() => error != 0);
             Assert.Equal(ErrorCode.ConvertCodeExToIn(10120107), error);
@@ -98,6 +102,7 @@ namespace MonsterDash.Tests
             GallerexBridge.Instance.purchase(product);
             Until(() => paid != null);
             Assert.Equal("tx2", paid);
+            Assert.Equal(600, Bank.ReadMonthlyPurchase());
         }
 
         [Fact]

@@ -106,14 +106,17 @@ namespace MonsterDash.Tests
             "click ConfirmParentPermissionDialog(Clone)/RightBtn", "wait 5", "click BuyBtn", "wait 5", "screen");
 
         [Fact]
-        public void AMinorAsksTheParentsAndThePurchaseEndsUnpaid()
+        public void AMinorAsksTheParentsAndThePurchaseEndsUnpaidAndOneOverTheLimitLeftIsRefused()
         {
             using (var host = new ExampleHost())
             {
-                string output = host.PlayRegistered(1, MinorBuys);
+                string output = host.PlayRegistered(1, MinorBuys.Concat(new[] { "click errDialog/OKBtn", "wait 3", "click BuyBtn 2", "wait 3", "screen" }).ToArray());
                 Assert.Contains("titleLabel \"Menu_Shop_BuyBillingItem_ForUnderAge\"", output);
                 Assert.Contains("scene ShopSalesItem", output);
                 Assert.Contains("detailLabel \"" + ErrorCode.GetErrorMessage(ErrorCode.ConvertCodeExToIn(10120107)) + "\"", output);
+                Assert.Contains("productID [crystal_60], serial [2], name [], price [6000]", output);
+                Assert.Contains("titleLabel \"Menu_Shop_BuyBillingItem_Error_LimitAmountTitle\"", output); // 6000 over the 5000 left
+                Assert.DoesNotContain("Exception", output);
                 Assert.Equal(10, Crystals(host, 1));
                 Assert.DoesNotContain("MonthlyPurchase", File.ReadAllText(Path.Combine(host.Data, "PlayerPrefs.json")));
             }
@@ -127,9 +130,11 @@ namespace MonsterDash.Tests
                 host.Server.State.Player(1)["lastAccessDate"] = ServerState.Now;
                 File.WriteAllText(Path.Combine(host.Data, "PlayerPrefs.json"), "PlayerId\ts\t000000001\n"
                     + "Gallerex.GALLANO.MonthlyPurchase.19.000000001." + DateTime.Now.ToString("yyyyMM") + "\ti\t5000\n");
-                string output = host.Play("device-0001", MinorBuys);
+                string output = host.Play("device-0001", MinorBuys.Append("click infoDialog/OKBtn").Append("wait 5").ToArray());
                 Assert.Contains("Menu_Shop_BuyBillingItem_Error_LimitAmountTitle", output);
                 Assert.DoesNotContain("scene ShopSalesItem", output);
+                Assert.Equal(2, output.Split("scene ShopTop").Length - 1); // the refusal leaves for ShopTop
+                Assert.DoesNotContain("Exception", output);
             }
         }
     }

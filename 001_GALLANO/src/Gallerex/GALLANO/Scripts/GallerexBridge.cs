@@ -113,15 +113,42 @@ namespace Gallerex.GALLANO {
 				(string text) => {
 					ProductDTO dto = new ProductDTO();
 					dto.Update(text);
-					if (GallerexEventManager.getPurchaseProductSuccessEvent != null) {
-						GallerexEventManager.getPurchaseProductSuccessEvent(dto.ProductList);
-					}
+					StartCoroutine(ReadPrices(dto.ProductList));
 				},
-				(long error) => {
-					if (GallerexEventManager.getPurchaseProductErrorEvent != null) {
-						GallerexEventManager.getPurchaseProductErrorEvent(error);
-					}
-				});
+				PurchaseProductError);
+		}
+
+		/// <summary>
+		/// 商品の価格はストアのもの: ストアに問い合わせて Price に入れてから商品一覧を返す.
+		/// </summary>
+		private IEnumerator ReadPrices(List<Product> productList)
+		{
+			WWW www = StoreBilling.QueryPrices(Settings.MarketID, productList.ConvertAll(p => p.ProductID).ToArray());
+			yield return www;
+			BaseDTO store = new BaseDTO();
+			store.Update(www.text);
+			if (!store.isOK())
+			{
+				PurchaseProductError(ErrorCode.CONNECTION_ERROR);
+				yield break;
+			}
+			IDictionary prices = (IDictionary)store.deserializedData["prices"];
+			for (int i = 0; i < productList.Count; i++)
+			{
+				Product product = productList[i];
+				product.Price = (long)prices[product.ProductID];
+				productList[i] = product;
+			}
+			if (GallerexEventManager.getPurchaseProductSuccessEvent != null) {
+				GallerexEventManager.getPurchaseProductSuccessEvent(productList);
+			}
+		}
+
+		private void PurchaseProductError(long error)
+		{
+			if (GallerexEventManager.getPurchaseProductErrorEvent != null) {
+				GallerexEventManager.getPurchaseProductErrorEvent(error);
+			}
 		}
 
 		/// <summary>

@@ -108,8 +108,15 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 				this.SetMainRootFsmEvent("DO_SCENE_SWITCH");
 				break;
 			default:
-				// 商品の購入
 				Singleton<SoundManager>.Instance.PlaySe("se00", false, 1.0f);
+				if (selectedProduct.Price > menuUIInfo.RemainAmount) {
+					// 今月の購入上限の残りを超える商品は買えない
+					commonDialogUIManager.InfoDialog.TitleLabel.text = ExLocalization.Get("Menu_Shop_BuyBillingItem_Error_LimitAmountTitle");
+					commonDialogUIManager.InfoDialog.DetailLabel.text = ExLocalization.Get("Menu_Shop_BuyBillingItem_Error_LimitAmount");
+					commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.INFO, 2f, false);
+					break;
+				}
+				// 商品の購入
 				commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.NETWORK, 2f, false);
 				GallerexBridge.Instance.purchase(selectedProduct);
 				break;
@@ -119,6 +126,7 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		private void OnPurchaseSuccess(string transactionId)
 		{
 			Debug.Log("ShopSalesItem purchased : transactionId [" + transactionId + "]");
+			MenuUIInfo.getInstance().RemainAmount -= selectedProduct.Price;
 			OnPurchaseEnd(0);
 		}
 

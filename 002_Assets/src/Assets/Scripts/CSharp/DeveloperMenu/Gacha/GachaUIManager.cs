@@ -454,7 +454,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
             if (selectedGachaInfo.GachaType == GachaTypeCode.NORMAL)
             {
                 menuUIInfo.GachaKind = MenuUIInfo.GACHA_KIND.NORMAL_MULTI;
-                menuUIInfo.GachaCount = selectedGachaInfo.MultiGachaCount;
+                menuUIInfo.GachaCount = Mathf.Min(selectedGachaInfo.MultiGachaCount, 10);
                 menuUIInfo.GachaType = GachaTypeCode.NORMAL;
                 menuUIInfo.IsButtonTapEnabled = false;
                 // 効果音再生
@@ -485,7 +485,7 @@ namespace Gallerex.MonsterDash.Menu.Gacha
                 else if (selectedGachaInfo.PaymentType == PaymentTypeCode.MEDAL)
                 {
                     menuUIInfo.GachaKind = MenuUIInfo.GACHA_KIND.EVENT_MULTI_MEDAL;
-                    menuUIInfo.GachaCount = selectedGachaInfo.MultiGachaCount;
+                    menuUIInfo.GachaCount = Mathf.Min(selectedGachaInfo.MultiGachaCount, 10);
                 }
 
                 menuUIInfo.GachaType = GachaTypeCode.EVENT;
