@@ -126,7 +126,6 @@ namespace Gallerex.MonsterDash.Menu.ShopSalesItem
 		private void OnPurchaseSuccess(string transactionId)
 		{
 			Debug.Log("ShopSalesItem purchased : transactionId [" + transactionId + "]");
-			MenuUIInfo.getInstance().RemainAmount -= selectedProduct.Price;
 			OnPurchaseEnd(0);
 		}
 
