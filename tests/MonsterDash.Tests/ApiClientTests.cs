@@ -1,12 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Assets.Script.ApiClient;
 using Gallerex.MonsterDash.Common;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.Sdk.Api;
 using Gallerex.Sdk.Codes;
+using Gallerex.Sdk.NguiEx;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -105,6 +111,65 @@ namespace MonsterDash.Tests
             Assert.Equal("1.0.0", context.Request.Headers["app-version"]);
             Assert.Equal("1", context.Request.Headers["player-id"]);
             Assert.Equal("efghabcdghijbcde", ApiClientConfig.mob);
+        }
+
+        /// <summary>
+        /// The program's way to the server: passes each request on, but answers the first name change with a page that is
+        /// no packet and then stops listening, so that the server can no longer be reached.
+        /// </summary>
+        static string Gateway(int serverPort)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(() =>
+            {
+                while (true)
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        var request = new MemoryStream();
+                        string head = null;
+                        for (int b = stream.ReadByte(); b >= 0; b = stream.ReadByte())
+                        {
+                            request.WriteByte((byte)b);
+                            if (head == null && request.Length > 4 && Encoding.ASCII.GetString(request.ToArray()).EndsWith("\r\n\r\n"))
+                                head = Encoding.ASCII.GetString(request.ToArray());
+                            if (head != null && request.Length == head.Length
+                                + head.Split("\r\n").Where(l => l.StartsWith("Content-Length:")).Sum(l => int.Parse(l.Substring(15)))) break;
+                        }
+                        if (head.Contains("cmd=name-change"))
+                        {
+                            stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 13\r\nConnection: close\r\n\r\n<html></html>"));
+                            listener.Stop();
+                            return;
+                        }
+                        using (TcpClient server = new TcpClient("127.0.0.1", serverPort))
+                        {
+                            server.GetStream().Write(request.ToArray());
+                            server.GetStream().CopyTo(stream);
+                        }
+                    }
+            });
+            return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+        }
+
+        [Fact]
+        public void AnUnreadableReplyAndAnUnreachableServerShowTheServerAndNetworkErrorDialogs()
+        {
+            using (var host = new ExampleHost())
+            {
+                host.ServerUrl = Gateway(host.Server.Port);
+                string output = host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] { "click Footer/Other", "wait 2", "click OtherUserInfo",
+                    "wait 1", "click OtherChangeUserName", "wait 1", "type Input/Text ダッシュ三郎", "click Input/OKBtn", "wait 3", "screen",
+                    "click errDialog/OKBtn", "wait 2", "click Input/OKBtn", "wait 3", "screen" }).ToArray());
+                Assert.Contains("{\"errorCode\":3,", output);
+                Assert.Contains("titleLabel \"Common_Error_Title\"\n    detailLabel \"" + ExLocalization.Get("Common_Server_Error_DialogDetail") + "\"", output);
+                Assert.Contains("{\"errorCode\":4,", output);
+                Assert.Contains("titleLabel \"Common_Network_Error_DialogTitle\"\n    detailLabel \"" + ExLocalization.Get("Common_Network_Error_DialogDetail") + "\"", output);
+                Assert.Equal("ダッシュ太郎", (string)host.Server.State.Player(1)["playerProfilePacket"]["playerName"]);
+                Assert.Single(output.Split('\n'), l => l.Contains("Exception")); // the unreadable reply's, which the API core logs
+                Assert.Contains("Exception: Newtonsoft.Json.JsonReaderException", output);
+            }
         }
     }
 }

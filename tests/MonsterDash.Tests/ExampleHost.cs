@@ -14,6 +14,9 @@ namespace MonsterDash.Tests
         public readonly GameServer Server = GameServer.Start();
         public readonly string Data = Directory.CreateTempSubdirectory("monster-dash-").FullName;
 
+        /// <summary>The server that the program is given (default: the stand-in's).</summary>
+        public string ServerUrl;
+
         /// <summary>Plays the typed commands on the device and gives what the example printed.</summary>
         public string Play(string device, params string[] commands)
         {
@@ -25,7 +28,7 @@ namespace MonsterDash.Tests
             string script = Path.Combine(data, "script.txt");
             File.WriteAllLines(script, commands.Append("quit"));
             var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
-            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "--server", Server.BaseUrl,
+            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "--server", ServerUrl ?? Server.BaseUrl,
                 "--data", data, "--device", device, "--script", script }) start.ArgumentList.Add(arg);
             using (Process process = Process.Start(start))
             {

@@ -111,7 +111,8 @@ namespace MonsterDash.Tests
             using (var host = new ExampleHost())
             {
                 string output = host.PlayRegistered(1, MinorBuys);
-                Assert.Contains("titleLabel \"Menu_Shop_BuyBillingItem_ForUnderAge\"", output);
+                Assert.Contains("titleLabel \"19歳以下の方へ\"", output); // the age and the amount left of GALLANO's limits
+                Assert.Contains("remainAmountLabel \"今月はあと5000円まで買えます。\"", output);
                 Assert.Contains("scene ShopSalesItem", output);
                 Assert.Contains("detailLabel \"" + ErrorCode.GetErrorMessage(ErrorCode.ConvertCodeExToIn(10120107)) + "\"", output);
                 Assert.Equal(10, Crystals(host, 1));

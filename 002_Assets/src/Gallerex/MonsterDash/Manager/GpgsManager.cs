@@ -1,3 +1,4 @@
+// Stand-in for Google Play game services: sign-in always fails, achievements do nothing.
 using System;
 using System.Collections.Generic;
 using Gallerex.MonsterDash.Packet;
