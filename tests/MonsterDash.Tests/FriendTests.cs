@@ -82,6 +82,7 @@ namespace MonsterDash.Tests
                     "click InputDialog/OKBtn", "wait 3", "screen"));
                 Assert.DoesNotContain("むさし六平", output);
                 Assert.Contains("titleLabel \"Menu_Friend_Search_DialogTitle\"", output.Substring(output.LastIndexOf("> screen")));
+                Assert.DoesNotContain("SearchResult", output.Substring(output.LastIndexOf("> screen"))); // no card without a result
             }
         }
 

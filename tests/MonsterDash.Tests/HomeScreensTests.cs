@@ -105,6 +105,12 @@ namespace MonsterDash.Tests
                 "click TimeAttackRankingJumpBtn", "wait 2", "click JumpDialog/MyRank", "wait 5").Split("\nTimeAttackRanking\n").Last();
             Assert.Contains("playerNameLabel \"あらし4\"", ranking);
             Assert.DoesNotContain("rankLabel \"\"", ranking.Split("  RankingList\n")[1]);
+            // a player with no record: no own row, and MyRank does nothing
+            string unranked = host.PlayRegistered(2, ExampleHost.ToHome.Concat(new[] { "click EventBtn", "wait 3", "click TimeAttackBtn", "wait 2",
+                "click TimeAttackTopRankingBtn", "wait 5", "click TimeAttackRankingJumpBtn", "wait 2", "click JumpDialog/MyRank", "wait 5", "screen" }).ToArray());
+            Assert.Single(unranked.Split('\n'), l => l == "scene TimeAttackRanking");
+            Assert.DoesNotContain("\n    MyRanking\n", unranked);
+            Assert.Contains("  JumpDialog", unranked.Substring(unranked.LastIndexOf("> screen")));
         }
 
         [Fact]

@@ -73,9 +73,10 @@ namespace MonsterDash.Tests
             using var host = Host();
             host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] {
                 "hold Team/1", "wait 3", "click Team(Clone)/3", "wait 3", "click Grid/5/Icon", "wait 2", "click Dialog/OKBtn", "wait 5",
-                "click Team(Clone)/0", "wait 3", "click Grid/2/Icon 2", "wait 2", "click Dialog/OKBtn", "wait 5" }).ToArray());
+                "click Team(Clone)/0", "wait 3", "click Grid/2/Icon 2", "wait 2", "click Dialog/OKBtn", "wait 5", "swipe Teams", "wait 2" }).ToArray());
             var team = host.Server.State.Player(1)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m);
             Assert.Equal(new long[] { 103, 102, 101, 105 }, team);
+            Assert.Contains("NowTeamId\ti\t1", File.ReadAllText(Path.Combine(host.Data, "PlayerPrefs.json"))); // the swipe turned to team 2
         }
 
         [Fact]
@@ -150,6 +151,7 @@ namespace MonsterDash.Tests
             string output = host.PlayRegistered(1, FromMonsterTop("click 07_Beastiary", "wait 3", "screen", "hold Grid/1/Icon", "wait 2", "screen"));
             Assert.Contains("monsterCountLabel \"6/6\"", Screen(output, 1));
             Assert.Contains("monsterNameLabel \"フレイムドラゴン\"", Screen(output, 2));
+            Assert.DoesNotContain("useObj", Screen(output, 1)); // an icon carries no marks
         }
     }
 }

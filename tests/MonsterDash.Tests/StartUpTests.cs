@@ -98,14 +98,24 @@ namespace MonsterDash.Tests
         }
 
         [Fact]
-        public void HomesPagerTurnsTheTeamsMonstersItsBannerGoesWhereItsTransViewSaysAndTheFooterSwitchesTabs()
+        public void HomesPagerTurnsATeamOfFoursMonstersTheMarqueeShowsBannersGoWhereTheirTransViewSaysAndTheFooterSwitchesTabs()
         {
             using (var host = new ExampleHost())
             {
-                string output = host.PlayRegistered(1, FromStart("swipe pagedView", "wait 1", "screen", "wait 4", "click Banner(Clone)/Tap", "wait 2"));
+                host.Server.State.Player(1)["teamPacketList"][0]["playerMonsterMuidList"][3] = 104;
+                string output = host.PlayRegistered(1, FromStart("swipe pagedView", "wait 1", "screen", "swipe pagedView", "wait 1", "swipe pagedView",
+                    "wait 1", "screen", "wait 4", "click Banner(Clone)/Tap", "wait 2"));
                 Assert.Contains("monsterNameLabel \"アクアサーペント\"", output);
+                Assert.Contains("monsterNameLabel \"ヒノコ\"", output.Substring(output.LastIndexOf("> screen")));
+                Assert.Contains("marqueeLabelObj \"イベント「炎の火山」開催中！\"", output);
+                Assert.DoesNotContain("Exception", output);
                 Assert.Equal("RaceStageSelect", Scenes(output).Last());
-                Assert.Equal("OtherTop", Scenes(host.PlayRegistered(1, FromStart("click Footer/Other", "wait 2"))).Last());
+                // each tab's banner (game data: MonsterTop to the evolution goods, FriendTop to the invite, RaceTop to a stage)
+                output = host.PlayRegistered(1, FromStart("click Footer/Monster", "wait 3", "click Banner/Tap", "wait 3", "click Footer/Friend", "wait 3",
+                    "click Banner/Tap", "wait 3", "click Footer/Home", "wait 3", "click RaceBtn", "wait 3", "click Banner/Tap", "wait 3", "click Footer/Other", "wait 2"));
+                Assert.Equal(new[] { "Home", "MonsterTop", "MonsterEvolutionGoods", "FriendTop", "FriendInvite", "Home", "RaceTop", "RaceStageSelect", "OtherTop" },
+                    Scenes(output).Skip(5));
+                Assert.DoesNotContain("Exception", output);
             }
         }
     }
