@@ -131,6 +131,12 @@ namespace MonsterDash.Tests
             Assert.Contains("allExperienceValueLabel \"450\"", record);
             Assert.Contains("collectValueLabel \"4/6\"", record);
             Assert.Equal(2, record.Split("PastRank(Clone)").Length - 1);
+            // player 3 has neither exp nor honor points, nor most used monsters: from the Other menu
+            string third = host.PlayRegistered(3, ExampleHost.ToHome.Concat(new[] { "click Footer/Other", "wait 2", "click OtherUserInfo",
+                "wait 1", "click OtherRecord", "wait 5", "screen" }).ToArray());
+            Assert.DoesNotContain("Exception", third);
+            Assert.Contains("levelValueLabel \"3\"", third.Split("\nRecord\n").Last());
+            Assert.Contains("honorValueLabel \"0pt\"", third.Split("\nRecord\n").Last());
         }
     }
 }
