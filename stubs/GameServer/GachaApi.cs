@@ -50,7 +50,7 @@ namespace StandIn
             use["useCount"] = (int)use["useCount"] + count;
 
             var monsters = (JArray)player["playerMonsterPacketList"];
-            var owned = monsters.Select(m => (int)m["monsterId"]).ToList();
+            var owned = ServerState.Had(player).Select(id => (int)id).ToList();
             var ids = gacha["monsterIds"].Select(id => (int)id).ToArray();
             var added = new JArray();
             for (int i = 0; i < count; i++)
@@ -71,10 +71,6 @@ namespace StandIn
 
             var statusPacket = (JObject)status.DeepClone();
             statusPacket["totalMonsterCount"] = monsters.Count;
-            var beastiary = new JArray(monsters.GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key).Select(g => new JObject
-            {
-                ["monsterId"] = g.Key, ["totalCount"] = g.Count(), ["monsterBeastiaryStatusCode"] = "APPEAR",
-            }));
             var missionSchedules = ServerState.List(request.State.GameData, "missionSchedulePacketList");
             return new JObject
             {
@@ -83,7 +79,7 @@ namespace StandIn
                 ["playerStatusPacket"] = statusPacket,
                 ["addMonsterPacketList"] = added,
                 ["playerMonsterPacketList"] = monsters,
-                ["allPlayerBeastiaryPacket"] = new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary },
+                ["allPlayerBeastiaryPacket"] = ServerState.Beastiary(player),
                 ["playerMissionPacketList"] = new JArray(ServerState.List(player, "playerMissionPacketList").Select(m =>
                 {
                     var mission = (JObject)m.DeepClone();

@@ -106,8 +106,9 @@ namespace StandIn
 
         /// <summary>
         /// monster-api?cmd=monster-evolution (MonsterEvolutionPacket) -> MonsterEvolutionResultPacket: the base (at its last
-        /// level) becomes the monster of its master's evolution branch; the branch's material monsters leave the box and its
-        /// goods and gold are used. Missing materials, goods or gold answer an error.
+        /// level) becomes the monster of its master's evolution branch at level 1 and 0 exp, with its power-ups and dash, and its
+        /// action skill level when the skill stays; the branch's material monsters leave the box and its goods and gold are
+        /// used. Missing materials, goods or gold answer an error.
         /// </summary>
         public static JObject Evolution(ApiRequest request)
         {
@@ -141,7 +142,10 @@ namespace StandIn
                 owned["numEvolutionGoods"] = (int)owned["numEvolutionGoods"] - (int)need["p2"];
                 if ((int)owned["numEvolutionGoods"] == 0) owned.Remove();
             }
+            if ((int)Master(request.State, (int)branch["p1"])["p15"] != (int)master["p15"]) main["actionSkillLevel"] = 1;
             main["monsterId"] = branch["p1"];
+            main["level"] = 1;
+            main["exp"] = 0;
             main["newBeastiary"] = true;
             Remove(materials);
             return new JObject
@@ -194,10 +198,12 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The player's monsters of the list (the -1 of empty slots left out): each once, not the base and in no team.
+        /// The player's monsters of the list (the -1 of empty slots left out): each once, not the base and in no team. The
+        /// beastiary keeps the monsters owned before they leave the box or evolve.
         /// </summary>
         private static List<JObject> Materials(JObject player, JObject main, JToken muids)
         {
+            ServerState.Had(player);
             var list = (muids ?? new JArray()).Select(m => (long)m).Where(m => m != -1).ToList();
             var inTeams = ServerState.List(player, "teamPacketList").SelectMany(t => t["playerMonsterMuidList"]).Select(m => (long)m);
             if (list.Distinct().Count() != list.Count) throw new ApiError(400, 1, "a monster twice");

@@ -158,13 +158,28 @@ namespace StandIn
         }
 
         /// <summary>
-        /// AllPlayerBeastiaryPacket: each monster id that the player owns, with its count.
+        /// AllPlayerBeastiaryPacket: each monster id that the player has had, with the count that it owns now.
         /// </summary>
         public static JObject Beastiary(JObject player)
         {
-            var beastiary = new JArray(List(player, "playerMonsterPacketList").GroupBy(m => (int)m["monsterId"]).OrderBy(g => g.Key)
-                .Select(g => new JObject { ["monsterId"] = g.Key, ["totalCount"] = g.Count(), ["monsterBeastiaryStatusCode"] = "APPEAR" }));
+            var owned = List(player, "playerMonsterPacketList").Select(m => (int)m["monsterId"]).ToList();
+            var beastiary = new JArray(Had(player).Select(id => (int)id).OrderBy(id => id)
+                .Select(id => new JObject { ["monsterId"] = id, ["totalCount"] = owned.Count(o => o == id), ["monsterBeastiaryStatusCode"] = "APPEAR" }));
             return new JObject { ["beastiaryCount"] = beastiary.Count, ["playerBeastiaryPacketList"] = beastiary };
+        }
+
+        /// <summary>
+        /// The monster ids that the player has had (its state's "beastiaryMonsterIds"), which first take in those it owns now.
+        /// </summary>
+        public static JArray Had(JObject player)
+        {
+            if (!(player["beastiaryMonsterIds"] is JArray)) player["beastiaryMonsterIds"] = new JArray();
+            var had = (JArray)player["beastiaryMonsterIds"];
+            foreach (int id in List(player, "playerMonsterPacketList").Select(m => (int)m["monsterId"]).Distinct().ToList())
+            {
+                if (!had.Any(h => (int)h == id)) had.Add(id);
+            }
+            return had;
         }
 
         /// <summary>

@@ -110,10 +110,16 @@ namespace MonsterDash.Tests
         public void EvolutionTurnsTheBaseIntoItsNextFormWithItsMaterials()
         {
             using var host = Host();
+            Monster(host, 104)["actionSkillLevel"] = 2;
             string output = host.PlayRegistered(1, FromMonsterTop("click 03_Evolution", "wait 3", "click Grid/1/Icon", "wait 3",
                 "click MainRoot/OKBtn", "wait 2", "click ConfirmDialog/OKBtn", "wait 8", "screen"));
+            Assert.DoesNotContain("Exception", output);
             Assert.Contains("monsterNameLabel \"フレイムドラゴン\"", Screen(output, 1));
-            Assert.Equal(1, (int)Monster(host, 104)["monsterId"]);
+            Assert.Contains("currentLevelLabel \"1\"", Screen(output, 1));
+            // the next form starts at level 1, keeps its dash and takes its own action skill at level 1
+            Assert.Equal(new[] { 1, 1, 0, 3, 1 }, new[] { "monsterId", "level", "exp", "dash", "actionSkillLevel" }.Select(k => (int)Monster(host, 104)[k]));
+            // ヒノコ, evolved and used, stays captured
+            Assert.Contains("monsterCountLabel \"6/6\"", host.PlayRegistered(1, FromMonsterTop("click 07_Beastiary", "wait 3", "screen")));
             Assert.Null(Monster(host, 107));
             Assert.Empty(host.Server.State.Player(1)["evolutionGoodsPacketList"]);
             Assert.Equal(4500, (int)host.Server.State.Player(1)["playerStatusPacket"]["gold"]);
