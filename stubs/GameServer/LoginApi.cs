@@ -110,7 +110,7 @@ namespace StandIn
                 },
                 ["seasonResultPacket"] = seasonResult,
                 ["allPlayerBeastiaryPacket"] = ServerState.Beastiary(player),
-                ["playerMedalExtensionPacket"] = new JObject { ["playerMedalExtensionPacketList"] = ServerState.List(player, "playerMedalExtensionPacketList") },
+                ["playerMedalExtensionPacket"] = new JObject { ["playerMedalExtensionPacketList"] = ShopApi.MedalLevels(state, player) },
                 ["parentPlayerId"] = player["parentPlayerId"] ?? -1,
                 ["inviteNum"] = state.Players.Count(p => (int?)p["parentPlayerId"] == playerId),
                 ["playerGachaPacketList"] = ServerState.List(player, "playerGachaPacketList"),

@@ -80,7 +80,20 @@ namespace StandIn
             if (limit != null) status[limit] = (int)status[limit] + (int)item["p4"];
             if (level == null) levels.Add(level = new JObject { ["medalShopItemTypeCode"] = kind });
             level["extensionLevel"] = next;
-            return new JObject { ["playerMedalExtensionPacketList"] = levels };
+            return new JObject { ["playerMedalExtensionPacketList"] = MedalLevels(request.State, player) };
+        }
+
+        /// <summary>
+        /// The player's level of every kind of the master's medal shop (m10), 0 when never bought.
+        /// </summary>
+        public static JArray MedalLevels(ServerState state, JObject player)
+        {
+            var levels = ServerState.List(player, "playerMedalExtensionPacketList");
+            return new JArray(state.Master["m10"].Select(shop => new JObject
+            {
+                ["medalShopItemTypeCode"] = shop["p0"],
+                ["extensionLevel"] = levels.Where(l => (string)l["medalShopItemTypeCode"] == (string)shop["p0"]).Select(l => (int)l["extensionLevel"]).FirstOrDefault(),
+            }));
         }
 
         /// <summary>

@@ -70,10 +70,12 @@ namespace MonsterDash.Tests
         {
             using (var host = new ExampleHost())
             {
-                string output = host.PlayRegistered(1, InShop("click ExchangeMedalBtn", "wait 3", "click ExchangeMedalItemBtn", "wait 2",
+                // player 4 has bought no kind yet
+                string output = host.PlayRegistered(4, InShop("click ExchangeMedalBtn", "wait 3", "click ExchangeMedalItemBtn", "wait 2",
                     "click confirmDialogTypeB/RightBtn", "wait 8", "screen"));
-                Assert.Equal(2, (int)Status(host, 1)["medal"]);
-                Assert.Equal(35, (int)Status(host, 1)["maxStamina"]);
+                Assert.DoesNotContain("Exception", output);
+                Assert.Equal(2, (int)Status(host, 4)["medal"]);
+                Assert.Equal(35, (int)Status(host, 4)["maxStamina"]);
                 Assert.Contains("medalLabel \"2Common_Unit_Medal\"", output);
                 Assert.Contains("Menu_Shop_ExchangeMedal_AllExchangedDialogTitle", output); // the one level is bought
             }
