@@ -20,18 +20,21 @@ namespace StandIn
         }
 
         /// <summary>
-        /// system-api?cmd=invite (PlayerInviteFriendPacket) -> PlayerInviteFriendResultPacket: another player's invite code
-        /// gives both players the invite mail (server.json "inviteRewardMail"); the reply carries the caller's mails. One's own
+        /// system-api?cmd=invite (PlayerInviteFriendPacket) -> PlayerInviteFriendResultPacket: another player's invite code (its
+        /// player id, as the invite screen shares it, or its profile's inviteCode) gives both players the invite mail (server.json
+        /// "inviteRewardMail") and makes the caller's parentPlayerId the inviter; the reply carries the caller's mails. One's own
         /// or an unknown code, or a second code of the same player, answers an error.
         /// </summary>
         public static JObject Invite(ApiRequest request)
         {
             var player = request.Player;
             string code = (string)request.Packet["inviteCode"];
-            var inviter = request.State.Players.FirstOrDefault(p => string.Equals((string)p["playerProfilePacket"]["inviteCode"], code, StringComparison.OrdinalIgnoreCase));
+            int playerId;
+            var inviter = int.TryParse(code, out playerId) ? request.State.Player(playerId)
+                : request.State.Players.FirstOrDefault(p => string.Equals((string)p["playerProfilePacket"]["inviteCode"], code, StringComparison.OrdinalIgnoreCase));
             if (inviter == null || inviter == player) throw new ApiError(304, 0, "not another player's invite code");
-            if (player["invitedBy"] != null) throw new ApiError(305, 0, "an invite code was entered already");
-            player["invitedBy"] = inviter["playerProfilePacket"]["playerId"];
+            if ((int?)player["parentPlayerId"] > 0) throw new ApiError(305, 0, "an invite code was entered already");
+            player["parentPlayerId"] = inviter["playerProfilePacket"]["playerId"];
             AddMail(inviter, request.State.InviteRewardMail, request.Now);
             AddMail(player, request.State.InviteRewardMail, request.Now);
             return new JObject { ["mailPacketList"] = MailApi.MailList(player) };

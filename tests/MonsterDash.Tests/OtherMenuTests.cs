@@ -50,9 +50,11 @@ namespace MonsterDash.Tests
         {
             using (var host = new ExampleHost())
             {
-                string output = host.PlayRegistered(1, ToOther(Send("OtherInviteCode", "EF56GH78").Concat(new[] { "click infoDialog/OKBtn", "wait 1" })
-                    .Concat(Send("OtherInviteCode", "AB12CD34")).Concat(new[] { "screen", "click Footer/Home", "wait 2", "screen" }).ToArray()));
+                // the code that the invite screen shares: the player id
+                string output = host.PlayRegistered(1, ToOther(Send("OtherInviteCode", "000000002").Concat(new[] { "click infoDialog/OKBtn", "wait 1" })
+                    .Concat(Send("OtherInviteCode", "000000001")).Concat(new[] { "screen", "click Footer/Home", "wait 2", "screen" }).ToArray()));
                 Assert.Contains("detailLabel \"not another player's invite code\"", output);
+                Assert.Equal(2, (int)host.Server.State.Player(1)["parentPlayerId"]);
                 Assert.Contains(Unread(host), output);
                 foreach (int id in new[] { 1, 2 })
                     Assert.Contains("友達招待のプレゼント/UNREAD", host.Server.State.Player(id)["mailPacketList"].Select(Mail));
