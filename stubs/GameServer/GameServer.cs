@@ -35,6 +35,7 @@ namespace StandIn
             { "race-api/race-continue", RaceApi.RaceContinue },
             { "race-api/race-series-end", RaceApi.RaceSeriesEnd },
             { "race-api/race-retire", RaceApi.RaceRetire },
+            { "tutorial-api/tutorial-status", TutorialApi.Status },
             { "monster-api/team-edit", MonsterApi.TeamEdit },
             { "monster-api/team-name-edit", MonsterApi.TeamNameEdit },
             { "monster-api/monster-fusion", MonsterApi.Fusion },

@@ -17,7 +17,8 @@ namespace StandIn
         /// <summary>
         /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (again after a failed one),
         /// run by the player's team (raceSeries, as race-series-start opened it) against the NPC teams of race.json, on
-        /// the series' course of race.json (else server.json's course); a tutorial's while the player's tutorial runs.
+        /// the series' course of race.json (else server.json's course); a tutorial's while the player's tutorial runs, on
+        /// server.json's course (long enough for every lesson of the tutorial race).
         /// </summary>
         public static JObject RaceStart(ApiRequest request)
         {
@@ -26,7 +27,7 @@ namespace StandIn
             var race = RaceJson(request.State);
             var start = (JObject)open["start"];
             int raceSeriesId = (int)start["raceSeriesId"];
-            var course = (JObject)race["courses"][raceSeriesId.ToString()];
+            var course = (string)player["playerStatusPacket"]["tutorialStatusCode"] == "COMPLETE" ? (JObject)race["courses"][raceSeriesId.ToString()] : null;
             var stage = Stages(request.State).First(st => Series(st).Any(r => (int)r["raceSeriesId"] == raceSeriesId));
             // a multi race's host starts it for every active player whose series it opened (race-series-start)
             var racers = ServerState.List(request.Packet, "activePlayerIdList").Select(id => request.State.Player((int)id))
@@ -138,7 +139,7 @@ namespace StandIn
         /// race-api?cmd=race-series-end (RaceSeriesEndPacket) -> RaceSeriesEndResultPacket: closes a cleared series: the
         /// total time and trophy against the series' trophy times, the stage record, and the rewards: race.json's series
         /// entry (gold in the clear box, experience with level up), the trophy's box, the reward boxes held (gold by box)
-        /// and a crystal for the first clear. A new player's cleared series (the tutorial race) completes the tutorial.
+        /// and a crystal for the first clear.
         /// </summary>
         public static JObject RaceSeriesEnd(ApiRequest request)
         {
@@ -188,7 +189,6 @@ namespace StandIn
             status["levelStartExp"] = levels[Math.Min(level, levels.Count) - 1];
             status["levelUpExp"] = levels[Math.Min(level, levels.Count - 1)];
             if (level > oldLevel) status["nowStamina"] = status["maxStamina"];
-            status["tutorialStatusCode"] = "COMPLETE";
             if (player["playerStageRecordPacketList"] == null) player["playerStageRecordPacketList"] = new JArray();
             var records = (JArray)player["playerStageRecordPacketList"];
             var stageRecord = records.FirstOrDefault(r => (int)r["stageId"] == (int)open["stageId"]) as JObject;

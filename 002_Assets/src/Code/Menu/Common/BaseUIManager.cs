@@ -2,6 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Gallerex.GALLANO;
+using Assets.Script.ApiClient;
 using Gallerex.MonsterDash.Codes;
 using Gallerex.MonsterDash.Packet;
 using Gallerex.MonsterDash.Manager;
@@ -549,6 +551,168 @@ namespace Gallerex.MonsterDash.Menu.Common
 			MonsterMasterPacket monsterMasterPacket = monsterMasterDictionary[snapshotPacket.playerMonsterSnapshot.monsterId];
 			snapshotPacket.attributeTypeCode = monsterMasterPacket.attributeTypeCode;
 		}
+	}
+
+	/// <summary>
+	/// LoginPacketからPlayerObject・MenuUIInfoにセット(StartUpとLoadingのログイン)
+	/// </summary>
+	protected PlayerObject SetDataFromLoginPacket(LoginPacket login) {
+		PlayerProfilePacket playerProfile = login.playerProfilePacket;
+		String playerIdStr = String.Format ("{0:D9}", playerProfile.playerId);
+		PlayerPrefsUtil playerPrefsUtil = new PlayerPrefsUtil ();
+		GpgsManager gpgsManager = Singleton<GpgsManager>.Instance;
+		CommonUIManager commonUIManager = Singleton<CommonUIManager>.Instance;
+
+		PlayerPacket player = login.playerPacket;
+		
+		PlayerObject playerObject = PlayerObject.initialize (playerProfile, player);
+
+		Debug.Log 
+		(
+			"playerId [" + playerObject.PlayerId +
+			"], playerName [" + playerObject.PlayerName +
+			"], entryDate [" + playerObject.EntryDate + "]"
+		);
+				
+		// SmartBeat設定
+		SmartBeat.SmartBeat.setUserId(playerObject.PlayerId.ToString());
+
+		// MNTG設定
+		Gallerex.GALLANO.Settings.DebugLogColor = "yellow";
+		Gallerex.GALLANO.Settings.ShowDebugLog = true;
+
+		if (Application.isEditor) {
+			Gallerex.GALLANO.Settings.DebugPurchase = true;
+		}
+		else {
+			Gallerex.GALLANO.Settings.DebugPurchase = false;
+		}
+
+		Gallerex.GALLANO.Settings.Initialize (
+			ApiClientConfig.appId,
+			/*	userID */							playerIdStr,
+			RuntimePlatform.Android,
+			ENV_TYPE.PRODUCTION);
+
+		// Bank設定
+		GallerexBridge mb = GallerexBridge.Instance;
+		mb.BankInit("YOUR_BANK_PUBLIC_KEY",
+			() => /*回答時処理*/
+		{
+			Debug.Log("[zero]*** Gallerex.Bank initialization successed ***");
+		},
+			(long error) => /*エラー時処理*/
+		{
+			Debug.Log("[zero]*** BankInit initialization failed(errorCode=" + error + ") ***");
+		});
+
+		// マスターデータ取得
+		Dictionary<int, MonsterMasterPacket> monsterMasterDictionary =
+			MasterDataContainer.GetInstance ().MonsterMasterDictionary;
+
+		// プレイヤー卵リスト
+		List<PlayerMonsterPacket> playerMonsterList = playerObject.PlayerMonsterList;
+		Dictionary<long, PlayerMonsterPacket> playerMonsterDic = playerObject.PlayerMonsterDictionary;
+
+		// PlayerPrefsから保存情報を取得
+		List<long> lockMonsterMuIdList = playerPrefsUtil.LockMonsterMuIdList;
+		List<long> newMonsterMuIdList = playerPrefsUtil.NewMonsterMuIdList;
+		List<long> showDetailMonsterMuIdList = playerPrefsUtil.ShowDetailMonsterMuIdList;
+
+		lockMonsterMuIdList.RemoveAll (muid => !playerMonsterDic.ContainsKey (muid));
+		newMonsterMuIdList.RemoveAll (muid => !playerMonsterDic.ContainsKey (muid));
+		showDetailMonsterMuIdList.RemoveAll (muid => !playerMonsterDic.ContainsKey (muid));
+
+		//それぞれモンスターの情報を当てはめておく
+		foreach (PlayerMonsterPacket playerMonster in playerMonsterList) {
+			if (playerMonster.monsterId == -1) {
+				playerMonster.attributeTypeCode = AttributeTypeCode.INVALID;
+			} else {
+				//ロック情報が最新になるように更新
+				if (playerMonster.block && !lockMonsterMuIdList.Contains (playerMonster.muid)) {
+					lockMonsterMuIdList.Add (playerMonster.muid);
+				}
+
+				MonsterMasterPacket monsterMaster = monsterMasterDictionary [playerMonster.monsterId];
+				playerMonster.attributeTypeCode = monsterMaster.attributeTypeCode;
+
+				if (!(showDetailMonsterMuIdList.Contains (playerMonster.muid) || newMonsterMuIdList.Contains (playerMonster.muid))) {
+					newMonsterMuIdList.Add (playerMonster.muid);
+				}
+			}
+		}
+
+		playerPrefsUtil.LockMonsterMuIdList = lockMonsterMuIdList;
+		playerPrefsUtil.NewMonsterMuIdList = newMonsterMuIdList;
+		playerPrefsUtil.ShowDetailMonsterMuIdList = showDetailMonsterMuIdList;
+
+		MenuUIInfo menu = MenuUIInfo.getInstance ();
+
+		CrystalEntity crystalEntity = login.crystalEntity;
+		menu.CrystalEntity = crystalEntity;
+
+		PlayerExtraMemberResultPacket playerExtraMemberResult = login.playerExtraMemberResultPacket;
+		List<PlayerExtraMemberPacket> extraMemberPlayerSnapshotList = playerExtraMemberResult.playerExtraMemberPacketList;
+		SetPlayerExtraMemberAttribute (extraMemberPlayerSnapshotList);
+		menu.ExtraMemberPlayerSnapshotList = extraMemberPlayerSnapshotList;
+		menu.ExtraMemberGetDateTime = DateTimeUtil.Instance.NowDateTime;
+
+		PlayerFriendPacket playerFriend = login.playerFriendPacket;
+		List<PlayerSnapshotPacket> friendList = playerFriend.friendList;
+		SetPlayerSnapshotAttribute (friendList);
+		menu.PlayerFriend = playerFriend;
+
+		List<PlayerStageRecordPacket> playerStageRecordList = login.playerStageRecordPacketList;
+		menu.PlayerStageRecordList = playerStageRecordList;
+
+		List<MailPacket> mailList = login.mailPacketList;
+		menu.MailList = mailList;
+
+		// シーズン結果
+		if (login.seasonResultPacket != null) {
+			SeasonResultPacket seasonResult = login.seasonResultPacket;
+			menu.SeasonResult = seasonResult;
+		}
+
+		PlayerLoginBonusPacket playerLoginBonus = login.playerLoginBonusPacket;
+		menu.PlayerLoginBonus = playerLoginBonus;
+
+		PlayerMedalExtensionPacket playerMedalExtension = login.playerMedalExtensionPacket;
+		menu.PlayerMedalExtension = playerMedalExtension;
+
+		//通常(誰でも)ミッションデータをセット
+		List<PlayerMissionPacket> playerMissionList = login.playerPacket.playerMissionPacketList;
+		menu.PlayerMissionList = playerMissionList;
+
+		//デイリーミッションをセット
+		player.dailyPlayerTermMissionPacketList.ForEach(a => menu.PlayerMissionList.Add((PlayerMissionPacket)a));
+		//ウィークリーミッションをセット
+		player.weeklyPlayerTermMissionPacketList.ForEach(a => menu.PlayerMissionList.Add((PlayerMissionPacket)a));
+		//シーズンミッションをセット
+		player.seasonPlayerTermMissionPacketList.ForEach(a => menu.PlayerMissionList.Add((PlayerMissionPacket)a));
+
+
+		if (gpgsManager.IsAuthenticate()) {
+			gpgsManager.PostAchievement(menu.PlayerMissionList, menu.MissionScheduleList);
+		}
+
+		AllPlayerBeastiaryPacket allPlayerBeastiary = login.allPlayerBeastiaryPacket;
+		menu.AllPlayerBeastiary = allPlayerBeastiary;
+
+		int parentPlayerId = login.parentPlayerId;
+		menu.ParentPlayerId = parentPlayerId;
+
+		int inviteNum = login.inviteNum;
+		menu.InviteNum = inviteNum; 
+				
+		Debug.Log 
+		(
+			"playerId [" + playerObject.PlayerId +
+			"], playerObject.IsTutorialComplete [" + playerObject.IsTutorialComplete + "]"
+		);
+
+		commonUIManager.MonsterIconCache.Load ();
+		return playerObject;
 	}
 
 	/// <summary>
