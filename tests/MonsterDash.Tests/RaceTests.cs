@@ -56,10 +56,13 @@ namespace MonsterDash.Tests
         public void ASingleRaceRunsToTheGoalAndItsRewardsAreStored()
         {
             using var host = new ExampleHost();
+            host.Server.State.Player(1)["playerStageRecordPacketList"] = new JArray(); // a first clear, which pays a crystal
             string output = host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] { "click RaceBtn", "wait 3", "click SinglePlayBtn", "wait 3",
                 "click 00001-1_StageSelectBtnArea/StageSelectBtn", "wait 2", "click 00001-1-101_SubStageBtn/StageSelectSubBtn", "wait 3",
                 "click HelperSelectBtn", "wait 3", "click OKBtn", "wait 9", "click UI/RaceStart/selectOkButtonObject", "wait 70",
-                "click UI/RaceResult/TapNext", "wait 10", "screen", "click UI/SingleResult/TapNext", "wait 20", "screen", "click UI/BonusResult/TapNext", "wait 10", "screen" }).ToArray());
+                "click UI/RaceResult/TapNext", "wait 10", "screen", "click UI/SingleResult/TapNext", "wait 20", "screen", "until UI/BonusResult/rewardResult/baseObject/TapNext", "wait 3",
+                "click UI/BonusResult/rewardResult/baseObject/TapNext", "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "wait 10", "screen",
+                "click UI/ResultUp/TapNext", "wait 20", "screen" }).ToArray());
             var player = host.Server.State.Player(1);
             var status = player["playerStatusPacket"];
             var time = Labels(output, "UI/SingleResult/totalTimeParam")[0];
@@ -69,6 +72,10 @@ namespace MonsterDash.Tests
             Assert.Equal("6", Labels(output, "UI/ResultUp/newLevelParam")[2]);
             Assert.Equal(6, (int)status["level"]);
             Assert.Null(player["raceSeries"]);
+            Assert.Equal((string)status["gold"], Labels(output, "Menu/goldLabel")[3].Replace(",", "")); // the header after the race, as the server holds it
+            Assert.Equal(11, (int)player["crystalEntity"]["freeCrystal"]);
+            Assert.Equal("11", Labels(output, "Menu/billingItemLabel")[3]);
+            Assert.DoesNotContain("Exception", output);
         }
 
         [Fact]

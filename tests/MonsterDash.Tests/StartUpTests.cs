@@ -34,7 +34,7 @@ namespace MonsterDash.Tests
             {
                 string output = host.Play("new-device", FromStart(new[] { "click AgreeBtn", "wait 2", "click InputPlayerNameArea/OKBtn", "wait 1",
                     "type InputPlayerNameArea/Name Taro", "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2",
-                    "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial).ToArray()));
+                    "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial).Append("screen").ToArray()));
                 Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist", "Race", "Loading", "Menu", "Home" }, Scenes(output));
                 Assert.DoesNotContain("until: gave up", output); // each dialog and result came
                 JObject player = host.Server.State.Players.Single(p => (string)p["uid"] == "new-device");
@@ -42,6 +42,8 @@ namespace MonsterDash.Tests
                 Assert.Equal(4, (int)player["playerMonsterPacketList"][0]["monsterId"]);
                 Assert.Equal(1, output.Split('\n').Count(l => l.StartsWith("uiManager.playerName"))); // the empty name was not taken
                 Assert.Equal("COMPLETE", (string)player["playerStatusPacket"]["tutorialStatusCode"]);
+                Assert.Contains("billingItemLabel \"" + player["crystalEntity"]["freeCrystal"] + "\"", output); // the tutorial's Home, logged in
+                Assert.DoesNotContain("Exception", output);
                 Assert.Equal(new[] { "StartUp", "Menu", "Home" }, Scenes(host.Play("new-device", FromStart())).Skip(3));
             }
         }
