@@ -93,6 +93,12 @@ namespace MonsterDash.Tests
             var second = Labels(output, "UI/MonsterUIArea/2/staminaGauge/param").Select(int.Parse).ToList();
             Assert.True(first[0] < 100 && first[1] > first[0], string.Join(",", first));
             Assert.True(second[1] < second[0], string.Join(",", second));
+
+            // two Lv1 monsters (team 2 and player 3's helper) run out of stamina on series 102 and still reach the race's end
+            Open(host, 102, 1, 3);
+            output = host.PlayRegistered(1, Started.Concat(new[] { "wait 60", "screen" }).ToArray());
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", Labels(output, "UI/RaceResult/clearTimeParam")[0]);
+            Assert.DoesNotContain("Exception", output);
         }
 
         [Fact]

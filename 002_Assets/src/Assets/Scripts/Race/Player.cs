@@ -639,7 +639,7 @@ namespace Gallerex.MonsterDash.Race
             float stamina = 0f;
             for (int i = 0; i < Monsters.Count; i++)
             {
-                if (i != runnerIndex && Monsters[i].Stamina > stamina)
+                if (i != runnerIndex && Monsters[i].Stamina > stamina && Monsters[i].Stamina > Monsters[i].MaxStamina * RaceDesign.aiSwitchMinStamina)
                 {
                     stamina = Monsters[i].Stamina;
                     index = i;
