@@ -89,8 +89,9 @@ namespace MonsterDash.Tests
             using var host = new ExampleHost();
             int code = host.Server.State.NextMatchCode;
             string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen",
-                "until UI/MultiResult/TapNext", "screen" };
-            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).ToArray());
+                "until UI/MultiResult/TapNext", "screen", "click UI/MultiResult/TapNext", "wait 10", "click UI/BonusResult/rewardResult/baseObject/TapNext", "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "wait 20" };
+            // the result goes on through the bonus result (its first clear reward) and, after the owner's level up, Loading to Home
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).Concat(new[] { "click UI/ResultUp/TapNext", "wait 20" }).ToArray());
             WaitForOwnerInRoom(host, code);
             string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).ToArray());
             foreach (string output in new[] { await owner, guest })
@@ -98,6 +99,7 @@ namespace MonsterDash.Tests
                 Assert.Contains("nameParam \"ダッシュ太郎\"", output);
                 Assert.Contains("nameParam \"モンスター花子\"", output);
                 Assert.DoesNotContain("Exception", output);
+                Assert.Matches("(?s)scene Loading\n.*scene Home\n", output);
             }
             var lanes = new[] { 1, 2 }.Select(id => Sent(host, code, id, "GET_READY")["racePacket"]["raceTeamPacketList"]
                 .ToDictionary(t => (int)t["playerId"], t => (string)t["courseLaneCode"])).ToList();
