@@ -65,7 +65,7 @@ namespace MonsterDash.Tests
         {
             using var host = new ExampleHost();
             string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "click NoHelperSelectBtn(Clone)", "wait 3", "click OKBtn", "wait 2", "screen",
-                "click RaceEntryRejectOkBtn", "wait 2", "swipe Teams", "wait 1", "click OKBtn", "wait 5" }).ToArray());
+                "click RaceEntryRejectOkBtn", "wait 2", "screen", "swipe Teams", "wait 1", "click OKBtn", "wait 5" }).ToArray());
             string dialog = output.Substring(output.IndexOf("    RejectEntry []"));
             dialog = dialog.Substring(0, dialog.IndexOf("  RaceSeriesStartApiManager"));
             Assert.Contains("detailLabel \"レア1の炎と木のモンスター、同じモンスターは1体まで\"", dialog);
@@ -73,6 +73,7 @@ namespace MonsterDash.Tests
             Assert.Contains("[Ficon_frame00]", dialog);
             Assert.Contains("[Ficon_frame01]", dialog);
             Assert.DoesNotContain("[Ficon_frame02]", dialog);
+            Assert.DoesNotContain("    RejectEntry []", output.Substring(output.LastIndexOf("> screen")));
             // team 2 (monster 2, fire, rare 1) keeps the rules
             Assert.Equal("Race", Scenes(output).Last());
             var race = Player(host)["raceSeries"]["race"];
