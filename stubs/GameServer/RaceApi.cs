@@ -199,7 +199,7 @@ namespace StandIn
             var record = seriesRecords.FirstOrDefault(r => (int)r["raceSeriesId"] == raceSeriesId) as JObject;
             bool firstClear = record == null || !(bool)record["clearFlag"];
             bool newRecord = record == null || (float)record["raceRecord"] <= 0 || total < (float)record["raceRecord"];
-            if (record == null) seriesRecords.Add(record = new JObject { ["raceSeriesId"] = raceSeriesId, ["raceSeriesTrophyCode"] = "NONE", ["raceRecord"] = 0f });
+            if (record == null) seriesRecords.Add(record = new JObject { ["raceSeriesId"] = raceSeriesId, ["raceSeriesTrophyCode"] = "NONE", ["raceRecord"] = 0f, ["isSavedLastEntryTeam"] = true });
             record["clearFlag"] = true;
             record["entryFlag"] = true;
             if (newRecord) record["raceRecord"] = total;

@@ -25,7 +25,8 @@ namespace StandIn
         /// stage for the player's team (one with a leader) and a helper of another player (extraMemberPlayerId) or none. The
         /// player pays the series' stamina (half in a HALF_STAMINA campaign), the stamina that recovered since
         /// lastStaminaDate included; too little refuses the series. The series is the player's raceSeries: the result
-        /// packet (start), the stage, the team as it runs (team), the round (from 0), the rounds' results and boxes.
+        /// packet (start), the stage, the team as it runs (team), the round (from 0), the rounds' results and boxes. The
+        /// team entered is its player's last entry team of the series.
         /// </summary>
         public static JObject RaceSeriesStart(ApiRequest request)
         {
@@ -77,8 +78,29 @@ namespace StandIn
                     ["start"] = start.DeepClone(), ["stageId"] = stage["stageId"], ["team"] = lined,
                     ["round"] = 0, ["results"] = new JArray(), ["boxes"] = new JArray(),
                 };
+                SaveLastEntryTeam(racer, raceSeriesId, lined);
             }
             return start;
+        }
+
+        /// <summary>
+        /// The team entered (its own monsters, the helper not) is the player's last entry team of the series
+        /// (lastEntryTeamList, last-entry-team-info), and the series' record says so (isSavedLastEntryTeam).
+        /// </summary>
+        private static void SaveLastEntryTeam(JObject player, int raceSeriesId, JObject team)
+        {
+            if (player["lastEntryTeamList"] == null) player["lastEntryTeamList"] = new JArray();
+            var teams = (JArray)player["lastEntryTeamList"];
+            teams.Where(t => (int)t["raceSeriesId"] == raceSeriesId).ToList().ForEach(t => t.Remove());
+            teams.Add(new JObject
+            {
+                ["raceSeriesId"] = raceSeriesId,
+                ["monsterTeamEntityList"] = new JArray(team["raceMonsterPacketList"].Where(m => (string)m["teamMemberCode"] != "EXTRA_MEMBER")
+                    .Select(m => new JObject { ["muid"] = m["muid"], ["monsterId"] = m["monsterId"], ["teamMemberCode"] = m["teamMemberCode"] })),
+            });
+            var record = ServerState.List(player, "playerStageRecordPacketList").SelectMany(s => ServerState.List((JObject)s, "playerRaceSeriesRecordPacketList"))
+                .FirstOrDefault(r => (int)r["raceSeriesId"] == raceSeriesId);
+            if (record != null) record["isSavedLastEntryTeam"] = true;
         }
 
         /// <summary>

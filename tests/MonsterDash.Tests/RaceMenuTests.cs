@@ -123,10 +123,12 @@ namespace MonsterDash.Tests
         public void ATeamFromTheHistoryIsUsedAgain()
         {
             using var host = new ExampleHost();
+            // series 101 entered with team 2 (monster 104 alone): its history is that team, no longer the seeded one
+            RaceTests.Call(host, "race-series-start", new { raceSeriesId = 101, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId = 1, extraMemberPlayerId = -1 } } });
             string output = Play(host, "SinglePlayBtn", Stage1Race1.Concat(new[] { "click HelperSelectBtn", "wait 3", "click RaceTeamHistoryBtn", "wait 3",
                 "click RaceHistoryApplyBtn", "wait 3" }).ToArray());
             Assert.Equal(new[] { "RaceTeamSelect", "RaceTeamHistory", "RaceTeamSelect" }, Scenes(output).TakeLast(3));
-            Assert.Equal(new[] { 104L, 103L, 101L, -1L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
+            Assert.Equal(new[] { 104L, -1L, -1L, -1L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
         }
     }
 }

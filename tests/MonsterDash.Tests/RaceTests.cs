@@ -33,7 +33,7 @@ namespace MonsterDash.Tests
             return output.Split("> screen").Skip(1).Select(screen => Regex.Match(screen, pattern).Groups[1].Value).ToList();
         }
 
-        static JObject Call(ExampleHost host, string cmd, object packet)
+        internal static JObject Call(ExampleHost host, string cmd, object packet)
         {
             using (var http = new HttpClient())
             {
