@@ -207,6 +207,9 @@ namespace StandIn
             if (string.CompareOrdinal(trophy, "NONE") != 0 && TrophyRank(trophy) > TrophyRank((string)record["raceSeriesTrophyCode"])) record["raceSeriesTrophyCode"] = trophy;
             player.Remove("raceSeries");
             player.Remove("raceReturnStatusPacket");
+            // a multi win (not among friends) adds to the player's win streak, any other rank ends it
+            if ((string)start["playTypeCode"] == "MULTI" && !(bool)start["isFriend"])
+                player["multiWinCount"] = (string)ownResults.Last()["raceResultCode"] == "RANK_1" ? ((int?)player["multiWinCount"] ?? 0) + 1 : 0;
             return new JObject
             {
                 ["playerId"] = playerId,
@@ -220,7 +223,7 @@ namespace StandIn
                 ["isFirstGoldTrophy"] = false,
                 ["rankingRaceSeriesRewardBoxPacket"] = clearBox,
                 ["tropyRaceSeriesRewardBoxPacket"] = trophyReward,
-                ["multiWinCount"] = 0,
+                ["multiWinCount"] = (int?)player["multiWinCount"] ?? 0,
                 ["rewardBoxPacketList"] = boxes,
                 ["raceSeriesPlayerRewardPacket"] = new JObject
                 {

@@ -36,6 +36,13 @@ namespace MonsterDash.Tests
                 .Concat(new[] { "click ParticipateBtn", "wait 5", "click HelperSelectBtn", "wait 5", "click OKBtn" });
         }
 
+        /// <summary>From the multi result on: the bonus result (its first clear reward) and Loading to Home.</summary>
+        static readonly string[] ToHome = { "click UI/MultiResult/TapNext", "wait 10", "click UI/BonusResult/rewardResult/baseObject/TapNext",
+            "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "wait 20" };
+
+        /// <summary>Player 1's level up on the way to Home.</summary>
+        static readonly string[] LevelUp = { "click UI/ResultUp/TapNext", "wait 20" };
+
         /// <summary>The party owner publishes the room's code (party-match-open) and shows it.</summary>
         static IEnumerable<string> Publish()
         {
@@ -89,11 +96,10 @@ namespace MonsterDash.Tests
             using var host = new ExampleHost();
             int code = host.Server.State.NextMatchCode;
             string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen",
-                "until UI/MultiResult/TapNext", "screen", "click UI/MultiResult/TapNext", "wait 10", "click UI/BonusResult/rewardResult/baseObject/TapNext", "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "wait 20" };
-            // the result goes on through the bonus result (its first clear reward) and, after the owner's level up, Loading to Home
-            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).Concat(new[] { "click UI/ResultUp/TapNext", "wait 20" }).ToArray());
+                "until UI/MultiResult/TapNext", "screen" };
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).Concat(ToHome).Concat(LevelUp).ToArray());
             WaitForOwnerInRoom(host, code);
-            string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).ToArray());
+            string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).Concat(ToHome).ToArray());
             foreach (string output in new[] { await owner, guest })
             {
                 Assert.Contains("nameParam \"ダッシュ太郎\"", output);
@@ -126,8 +132,10 @@ namespace MonsterDash.Tests
         {
             using var host = new ExampleHost();
             int code = host.Server.State.NextMatchCode;
-            string[] match = ToPlay("GlobalMultiPlayBtn").Concat(Entry).Concat(new[] { "until Race" }).ToArray();
-            var first = host.Start(1, match);
+            // the race is run to Home: the winner's first win starts its win streak (global play is not among friends)
+            string[] match = ToPlay("GlobalMultiPlayBtn").Concat(Entry).Concat(new[] { "until Race", "until UI/RaceStart/selectOkButtonObject",
+                "click UI/RaceStart/selectOkButtonObject", "wait 20", "until UI/MultiResult/TapNext" }).Concat(ToHome).ToArray();
+            var first = host.Start(1, match.Concat(LevelUp).ToArray());
             WaitForOwnerInRoom(host, code);
             string second = await host.Start(2, match);
             Assert.Contains("scene RaceGlobalMatching", await first);
@@ -135,6 +143,8 @@ namespace MonsterDash.Tests
             Assert.Contains("scene Race\n", second);
             Assert.Equal(new[] { 1, 2 }, Sent(host, code, 2, "RACE_ENTRY_FIX")["orderPlayerIds"].Select(id => (int)id));
             Assert.Equal(Sent(host, code, 1, "GET_READY").ToString(), Sent(host, code, 2, "GET_READY").ToString());
+            Assert.All(new[] { await first, second }, output => Assert.Matches("(?s)^(?!.*Exception).*scene Loading\n.*scene Home\n", output));
+            Assert.Equal(1, new[] { 1, 2 }.Sum(id => (int?)host.Server.State.Player(id)["multiWinCount"] ?? 0));
         }
 
         [Fact]
