@@ -65,7 +65,7 @@ namespace MonsterDash.Tests
         {
             using var host = new ExampleHost();
             string output = Play(host, "SinglePlayBtn", Stage5Race1.Concat(new[] { "click NoHelperSelectBtn(Clone)", "wait 3", "click OKBtn", "wait 2", "screen",
-                "click RaceEntryRejectOkBtn", "wait 2", "swipe Teams", "wait 1", "click OKBtn", "wait 5" }).ToArray());
+                "click RaceEntryRejectOkBtn", "wait 2", "screen", "swipe Teams", "wait 1", "click OKBtn", "wait 5" }).ToArray());
             string dialog = output.Substring(output.IndexOf("    RejectEntry []"));
             dialog = dialog.Substring(0, dialog.IndexOf("  RaceSeriesStartApiManager"));
             Assert.Contains("detailLabel \"レア1の炎と木のモンスター、同じモンスターは1体まで\"", dialog);
@@ -73,6 +73,7 @@ namespace MonsterDash.Tests
             Assert.Contains("[Ficon_frame00]", dialog);
             Assert.Contains("[Ficon_frame01]", dialog);
             Assert.DoesNotContain("[Ficon_frame02]", dialog);
+            Assert.DoesNotContain("    RejectEntry []", output.Substring(output.LastIndexOf("> screen")));
             // team 2 (monster 2, fire, rare 1) keeps the rules
             Assert.Equal("Race", Scenes(output).Last());
             var race = Player(host)["raceSeries"]["race"];
@@ -122,10 +123,12 @@ namespace MonsterDash.Tests
         public void ATeamFromTheHistoryIsUsedAgain()
         {
             using var host = new ExampleHost();
+            // series 101 entered with team 2 (monster 104 alone): its history is that team, no longer the seeded one
+            RaceTests.Call(host, "race-series-start", new { raceSeriesId = 101, raceSeriesStartTeamPacketList = new[] { new { playerId = 1, teamId = 1, extraMemberPlayerId = -1 } } });
             string output = Play(host, "SinglePlayBtn", Stage1Race1.Concat(new[] { "click HelperSelectBtn", "wait 3", "click RaceTeamHistoryBtn", "wait 3",
                 "click RaceHistoryApplyBtn", "wait 3" }).ToArray());
             Assert.Equal(new[] { "RaceTeamSelect", "RaceTeamHistory", "RaceTeamSelect" }, Scenes(output).TakeLast(3));
-            Assert.Equal(new[] { 104L, 103L, 101L, -1L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
+            Assert.Equal(new[] { 104L, -1L, -1L, -1L }, Player(host)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m));
         }
     }
 }
