@@ -16,7 +16,8 @@ namespace StandIn
     {
         /// <summary>
         /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (again after a failed one),
-        /// run by the player's team (raceSeries, as race-series-start opened it) against the NPC teams of race.json, on
+        /// run by the player's team (raceSeries, as race-series-start opened it) against the NPC teams of race.json (none in
+        /// the tutorial race), on
         /// the series' course of race.json (else server.json's course); a tutorial's while the player's tutorial runs.
         /// </summary>
         public static JObject RaceStart(ApiRequest request)
@@ -33,7 +34,9 @@ namespace StandIn
                 .Where(p => p != null && p != player && p["raceSeries"] != null && (string)p["raceSeries"]["start"]["rsuid"] == (string)start["rsuid"]).ToList();
             var teams = new JArray(new JToken[] { open }.Concat(racers.Select(p => p["raceSeries"])).Select(o => o["team"].DeepClone()));
             int lane = teams.Count;
-            foreach (JObject npc in race["npcTeams"].Take(4 - teams.Count))
+            bool tutorial = (bool?)stage["tutorialStage"] == true || (string)player["playerStatusPacket"]["tutorialStatusCode"] != "COMPLETE";
+            // the tutorial race is the new player's alone: its one starter has to win it (RaceManager.OnRaceRunningFinish)
+            foreach (JObject npc in race["npcTeams"].Take(tutorial ? 0 : 4 - teams.Count))
             {
                 teams.Add(new JObject
                 {
@@ -63,7 +66,7 @@ namespace StandIn
                     ["landformMasterPacketList"] = new JArray(race["landforms"].Where(l => landforms.Contains((int)l["landformId"]))),
                     ["checkPointItemPacketList"] = new JArray(race["checkPointItems"].Where(c => checkPoints.Contains((int)c["checkPointId"]))),
                 },
-                ["tutorialStage"] = (bool?)stage["tutorialStage"] == true || (string)player["playerStatusPacket"]["tutorialStatusCode"] != "COMPLETE",
+                ["tutorialStage"] = tutorial,
             };
             open.Remove("ended");
             StatusPackets(player, open);
