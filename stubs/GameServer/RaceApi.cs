@@ -17,8 +17,8 @@ namespace StandIn
         /// <summary>
         /// race-api?cmd=race-start (RaceStartPacket) -> RacePacket: the series' current round (again after a failed one),
         /// run by the player's team (raceSeries, as race-series-start opened it) against the NPC teams of race.json (none in
-        /// the tutorial race), on
-        /// the series' course of race.json (else server.json's course); a tutorial's while the player's tutorial runs.
+        /// the tutorial race), on the series' course of race.json (else server.json's course); a tutorial's while the
+        /// player's tutorial runs.
         /// </summary>
         public static JObject RaceStart(ApiRequest request)
         {
