@@ -29,11 +29,12 @@ public class UIPagedView : MonoBehaviour
 	public int CurrentPage { get; private set; }
 
 	/// <summary>
-	/// ページへ移る(ページ数の範囲に収める)
+	/// ページへ移り(ページ数の範囲に収める)、画面にページめくりの終了を知らせる
 	/// </summary>
 	public void gotoPage(int page)
 	{
 		CurrentPage = Mathf.Clamp(page, 0, Mathf.Max(totalPages - 1, 0));
+		SendMessageUpwards("OnEndPage", SendMessageOptions.DontRequireReceiver);
 	}
 
 	private float dragX;
@@ -53,11 +54,10 @@ public class UIPagedView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ドラッグ終了: 左へのドラッグで次、右へで前のページへ移り、画面に知らせる
+	/// ドラッグ終了: 左へのドラッグで次、右へで前のページへ移る
 	/// </summary>
 	void OnDragEnd()
 	{
 		gotoPage(CurrentPage + (dragX < 0f ? 1 : dragX > 0f ? -1 : 0));
-		SendMessageUpwards("OnEndPage", SendMessageOptions.DontRequireReceiver);
 	}
 }
