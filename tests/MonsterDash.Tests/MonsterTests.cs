@@ -71,12 +71,18 @@ namespace MonsterDash.Tests
         public void HomeHoldLeadsToTeamsWhereASlotTakesAMonsterAndTheLeaderSwaps()
         {
             using var host = Host();
-            host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] {
+            string output = host.PlayRegistered(1, ExampleHost.ToHome.Concat(new[] {
                 "hold Team/1", "wait 3", "click Team(Clone)/3", "wait 3", "click Grid/5/Icon", "wait 2", "click Dialog/OKBtn", "wait 5",
-                "click Team(Clone)/0", "wait 3", "click Grid/2/Icon 2", "wait 2", "click Dialog/OKBtn", "wait 5", "swipe Teams", "wait 2" }).ToArray());
+                "click Team(Clone)/0", "wait 3", "click Grid/2/Icon 2", "wait 2", "click Dialog/OKBtn", "wait 5", "swipe Teams", "wait 2",
+                // team edit opens again on team 2, renames it, and a swipe back shows team 1
+                "click Team(Clone)/1 2", "wait 3", "click Grid/4/Icon", "wait 2", "click Dialog/OKBtn", "wait 5", "click TeamEditNameChange", "wait 2",
+                "type inputDialog/Input Second", "click inputDialog/OKBtn", "wait 4", "swipe Teams 200 0", "wait 2", "screen" }).ToArray());
             var team = host.Server.State.Player(1)["teamPacketList"][0]["playerMonsterMuidList"].Select(m => (long)m);
             Assert.Equal(new long[] { 103, 102, 101, 105 }, team);
-            Assert.Contains("NowTeamId\ti\t1", File.ReadAllText(Path.Combine(host.Data, "PlayerPrefs.json"))); // the swipe turned to team 2
+            Assert.Equal("Second", (string)host.Server.State.Player(1)["teamPacketList"][1]["monsterTeamName"]);
+            Assert.Contains("teamNameLabel \"チーム1\"", Screen(output, 1));
+            Assert.DoesNotContain("releaseBtnObj", Screen(output, 1)); // a slot's icon shows no release button
+            Assert.DoesNotContain("Exception", output);
         }
 
         [Fact]
