@@ -166,7 +166,9 @@ namespace StandIn
             var reward = race["courses"][raceSeriesId.ToString()] == null ? race["reward"] : race["courses"][raceSeriesId.ToString()]["reward"];
             var ownResults = new JArray(open["results"].Select(r => r["raceResultPacketList"].First(p => (int)p["playerId"] == playerId)));
             float total = ownResults.Sum(r => (float)r["timeRecord"]);
-            string trophy = total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
+            // a time of 0 missed the goal (a multi round out of time): no trophy and no record; nor without trophy times
+            bool goal = ownResults.All(r => (float)r["timeRecord"] > 0);
+            string trophy = !goal ? "NONE" : total <= ((float?)series["goldTropyTime"] ?? 0) ? "GOLD" : total <= ((float?)series["silverTropyTime"] ?? 0) ? "SILVER"
                 : total <= ((float?)series["bronzeTropyTime"] ?? 0) ? "BRONZE" : "NONE";
             var boxes = new JArray(open["boxes"].Select(b => new JObject
             {
@@ -200,7 +202,7 @@ namespace StandIn
             var seriesRecords = (JArray)stageRecord["playerRaceSeriesRecordPacketList"];
             var record = seriesRecords.FirstOrDefault(r => (int)r["raceSeriesId"] == raceSeriesId) as JObject;
             bool firstClear = record == null || !(bool)record["clearFlag"];
-            bool newRecord = record == null || (float)record["raceRecord"] <= 0 || total < (float)record["raceRecord"];
+            bool newRecord = goal && (record == null || (float)record["raceRecord"] <= 0 || total < (float)record["raceRecord"]);
             if (record == null) seriesRecords.Add(record = new JObject { ["raceSeriesId"] = raceSeriesId, ["raceSeriesTrophyCode"] = "NONE", ["raceRecord"] = 0f, ["isSavedLastEntryTeam"] = true });
             record["clearFlag"] = true;
             record["entryFlag"] = true;

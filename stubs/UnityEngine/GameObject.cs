@@ -74,8 +74,9 @@ namespace UnityEngine
         internal IEnumerable<GameObject> ActiveTree()
         {
             yield return this;
+            // a prefab kept under a scene object (the scene's data) is no part of its tree: Unity wakes no prefab
             foreach (Transform child in transform.children.ToList())
-                if (child.gameObject.activeSelf)
+                if (child.gameObject.activeSelf && !child.gameObject.isPrefab)
                     foreach (GameObject g in child.gameObject.ActiveTree()) yield return g;
         }
 
