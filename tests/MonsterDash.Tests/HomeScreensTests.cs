@@ -148,6 +148,7 @@ namespace MonsterDash.Tests
                 .Split("\nRecord\n").Last();
             Assert.Contains("levelValueLabel \"5\"", record);
             Assert.Contains("honorValueLabel \"120pt\"", record);
+            Assert.Contains("rankValueLabel \"ランク15\"", record);
             Assert.Contains("allExperienceValueLabel \"450\"", record);
             Assert.Contains("collectValueLabel \"4/6\"", record);
             Assert.Equal(2, record.Split("PastRank(Clone)").Length - 1);

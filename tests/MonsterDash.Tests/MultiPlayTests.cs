@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Gallerex.MonsterDash.Race;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -38,10 +40,10 @@ namespace MonsterDash.Tests
 
         /// <summary>From the multi result on: the bonus result (its first clear reward) and Loading to Home.</summary>
         static readonly string[] ToHome = { "click UI/MultiResult/TapNext", "wait 10", "click UI/BonusResult/rewardResult/baseObject/TapNext",
-            "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "wait 20" };
+            "until UI/BonusResult/TapNext", "screen", "click UI/BonusResult/TapNext", "wait 20" };
 
         /// <summary>Player 1's level up on the way to Home.</summary>
-        static readonly string[] LevelUp = { "click UI/ResultUp/TapNext", "wait 20" };
+        static readonly string[] LevelUp = { "click UI/ResultUp/TapNext", "wait 20", "screen" };
 
         /// <summary>The party owner publishes the room's code (party-match-open) and shows it.</summary>
         static IEnumerable<string> Publish()
@@ -97,7 +99,13 @@ namespace MonsterDash.Tests
             int code = host.Server.State.NextMatchCode;
             string[] race = { "until Race", "until UI/RaceStart/selectOkButtonObject", "click UI/RaceStart/selectOkButtonObject", "wait 20", "screen",
                 "until UI/MultiResult/TapNext", "screen" };
-            var owner = host.Start(1, Hold("FriendMultiPlayBtn").Concat(new[] { "until StartBtn", "click StartBtn" }).Concat(race).Concat(ToHome).Concat(LevelUp).ToArray());
+            // the owner, who has cleared the series before (no first clear reward), enters its second team: one monster that
+            // tires and misses the goal
+            ((JArray)host.Server.State.Player(1)["playerStageRecordPacketList"]).Add(JObject.Parse("{ stageId: 3, clearFlag: true, entryFlag: true,"
+                + " playerRaceSeriesRecordPacketList: [ { raceSeriesId: 301, raceSeriesTrophyCode: 'NONE', raceRecord: 90.5, clearFlag: true, entryFlag: true } ] }"));
+            int gold = (int)host.Server.State.Player(1)["playerStatusPacket"]["gold"];
+            var owner = host.Start(1, Hold("FriendMultiPlayBtn").SkipLast(1).Concat(new[] { "swipe Teams", "wait 3", "click OKBtn", "until StartBtn", "click StartBtn" })
+                .Concat(race).Concat(ToHome.Where(c => !c.Contains("rewardResult"))).Concat(LevelUp).ToArray());
             WaitForOwnerInRoom(host, code);
             string guest = await host.Start(2, Join("FriendMultiPlayBtn", code).Concat(race).Concat(ToHome).ToArray());
             foreach (string output in new[] { await owner, guest })
@@ -114,10 +122,18 @@ namespace MonsterDash.Tests
             Assert.Equal(lanes[0], lanes[1]);
             // the host's race-end and race-series-end end it on both sides: both result screens show the same ranks
             var shown = new[] { await owner, guest }.Select(MultiResult).ToList();
-            Assert.Matches("re_ranking01]\n *nameParam \"ダッシュ太郎\"", shown[0]);
-            Assert.Matches("re_ranking02]\n *nameParam \"モンスター花子\"", shown[0]);
+            var records = new[] { 1, 2 }.Select(id => host.Server.State.Player(id)["playerStageRecordPacketList"].Single(r => (int)r["stageId"] == 3)
+                ["playerRaceSeriesRecordPacketList"].Single()).ToList();
+            Assert.Matches("re_ranking01]\n *nameParam \"モンスター花子\"\n *timeParam \"" + LapTime.ConverLapTime((float)records[1]["raceRecord"]) + "\"", shown[0]);
+            Assert.Matches("re_ranking02]\n *nameParam \"ダッシュ太郎\"\n *timeParam \"Race_Result_NotClaerTime\"", shown[0]);
             Assert.Equal(shown[0], shown[1]);
             Assert.All(new[] { 1, 2 }, id => Assert.Null(host.Server.State.Player(id)["raceSeries"]));
+            // the missed goal sets no record and earns no trophy (series 301 has no trophy times); the header's gold rises by the boxes shown
+            Assert.Equal(90.5f, (float)records[0]["raceRecord"]);
+            Assert.All(records, r => Assert.Equal("NONE", (string)r["raceSeriesTrophyCode"]));
+            string bonus = (await owner).Substring((await owner).LastIndexOf("\n    BonusResult\n"));
+            gold += Regex.Matches(bonus.Substring(0, bonus.IndexOf("\n      TapNext\n")), "bonusParam \"(\\d+)\"").Sum(m => int.Parse(m.Groups[1].Value));
+            Assert.Equal("goldLabel \"" + gold + "\"", (await owner).Split('\n').Last(l => l.Contains("goldLabel")).Trim().Replace(",", ""));
         }
 
         /// <summary>The multi result screen's ranks as last shown.</summary>

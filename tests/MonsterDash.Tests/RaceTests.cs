@@ -76,6 +76,7 @@ namespace MonsterDash.Tests
             Assert.Equal(11, (int)player["crystalEntity"]["freeCrystal"]);
             Assert.Equal("11", Labels(output, "Menu/billingItemLabel")[3]);
             Assert.DoesNotContain("Exception", output);
+            Assert.DoesNotContain("Error:", output); // nor an error as the Race scene is built
         }
 
         [Fact]
