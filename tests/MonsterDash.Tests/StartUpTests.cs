@@ -27,6 +27,10 @@ namespace MonsterDash.Tests
                 "until UI/BonusResult/TapNext", "click UI/BonusResult/TapNext", "until UI/ResultUp/TapNext", "wait 5", "click UI/ResultUp/TapNext",
                 "until tutDialog/OKBtn", "click tutDialog/OKBtn", "wait 20" }).ToArray();
 
+        /// <summary>
+        /// A new device registers and quits during the tutorial race; the next start's Regist runs the tutorial race again
+        /// to its end, and Loading completes the tutorial.
+        /// </summary>
         [Fact]
         public void ANewDeviceRegistersWithANameAndAStarter()
         {
@@ -34,13 +38,15 @@ namespace MonsterDash.Tests
             {
                 string output = host.Play("new-device", FromStart(new[] { "click AgreeBtn", "wait 2", "click InputPlayerNameArea/OKBtn", "wait 1",
                     "type InputPlayerNameArea/Name Taro", "click InputPlayerNameArea/OKBtn", "wait 5", "click Water/MonsterBtn", "wait 2",
-                    "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial).Append("screen").ToArray()));
-                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist", "Race", "Loading", "Menu", "Home" }, Scenes(output));
-                Assert.DoesNotContain("until: gave up", output); // each dialog and result came
+                    "click OKBtn", "wait 8", "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial.Take(7)).ToArray()));
+                Assert.Equal(new[] { "Intro", "Title", "Download", "StartUp", "Regist", "Race" }, Scenes(output));
                 JObject player = host.Server.State.Players.Single(p => (string)p["uid"] == "new-device");
                 Assert.Equal("Taro", (string)player["playerProfilePacket"]["playerName"]);
                 Assert.Equal(4, (int)player["playerMonsterPacketList"][0]["monsterId"]);
                 Assert.Equal(1, output.Split('\n').Count(l => l.StartsWith("uiManager.playerName"))); // the empty name was not taken
+                output += host.Play("new-device", FromStart(new[] { "click tutDialog/OKBtn", "wait 16" }.Concat(Tutorial).Append("screen").ToArray()));
+                Assert.Equal(new[] { "StartUp", "Regist", "Race", "Loading", "Menu", "Home" }, Scenes(output).Skip(9));
+                Assert.DoesNotContain("until: gave up", output); // each dialog and result came
                 Assert.Equal("COMPLETE", (string)player["playerStatusPacket"]["tutorialStatusCode"]);
                 Assert.Contains("billingItemLabel \"" + player["crystalEntity"]["freeCrystal"] + "\"", output); // the tutorial's Home, logged in
                 Assert.DoesNotContain("Exception", output);
