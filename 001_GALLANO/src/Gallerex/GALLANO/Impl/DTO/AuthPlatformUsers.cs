@@ -18,6 +18,11 @@ namespace Gallerex.Impl
 			platformUsers.Clear();
             base.Update(json);
 			
+			if(!isOK())
+			{
+				return;
+			}
+			
 			foreach(IDictionary cuData in (IList)this.deserializedData["cusers"])
             {
                 Dictionary<long,string> pfuids = new Dictionary<long,string>();
