@@ -710,6 +710,9 @@ namespace Gallerex.MonsterDash.Menu.TimeAttack
 
 			foreach (TimeAttackRankingPacket rankingPacket in responsePacket.timeAttackRankingPacketList) {
 				Debug.Log("Set Ranking Data. rankorder:" + rankingPacket.rankOrder + ", rank: " + rankingPacket.rank);
+				if (rankingPacket.rankOrder >= gotRankingList.Count) {
+					continue;
+				}
 				TimeAttackRankingData data = gotRankingList [rankingPacket.rankOrder] as TimeAttackRankingData;
 				data.timeAttackRankingPacket = rankingPacket;
 
