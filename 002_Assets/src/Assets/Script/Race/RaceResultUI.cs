@@ -651,6 +651,7 @@ namespace Gallerex.MonsterDash.Race
 										raceManager.SendPacket(packet);
 										isMultiReady = true;
 									}
+									break;
 								}
 							}else{
 								// パーティでゲームオーバー時の処理
