@@ -63,7 +63,8 @@ namespace Gallerex.MonsterDash.Race
         public void StopMeasure(){
             if(isStart){
                 isStart = false;
-                lapTimeParam.text = ConverLapTime(raceManager.RaceUiRaceLapTime);
+                lapTime = raceManager.RaceUiRaceLapTime;
+                lapTimeParam.text = ConverLapTime(lapTime);
             }
         }
 
