@@ -887,7 +887,9 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
 					// 1回こっきりなら
                     if (stagePacket.oneTime) {
                         // 遊んでいる場合は表示しない
-                        continue;
+                        if (playerStageRecordDictionary.ContainsKey(stagePacket.stageId)) {
+                            continue;
+                        }
                     }else{
 						// 無限なら
                         PlayerStageRecordPacket playerStageRecordPacket = playerStageRecordDictionary[stagePacket.keyStageId];
