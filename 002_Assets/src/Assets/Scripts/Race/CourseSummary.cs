@@ -152,7 +152,7 @@ namespace Gallerex.MonsterDash.Race
                     {
                         master = attr.master,
                         position = attr.position,
-                        value = attrEnd - startPos
+                        value = attrEnd - Mathf.Max(startPos, attrStart)
                     };
 
                     list.Add(clone);
