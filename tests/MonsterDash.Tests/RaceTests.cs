@@ -118,6 +118,8 @@ namespace MonsterDash.Tests
                 "wait 11", "screen", "click UI/MonsterUIArea/2/skillObject", "wait 1", "screen" }).ToArray());
             var speeds = Labels(output, "UI/RankSpeedArea/speedParam2").Select(int.Parse).ToList();
             Assert.True(speeds[1] > speeds[0] && speeds[3] > speeds[2], string.Join(",", speeds));
+            var laps = Labels(output, "UI/lapTime/lapTimeParam").Select(l => System.TimeSpan.ParseExact(l, @"mm\:ss\:ff", null).TotalSeconds).ToList();
+            Assert.Equal(2.0, laps[1] - laps[0], 1); // the lap clock keeps real time
         }
 
         [Fact]

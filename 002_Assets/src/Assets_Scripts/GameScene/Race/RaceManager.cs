@@ -1178,11 +1178,11 @@ namespace Gallerex.MonsterDash.Race
                         switch (PlayType)
                         {
                             case PlayTypeCode.SINGLE:
-                                this.RaceLapTime += GetDeltaTime();
+                                AddRaceLapTime(GetDeltaTime());
                                 break;
                             case PlayTypeCode.MULTI:
                             case PlayTypeCode.PARTY:
-                                this.RaceLapTime += GetDeltaTime();
+                                AddRaceLapTime(GetDeltaTime());
                                 this.playerPositionSnapShotDurationTime += GetDeltaTime();
                                 this.playerParamSnapShotDurationTime += GetDeltaTime();
                                 break;
@@ -2507,6 +2507,18 @@ namespace Gallerex.MonsterDash.Race
         private float GetDeltaTime()
         {
             return Time.deltaTime;
+        }
+
+        /// <summary>レース所要時間のミリ秒未満の端数</summary>
+        private float raceLapTimeFraction;
+
+        private void AddRaceLapTime(float deltaTime)
+        {
+            float ms = (this.raceLapTime ^ MINO) + this.raceLapTimeFraction + deltaTime * 1000f;
+            int whole = (int)ms;
+            this.raceLapTimeFraction = ms - whole;
+            this.raceLapTime = whole ^ MINO;
+            RaceUiRaceLapTime = whole / 1000f;
         }
 
         public delegate void ChangeRunner(int laneNum, int index, bool isNpc = false);
