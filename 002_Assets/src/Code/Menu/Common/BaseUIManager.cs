@@ -887,6 +887,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 
     public void SetNextSceneNameByTransViewCode(MissionMasterPacket mission=null, BannerItemPacket banner=null) {
         nextSceneName = new NextSceneName();
+        isOverMonsterBox = false;
 
         TransViewCode transViewCode = TransViewCode.INVALID;
         int transViewStageId = -1;
