@@ -177,8 +177,8 @@ namespace Gallerex.MonsterDash.Common
 					// OKボタンタップ時に表示するオブジェクトの指定
 					this.commonDialogUIManager.NotifyObj = this.gameObject;
 					
-					// エラーダイアログ表示
-					this.commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.ERROR, 2.0f, false);
+					// メンテナンスダイアログ表示
+					this.commonDialogUIManager.OnOpenDialog(CommonDialogUIManager.DIALOG_TYPE.INFO, 2.0f, false);
 					break;
 				}
 				
