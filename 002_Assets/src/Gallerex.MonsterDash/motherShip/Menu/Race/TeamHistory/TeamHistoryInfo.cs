@@ -32,18 +32,19 @@ public class TeamHistoryInfo : MonoBehaviour
 
             long muId = teamPacket.playerMonsterMuidList[i];
             int  monsterId = -1;
-            if (muId != -1)
+            PlayerMonsterPacket ownedMonsterPacket;
+            if (muId != -1 && playerMonsterDictionary.TryGetValue(muId, out ownedMonsterPacket))
                 {
-                monsterId = playerMonsterDictionary[muId].monsterId;
+                monsterId = ownedMonsterPacket.monsterId;
                 }
             teamHistoryMonster.Initialize(muId, monsterId, i);
             }
 
         long leaderMuId = teamPacket.playerMonsterMuidList[0];
 
-        if (Validator.isValidMuid(leaderMuId))
+        PlayerMonsterPacket playerMonsterPacket;
+        if (Validator.isValidMuid(leaderMuId) && playerMonsterDictionary.TryGetValue(leaderMuId, out playerMonsterPacket))
             {
-            PlayerMonsterPacket playerMonsterPacket = playerMonsterDictionary[leaderMuId];
             MonsterMasterPacket monsterMasterPacket = monsterMasterDictionary[playerMonsterPacket.monsterId];
             int leaderSkillId = monsterMasterPacket.leaderSkillId;
             if (Validator.isValidId(leaderSkillId))
