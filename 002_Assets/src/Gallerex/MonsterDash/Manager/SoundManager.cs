@@ -70,10 +70,12 @@ namespace Gallerex.MonsterDash.Manager
 
 			// ループしないSEはクリップの長さで終わる
 			foreach (SeChannel channel in seChannelList) {
-				if (channel.source.isPlaying && !channel.source.loop && Time.time >= channel.endTime) {
+				if (!channel.source.loop && (channel.source.isPlaying ? Time.time >= channel.endTime : channel.onFinish != null)) {
 					channel.source.Stop();
 					if (channel.onFinish != null) {
-						channel.onFinish();
+						System.Action onFinish = channel.onFinish;
+						channel.onFinish = null;
+						onFinish();
 					}
 				}
 			}
@@ -239,6 +241,7 @@ namespace Gallerex.MonsterDash.Manager
 		public void StopSe(int index)
 		{
 			if (0 <= index && index < seChannelList.Count) {
+				seChannelList[index].onFinish = null;
 				seChannelList[index].source.Stop();
 			}
 		}
