@@ -9,7 +9,7 @@ namespace Gallerex.SNS
 	{
 		public static void SendMessage(string title, string body)
 		{
-			Application.OpenURL("mailto:?subject=" + WWW.EscapeURL(title) + "&body=" + WWW.EscapeURL(body));
+			Application.OpenURL("mailto:?subject=" + WWW.EscapeURL(title).Replace("+", "%20") + "&body=" + WWW.EscapeURL(body).Replace("+", "%20"));
 		}
 	}
 }
