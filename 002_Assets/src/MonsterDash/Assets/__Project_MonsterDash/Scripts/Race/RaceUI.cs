@@ -397,7 +397,7 @@ namespace Gallerex.MonsterDash.Race
             pauseUI.Initialize();
 
             PlayerStatusPacket status = PlayerObject.getInstance().PlayerStatus;
-            oldExpGaugeValue = (float)status.totalExp / (float)(status.levelUpExp - status.levelStartExp);
+            oldExpGaugeValue = (float)(status.totalExp - status.levelStartExp) / (float)(status.levelUpExp - status.levelStartExp);
             oldLevel = status.level;
             oldSubRankCode = (int)status.PlayerSubRankCode;
             oldMaxStamina = status.maxStamina;
