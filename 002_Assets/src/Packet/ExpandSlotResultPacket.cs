@@ -19,6 +19,9 @@ namespace Gallerex.MonsterDash.Packet
 
 		public override void OnDeserialized()
 		{
+			if( playerStatusPacket != null ){
+				playerStatusPacket.OnDeserialized();
+			}
 			playerMonsterPacketList.ForEach( delegate( PlayerMonsterPacket playerMonsterPacket ){
 				playerMonsterPacket.OnDeserialized();
 			} );
