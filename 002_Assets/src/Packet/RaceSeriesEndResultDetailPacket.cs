@@ -119,6 +119,11 @@ namespace Gallerex.MonsterDash.Packet
 				firstGoldTrophyRewardBoxPacket.OnDeserialized();
 			}
 
+			if( multiWinRaceSeriesRewardBoxPacket != null )
+			{
+				multiWinRaceSeriesRewardBoxPacket.OnDeserialized();
+			}
+
 			if( raceSeriesPlayerRewardPacket != null )
 			{
 				raceSeriesPlayerRewardPacket.OnDeserialized();
