@@ -279,7 +279,7 @@ namespace Gallerex.MonsterDash.Race {
 				}
 
 				if (receiveLoweastRankingPlayers.Count > 0) {
-					int lowerindex = receiveLoweastRankingPlayers.Count;
+					int lowerindex = int.MaxValue;
 					int lowerplayer = 0;
 					for (int i = 0; i < receiveLoweastRankingPlayers.Count; i++) {
 						if (lowerindex > receiveLoweastRankingPlayers[i].Rank) {
