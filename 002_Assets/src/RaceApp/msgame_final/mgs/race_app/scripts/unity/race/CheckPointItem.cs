@@ -74,7 +74,10 @@ namespace Gallerex.MonsterDash.Race {
 					toSendPlayers.AddRange(players);
 					break;
 				case CheckPointItemBombEffectTargetCode.TOP_RUNNER:
-					toSendPlayers.AddRange(users);
+					if (users.Count > 0) {
+						users.Sort((a,b) => a.RunningPosition < b.RunningPosition ? 1:-1);
+						toSendPlayers.Add(users[0]);
+					}
 					break;
 				case CheckPointItemBombEffectTargetCode.SELF_RUNNER:
 				case CheckPointItemBombEffectTargetCode.SELF_TEAM_MEMBER:
@@ -82,7 +85,9 @@ namespace Gallerex.MonsterDash.Race {
 					break;
 				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_BOTTOM:
 					users.Sort((a,b) => a.RunningPosition > b.RunningPosition ? 1:-1);
-					toSendPlayers.Add(users[0]);
+					if (users.Count > 0) {
+						toSendPlayers.Add(users[0]);
+					}
 					break;
 				case CheckPointItemBombEffectTargetCode.RANDOM_RUNNER:
 					int random = (int)(UnityEngine.Random.value * users.Count);
@@ -92,22 +97,29 @@ namespace Gallerex.MonsterDash.Race {
 					break;
 				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_SPEED:
 					users.Sort((a,b) => a.Runner.Speed > b.Runner.Speed ? 1:-1);
-					toSendPlayers.Add(users[0]);
+					if (users.Count > 0) {
+						toSendPlayers.Add(users[0]);
+					}
 					break;
 				case CheckPointItemBombEffectTargetCode.ITEM_OF_BOMB_TO_LOWEST_STAMINA:
 					users.Sort((a,b) => a.Runner.Stamina > b.Runner.Stamina ? 1:-1);
-					toSendPlayers.Add(users[0]);
+					if (users.Count > 0) {
+						toSendPlayers.Add(users[0]);
+					}
 					break;
 				default:
 					break;
 				}
 
+				if (toSendPlayers.Count == 0) {
+					break;
+				}
 				int centerIndex = UnityEngine.Random.Range(0, toSendPlayers.Count);
 				effectPlayer = toSendPlayers[centerIndex];
 				float areaStart = effectPlayer.RunningPosition - Packet.effectArea;
 				float areaEnd = effectPlayer.RunningPosition + Packet.effectArea;
-				foreach (Player p in RaceManager.Instance.Players) {
-					if (p.RunningPosition >= areaStart && p.RunningPosition <= areaEnd) {
+				foreach (Player p in players) {
+					if (p.RunningPosition >= areaStart && p.RunningPosition <= areaEnd && !toSendPlayers.Contains(p)) {
 						toSendPlayers.Add(p);
 					}
 				}
