@@ -106,7 +106,7 @@ namespace Gallerex.MonsterDash.Race
             laf.EndFunc = () =>
             {
                 // UI表示開始
-                if (this.toPositions.Count == 0)
+                if (this.toPositions.Count == 0 || raceUI == null)
                 {
                     Destroy(this.gameObject);
                     return;
