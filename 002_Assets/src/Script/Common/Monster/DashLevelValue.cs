@@ -46,7 +46,7 @@ namespace Gallerex.MonsterDash.Common.Monster {
 						break;
 					case SPRITE_TYPE.GRID:
 						foreach (var obj in spriteObjList) {
-							if (levelIdx < this.dashLevel) {
+							if (levelIdx <= this.dashLevel) {
 								obj.SetActive(true);
 							} else {
 								obj.SetActive(false);
@@ -59,7 +59,7 @@ namespace Gallerex.MonsterDash.Common.Monster {
 					case SPRITE_TYPE.GRID_SWITCH_SPRITE:
 						foreach (var obj in spriteObjList) {
 							var sprite = obj.GetComponent<UISprite>();
-							if (levelIdx < this.dashLevel) {
+							if (levelIdx <= this.dashLevel) {
 								sprite.spriteName = string.Format(DASH_LEVEL_ON_SPRITE_FORMAT, levelIdx);
 							} else {
 								sprite.spriteName = string.Format(DASH_LEVEL_OFF_SPRITE_FORMAT, levelIdx);
