@@ -537,6 +537,7 @@ namespace Gallerex.MonsterDash.Common {
 					Debug.Log("level [" + level + "], passiveSkill.level [" + passiveSkillPacket.level + "]");
 					passiveSkillBtnObjList[index].GetComponent<UIButton>().enabled = false;
 					monsterPassiveSkillInfo.Initialize(passiveSkillMasterPacket, true, passiveSkillPacket.level);
+					++index;
 				} else {
 					monsterPassiveSkillInfo.Initialize(passiveSkillMasterPacket, false, passiveSkillPacket.level);
 					++index;
@@ -760,7 +761,7 @@ namespace Gallerex.MonsterDash.Common {
 			// アニメーション切り替え
 			case "ChangeAnimationBtn":
 				MONSTER_ANIMATION_MODE nextAnimationMode = GetNextMonsterAnimationMode();
-				if (nextAnimationMode != MONSTER_ANIMATION_MODE.INVALID) {
+				if (nextAnimationMode != MONSTER_ANIMATION_MODE.INVALID && skeletonAnimation != null) {
 					// セットアップモード(Aoimationで設定したTransfromで初期化)
 					skeletonAnimation.Reset();
 					// デフォルトのアニメーションをセット
