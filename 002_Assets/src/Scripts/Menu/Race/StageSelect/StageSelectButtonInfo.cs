@@ -385,8 +385,6 @@ namespace Gallerex.MonsterDash.Menu.Race.StageSelect
                         continue;
                     }
 
-                    this.campaignEndTime = campaignPacket.schedulePacket.endDate;
-
                     // キャンペーンオブジェクト
                     switch(campaignPacket.campaignTypeCode)
                     {
