@@ -205,6 +205,7 @@ namespace Gallerex.MonsterDash.Race
 			int index = this.skillBuffIndex;
 			if (index >= actionSkills.Count) {
 				index = 0;
+				this.skillBuffIndex = index;
 			}
 			if (runner.skillEffect.IsStar) {
 				this.isSkillBuff = true;
