@@ -19,7 +19,11 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
                     // Prefab属性があればそのプレハブから作る
                     PrefabAttribute prefab = (PrefabAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(PrefabAttribute));
                     GameObject go = prefab == null ? new GameObject(typeof(T).Name) : (GameObject)Instantiate(Resources.Load(prefab.Name));
-                    instance = go.GetComponent<T>() ?? go.AddComponent<T>();
+                    instance = go.GetComponent<T>();
+                    if (instance == null)
+                    {
+                        instance = go.AddComponent<T>();
+                    }
                     DontDestroyOnLoad(instance.gameObject);
                 }
             }
