@@ -140,8 +140,8 @@ namespace Gallerex.MonsterDash.Menu.Monster
 				speed = monsterMaster.speedEachLevelList[level - 1];
 				stamina = monsterMaster.staminaEachLevelList[level - 1];
 			}
-			this.speedInfo.Initialize(monsterMaster.monsterId, speed, addSpeed, false, 0, 0);
-			this.staminaInfo.Initialize(monsterMaster.monsterId, stamina, addStamina, false, 0, 0);	
+			this.speedInfo.Initialize(monsterMaster != null ? monsterMaster.monsterId : -1, speed, addSpeed, false, 0, 0);
+			this.staminaInfo.Initialize(monsterMaster != null ? monsterMaster.monsterId : -1, stamina, addStamina, false, 0, 0);	
 			this.attributeInfo.Initialize(attributeMatchCodeMap);
 			
 			if( this.dashLevelValue != null )
@@ -156,7 +156,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 		
 		public void OnHoldMonster()
 		{
-			if(this.packet.muid != -1)
+			if(this.packet != null && this.packet.muid != -1)
 			{
 				Debug.Log("Hold icon : " + packet.muid);
 				if (monsterEvolutionTopUIManager != null)
