@@ -127,7 +127,7 @@ namespace Gallerex.MonsterDash.Race
 
         public static Bounds GetMaxBounds(MeshRenderer[] root)
         {
-            var b = new Bounds(Vector3.zero, Vector3.zero);
+            var b = root.Length > 0 ? root[0].bounds : new Bounds(Vector3.zero, Vector3.zero);
             foreach (var r in root)
             {
                 b.Encapsulate(r.bounds);
