@@ -11,9 +11,9 @@ namespace Gallerex.MonsterDash.Packet
 	{
 		private static readonly int NECK = 390765598;		//!< パケット機密化用key
 
-		private int _coolDownTime = 0;						//!< クールダウン時間
-		private int _levelCoolDownTimeBonus = 0;			//!< レベル1上がるごとのクールダウン時間加算値
-		private int _maxLevelCoolDownTimeBonus = 0;			//!< レベルMAX時点の加算値
+		private int _coolDownTime = NECK;					//!< クールダウン時間
+		private int _levelCoolDownTimeBonus = NECK;			//!< レベル1上がるごとのクールダウン時間加算値
+		private int _maxLevelCoolDownTimeBonus = NECK;		//!< レベルMAX時点の加算値
 
 		////////////////////////////// アクションスキルマスター定義
 
