@@ -142,7 +142,10 @@ namespace Gallerex.MonsterDash.Menu.Friend
 								playerRankValueLabel.color   = grayOutColor;
 								playerLastLoginTitleLabel.color  = grayOutColor;
 								playerLastLoginValueLabel.color  = grayOutColor;
-								rankBadge.color              = grayOutColor;
+								if(null != this.rankBadge)
+								{
+										rankBadge.color              = grayOutColor;
+								}
 								if(null != this.dashLevelValue)
 								{
 										dashLevelValue.SetColor(grayOutColor);
@@ -157,7 +160,10 @@ namespace Gallerex.MonsterDash.Menu.Friend
 								playerRankValueLabel.color   = Color.white;
 								playerLastLoginTitleLabel.color  = Color.white;
 								playerLastLoginValueLabel.color  = Color.white;
-								rankBadge.color              = Color.white;
+								if(null != this.rankBadge)
+								{
+										rankBadge.color              = Color.white;
+								}
 								if(null != this.dashLevelValue)
 								{
 										dashLevelValue.SetColor(Color.white);
