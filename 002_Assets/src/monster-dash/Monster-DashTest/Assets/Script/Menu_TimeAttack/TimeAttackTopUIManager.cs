@@ -280,6 +280,7 @@ namespace Gallerex.MonsterDash.Menu.TimeAttack{
 
                 //モンスターボックスから呼ばれているかの判定を行うため、あえてnewしている
                 nextSceneName = new NextSceneName();
+                isOverMonsterBox = false;
                 nextSceneName.nextScene = SceneNameDefine.SCENE.MAIN_RACE_STAGE_SELECT;
                 SetNextSceneForRaceStage(tapTimeAttackMaster.stageId);
                 if(isOverMonsterBox){ return; }     //OverMonsterBoxから読ばれいているので以降の処理を行わない
