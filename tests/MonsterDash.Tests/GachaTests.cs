@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MonsterDash.Tests
 {
-    /// <summary>The gacha (issue 10), reached by the footer's Gacha button: top, confirm, draw production and its result.</summary>
+    /// <summary>The gacha, reached by the footer's Gacha button: top, confirm, draw production and its result.</summary>
     public class GachaTests
     {
         static readonly string[] Confirm = { "wait 3", "click confirmDialogTypeB/RightBtn", "wait 3" };

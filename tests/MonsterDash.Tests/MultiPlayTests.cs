@@ -9,7 +9,7 @@ using Xunit;
 namespace MonsterDash.Tests
 {
     /// <summary>
-    /// Multi play (issue 15) over the realtime stand-in: two registered players, each its own program, against one
+    /// Multi play over the realtime stand-in: two registered players, each its own program, against one
     /// server; player 1 (ダッシュ太郎) holds, player 2 (モンスター花子) joins.
     /// </summary>
     public class MultiPlayTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MonsterDash.Tests
 {
-    /// <summary>The race menus (issue 13), from Home's race button up to the Race scene's load.</summary>
+    /// <summary>The race menus, from Home's race button up to the Race scene's load.</summary>
     public class RaceMenuTests
     {
         static readonly string[] Stage1Race1 = { "click 00001-1_StageSelectBtnArea/StageSelectBtn", "wait 2", "click 00001-1-101_SubStageBtn/StageSelectSubBtn", "wait 3" };
