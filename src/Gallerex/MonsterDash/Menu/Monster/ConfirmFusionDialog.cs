@@ -65,22 +65,22 @@ namespace Gallerex.MonsterDash.Menu.Monster
         public void Initialize(bool isMainMonsterLevelMax, bool isIncludeRareMonster, bool isPowerUpLimitOver, bool isActionSkillLevelMax)
         {
             base.gameObject.transform.localScale = UnityEngine.Vector3.zero;
-            MonsterDataCache instance = MonsterDataCache.getInstance();
-            long monsterFusionMainMuId = instance.MonsterFusionMainMuId;
+            MonsterDataCache monsterDataCache = MonsterDataCache.getInstance();
+            long monsterFusionMainMuId = monsterDataCache.MonsterFusionMainMuId;
             PlayerMonsterPacket playerMonsterPacket = PlayerObject.getInstance().PlayerMonsterDictionary[monsterFusionMainMuId];
-            MasterDataContainer instance2 = MasterDataContainer.GetInstance();
-            MonsterMasterPacket monsterMasterPacket = instance2.MonsterMasterDictionary[playerMonsterPacket.monsterId];
-            this.monsterFusionMaterialMuIdList = instance.MonsterFusionMaterialMuIdList;
+            MasterDataContainer masterDataContainer = MasterDataContainer.GetInstance();
+            MonsterMasterPacket monsterMasterPacket = masterDataContainer.MonsterMasterDictionary[playerMonsterPacket.monsterId];
+            this.monsterFusionMaterialMuIdList = monsterDataCache.MonsterFusionMaterialMuIdList;
             foreach (UnityEngine.Transform transform in this.materialParent.transform)
             {
                 UnityEngine.Object.Destroy(transform.gameObject);
             }
-            foreach (long current in this.monsterFusionMaterialMuIdList)
+            foreach (long materialMuId in this.monsterFusionMaterialMuIdList)
             {
-                PlayerMonsterPacket playerMonsterPacket2 = PlayerObject.getInstance().PlayerMonsterDictionary[current];
+                PlayerMonsterPacket materialMonsterPacket = PlayerObject.getInstance().PlayerMonsterDictionary[materialMuId];
                 UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(this.monsterIconPref, Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
                 MonsterIcon component = gameObject.GetComponent<MonsterIcon>();
-                component.Initialize(playerMonsterPacket2);
+                component.Initialize(materialMonsterPacket);
                 component.SetObjectActiveLock(false);
                 component.SetObjectActiveNew(false);
                 component.SetObjectActiveTarget(false);

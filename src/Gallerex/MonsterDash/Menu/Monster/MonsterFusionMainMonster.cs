@@ -75,61 +75,61 @@ namespace Gallerex.MonsterDash.Menu.Monster
             }
             Dictionary<long, PlayerMonsterPacket> playerMonsterDictionary = PlayerObject.getInstance().PlayerMonsterDictionary;
             this.playerMonsterPacket = playerMonsterDictionary[muId];
-            MasterDataContainer instance = MasterDataContainer.GetInstance();
-            MonsterMasterPacket monsterMasterPacket = instance.MonsterMasterDictionary[this.playerMonsterPacket.monsterId];
-            Dictionary<int, ExpTableLevelPacket> expTableLevelDictionary = instance.ExpTableLevelDictionary;
-            int num = this.playerMonsterPacket.level;
-            int num2 = num;
+            MasterDataContainer masterDataContainer = MasterDataContainer.GetInstance();
+            MonsterMasterPacket monsterMasterPacket = masterDataContainer.MonsterMasterDictionary[this.playerMonsterPacket.monsterId];
+            Dictionary<int, ExpTableLevelPacket> expTableLevelDictionary = masterDataContainer.ExpTableLevelDictionary;
+            int level = this.playerMonsterPacket.level;
+            int afterLevel = level;
             int count = monsterMasterPacket.speedEachLevelList.Count;
-            int num3 = this.playerMonsterPacket.exp;
-            int num4 = this.playerMonsterPacket.dash;
+            int exp = this.playerMonsterPacket.exp;
+            int afterDash = this.playerMonsterPacket.dash;
             this.Initialize();
-            MonsterDataCache instance2 = MonsterDataCache.getInstance();
-            List<long> monsterFusionMaterialMuIdList = instance2.MonsterFusionMaterialMuIdList;
-            int num5 = 0;
+            MonsterDataCache monsterDataCache = MonsterDataCache.getInstance();
+            List<long> monsterFusionMaterialMuIdList = monsterDataCache.MonsterFusionMaterialMuIdList;
+            int addExp = 0;
             if (monsterFusionMaterialMuIdList != null && monsterFusionMaterialMuIdList.Count > 0)
             {
-                float num6 = 0f;
-                float num7 = 0f;
-                foreach (long current in monsterFusionMaterialMuIdList)
+                float addSpeedPowerUp = 0f;
+                float addStaminaPowerUp = 0f;
+                foreach (long materialMuId in monsterFusionMaterialMuIdList)
                 {
-                    PlayerMonsterPacket playerMonsterPacket = playerMonsterDictionary[current];
-                    MonsterMasterPacket monsterMasterPacket2 = instance.MonsterMasterDictionary[playerMonsterPacket.monsterId];
-                    if (monsterMasterPacket.attributeTypeCode == monsterMasterPacket2.attributeTypeCode)
+                    PlayerMonsterPacket playerMonsterPacket = playerMonsterDictionary[materialMuId];
+                    MonsterMasterPacket materialMasterPacket = masterDataContainer.MonsterMasterDictionary[playerMonsterPacket.monsterId];
+                    if (monsterMasterPacket.attributeTypeCode == materialMasterPacket.attributeTypeCode)
                     {
-                        num5 += Mathf.CeilToInt((float)monsterMasterPacket2.basePowerUpExp * 1.5f);
+                        addExp += Mathf.CeilToInt((float)materialMasterPacket.basePowerUpExp * 1.5f);
                     }
                     else
                     {
-                        num5 += monsterMasterPacket2.basePowerUpExp;
+                        addExp += materialMasterPacket.basePowerUpExp;
                     }
-                    bool flag = false;
-                    bool flag2 = false;
-                    if (monsterMasterPacket2.monsterCategoryCode == MonsterCategoryCode.PARAM_POWER_UP)
+                    bool isAddPowerUp = false;
+                    bool isAddDash = false;
+                    if (materialMasterPacket.monsterCategoryCode == MonsterCategoryCode.PARAM_POWER_UP)
                     {
-                        flag = true;
+                        isAddPowerUp = true;
                     }
                     else if (this.playerMonsterPacket.monsterId == playerMonsterPacket.monsterId)
                     {
-                        flag = true;
-                        flag2 = true;
+                        isAddPowerUp = true;
+                        isAddDash = true;
                     }
-                    else if (monsterMasterPacket.evolutionLineId != -1 && monsterMasterPacket.evolutionLineId == monsterMasterPacket2.evolutionLineId)
+                    else if (monsterMasterPacket.evolutionLineId != -1 && monsterMasterPacket.evolutionLineId == materialMasterPacket.evolutionLineId)
                     {
-                        flag = true;
-                        flag2 = true;
+                        isAddPowerUp = true;
+                        isAddDash = true;
                     }
-                    if (flag)
+                    if (isAddPowerUp)
                     {
-                        num6 += playerMonsterPacket.speedPowerUp;
-                        num7 += playerMonsterPacket.staminaPowerUp;
+                        addSpeedPowerUp += playerMonsterPacket.speedPowerUp;
+                        addStaminaPowerUp += playerMonsterPacket.staminaPowerUp;
                     }
-                    if (flag2)
+                    if (isAddDash)
                     {
-                        num4 = Math.Min(num4 + playerMonsterPacket.dash, 50);
+                        afterDash = Math.Min(afterDash + playerMonsterPacket.dash, Constants.MAX_DASH_VALUE);
                     }
                 }
-                if (num == count)
+                if (level == count)
                 {
                     Vector3 localScale = this.expAddGauge.gameObject.transform.localScale;
                     localScale.x = 0f;
@@ -137,28 +137,28 @@ namespace Gallerex.MonsterDash.Menu.Monster
                 }
                 else
                 {
-                    int num8 = this.playerMonsterPacket.exp + num5;
+                    int afterTotalExp = this.playerMonsterPacket.exp + addExp;
                     int expTableId = monsterMasterPacket.expTableId;
                     ExpTableLevelPacket expTableLevelPacket = expTableLevelDictionary[expTableId];
                     List<int> expList = expTableLevelPacket.expList;
-                    int num9 = expTableLevelPacket.expList[num - 1];
-                    int num10 = expTableLevelPacket.expList[num];
-                    for (int i = num + 1; i <= count; i++)
+                    int levelStartExp = expTableLevelPacket.expList[level - 1];
+                    int nextLevelExp = expTableLevelPacket.expList[level];
+                    for (int i = level + 1; i <= count; i++)
                     {
-                        if (num8 < expList[i - 1])
+                        if (afterTotalExp < expList[i - 1])
                         {
                             break;
                         }
-                        num2 = i;
+                        afterLevel = i;
                     }
-                    if (num < num2)
+                    if (level < afterLevel)
                     {
                         Vector3 localScale2 = this.expAddGauge.gameObject.transform.localScale;
                         localScale2.x = 1f;
                         this.expAddGauge.gameObject.transform.localScale = localScale2;
                         if (this.afterLevelValueLabel != null)
                         {
-                            this.afterLevelValueLabel.text = ((num2 != count) ? string.Format("[ffff00]{0}[-]", num2) : "[ffff00]MAX[-]");
+                            this.afterLevelValueLabel.text = ((afterLevel != count) ? string.Format("[ffff00]{0}[-]", afterLevel) : "[ffff00]MAX[-]");
                             TweenColor component = this.afterLevelValueLabel.gameObject.GetComponent<TweenColor>();
                             if (component != null)
                             {
@@ -168,37 +168,37 @@ namespace Gallerex.MonsterDash.Menu.Monster
                     }
                     else
                     {
-                        int num11 = this.playerMonsterPacket.exp + num5 - num9;
-                        int num12 = num10 - num9;
-                        float num13 = (float)num11 / (float)num12;
+                        int expInLevel = this.playerMonsterPacket.exp + addExp - levelStartExp;
+                        int levelExpRange = nextLevelExp - levelStartExp;
+                        float expRate = (float)expInLevel / (float)levelExpRange;
                         Vector3 localScale3 = this.expAddGauge.gameObject.transform.localScale;
-                        localScale3.x = num13;
+                        localScale3.x = expRate;
                         this.expAddGauge.gameObject.transform.localScale = localScale3;
                     }
                 }
-                float num16 = monsterMasterPacket.speedEachLevelList[num - 1];
-                float num17 = monsterMasterPacket.staminaEachLevelList[num - 1];
+                float speed = monsterMasterPacket.speedEachLevelList[level - 1];
+                float stamina = monsterMasterPacket.staminaEachLevelList[level - 1];
                 float speedPowerUp = this.playerMonsterPacket.speedPowerUp;
                 float staminaPowerUp = this.playerMonsterPacket.staminaPowerUp;
-                float num18 = monsterMasterPacket.speedEachLevelList[num2 - 1];
-                float num19 = monsterMasterPacket.staminaEachLevelList[num2 - 1];
-                float num20 = this.playerMonsterPacket.speedPowerUp + num6;
-                float num21 = this.playerMonsterPacket.staminaPowerUp + num7;
-                float num22 = num18 - num16;
-                float num23 = num19 - num17;
-                if (num20 > monsterMasterPacket.speedPowerUpLimit)
+                float afterSpeed = monsterMasterPacket.speedEachLevelList[afterLevel - 1];
+                float afterStamina = monsterMasterPacket.staminaEachLevelList[afterLevel - 1];
+                float totalSpeedPowerUp = this.playerMonsterPacket.speedPowerUp + addSpeedPowerUp;
+                float totalStaminaPowerUp = this.playerMonsterPacket.staminaPowerUp + addStaminaPowerUp;
+                float addSpeed = afterSpeed - speed;
+                float addStamina = afterStamina - stamina;
+                if (totalSpeedPowerUp > monsterMasterPacket.speedPowerUpLimit)
                 {
-                    num6 -= num20 - monsterMasterPacket.speedPowerUpLimit;
+                    addSpeedPowerUp -= totalSpeedPowerUp - monsterMasterPacket.speedPowerUpLimit;
                 }
-                if (num21 > monsterMasterPacket.staminaPowerUpLimit)
+                if (totalStaminaPowerUp > monsterMasterPacket.staminaPowerUpLimit)
                 {
-                    num7 -= num21 - monsterMasterPacket.staminaPowerUpLimit;
+                    addStaminaPowerUp -= totalStaminaPowerUp - monsterMasterPacket.staminaPowerUpLimit;
                 }
-                this.speedInfo.Initialize(this.playerMonsterPacket.monsterId, num16, speedPowerUp, false, num22, num6);
-                this.staminaInfo.Initialize(this.playerMonsterPacket.monsterId, num17, staminaPowerUp, false, num23, num7);
+                this.speedInfo.Initialize(this.playerMonsterPacket.monsterId, speed, speedPowerUp, false, addSpeed, addSpeedPowerUp);
+                this.staminaInfo.Initialize(this.playerMonsterPacket.monsterId, stamina, staminaPowerUp, false, addStamina, addStaminaPowerUp);
                 if (this.dashLevelValue != null)
                 {
-                    this.dashLevelValue.SetValue(-1, num4);
+                    this.dashLevelValue.SetValue(-1, afterDash);
                 }
             }
         }
@@ -212,55 +212,55 @@ namespace Gallerex.MonsterDash.Menu.Monster
         private void Initialize()
         {
             UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(this.mainMonsterIconPrefab, Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
-            MonsterIcon component = gameObject.GetComponent<MonsterIcon>();
-            component.Initialize(this.playerMonsterPacket);
-            component.SetObjectActiveLock(false);
-            component.SetObjectActiveNew(false);
-            component.SetObjectActiveTarget(false);
-            component.SetObjectActiveUse(false);
+            MonsterIcon monsterIcon = gameObject.GetComponent<MonsterIcon>();
+            monsterIcon.Initialize(this.playerMonsterPacket);
+            monsterIcon.SetObjectActiveLock(false);
+            monsterIcon.SetObjectActiveNew(false);
+            monsterIcon.SetObjectActiveTarget(false);
+            monsterIcon.SetObjectActiveUse(false);
             gameObject.transform.parent = base.transform;
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.localPosition = Vector3.zero;
-            MasterDataContainer instance = MasterDataContainer.GetInstance();
-            MonsterMasterPacket monsterMasterPacket = instance.MonsterMasterDictionary[this.playerMonsterPacket.monsterId];
-            int num = this.playerMonsterPacket.level;
+            MasterDataContainer masterDataContainer = MasterDataContainer.GetInstance();
+            MonsterMasterPacket monsterMasterPacket = masterDataContainer.MonsterMasterDictionary[this.playerMonsterPacket.monsterId];
+            int level = this.playerMonsterPacket.level;
             int count = monsterMasterPacket.speedEachLevelList.Count;
-            float num2 = monsterMasterPacket.speedEachLevelList[num - 1];
+            float speed = monsterMasterPacket.speedEachLevelList[level - 1];
             float speedPowerUp = this.playerMonsterPacket.speedPowerUp;
             if (this.speedInfo != null)
             {
-                this.speedInfo.Initialize(monsterMasterPacket.monsterId, num2, speedPowerUp, false, 0f, 0f);
+                this.speedInfo.Initialize(monsterMasterPacket.monsterId, speed, speedPowerUp, false, 0f, 0f);
             }
-            float num3 = monsterMasterPacket.staminaEachLevelList[num - 1];
+            float stamina = monsterMasterPacket.staminaEachLevelList[level - 1];
             float staminaPowerUp = this.playerMonsterPacket.staminaPowerUp;
             if (this.staminaInfo != null)
             {
-                this.staminaInfo.Initialize(monsterMasterPacket.monsterId, num3, staminaPowerUp, false, 0f, 0f);
+                this.staminaInfo.Initialize(monsterMasterPacket.monsterId, stamina, staminaPowerUp, false, 0f, 0f);
             }
             this.attributeInfo.Initialize(monsterMasterPacket.attributeMatchCodeMap);
             if (this.maxLevelValueLabel != null)
             {
                 this.maxLevelValueLabel.text = string.Format("{0}", monsterMasterPacket.speedEachLevelList.Count);
             }
-            this.nowLevelValueLabel.text = ((num != count) ? string.Format("{0}", num) : "[ffff00]MAX[-]");
-            TweenColor component2 = this.nowLevelValueLabel.gameObject.GetComponent<TweenColor>();
-            if (component2 != null)
+            this.nowLevelValueLabel.text = ((level != count) ? string.Format("{0}", level) : "[ffff00]MAX[-]");
+            TweenColor levelTweenColor = this.nowLevelValueLabel.gameObject.GetComponent<TweenColor>();
+            if (levelTweenColor != null)
             {
-                component2.enabled = false;
+                levelTweenColor.enabled = false;
             }
             if (this.afterLevelValueLabel != null)
             {
-                this.afterLevelValueLabel.text = ((num != count) ? string.Format("{0}", num) : "[ffff00]MAX[-]");
-                component2 = this.afterLevelValueLabel.gameObject.GetComponent<TweenColor>();
-                if (component2 != null)
+                this.afterLevelValueLabel.text = ((level != count) ? string.Format("{0}", level) : "[ffff00]MAX[-]");
+                levelTweenColor = this.afterLevelValueLabel.gameObject.GetComponent<TweenColor>();
+                if (levelTweenColor != null)
                 {
-                    component2.enabled = false;
+                    levelTweenColor.enabled = false;
                 }
             }
             int expTableId = monsterMasterPacket.expTableId;
-            ExpTableLevelPacket expTableLevelPacket = instance.ExpTableLevelDictionary[expTableId];
+            ExpTableLevelPacket expTableLevelPacket = masterDataContainer.ExpTableLevelDictionary[expTableId];
             List<int> expList = expTableLevelPacket.expList;
-            if (num == count)
+            if (level == count)
             {
                 this.nextExpValueLabel.text = "-";
                 if (this.expSlider != null)
@@ -283,46 +283,46 @@ namespace Gallerex.MonsterDash.Menu.Monster
             else
             {
                 int exp = this.playerMonsterPacket.exp;
-                int num4 = expList[num - 1];
-                int num5 = expList[num];
-                int num6 = num5 - exp;
-                this.nextExpValueLabel.text = MenuUtil.GetReadableNumberText(num6);
+                int startExp = expList[level - 1];
+                int nextExp = expList[level];
+                int restExp = nextExp - exp;
+                this.nextExpValueLabel.text = MenuUtil.GetReadableNumberText(restExp);
                 Debug.Log(string.Concat(new object[]
                 {
                     "level [",
-                    num,
+                    level,
                     "], startExp [",
-                    num4,
+                    startExp,
                     "], nowExp [",
                     exp,
                     "], nextExp [",
-                    num5,
+                    nextExp,
                     "]"
                 }));
-                int num7 = exp - num4;
-                int num8 = num5 - num4;
-                float num9 = (float)num7 / (float)num8;
-                int num10 = (int)(num9 * 500f);
+                int foreExp = exp - startExp;
+                int backExp = nextExp - startExp;
+                float ratio = (float)foreExp / (float)backExp;
+                int foreWidth = (int)(ratio * MenuConstants.MAX_MONSTER_FUSION_EXP_GAUGE_WIDTH);
                 Debug.Log(string.Concat(new object[]
                 {
                     "Fore [",
-                    num7,
+                    foreExp,
                     "], Back [",
-                    num8,
+                    backExp,
                     "], ratio [",
-                    num9,
+                    ratio,
                     "], ForeWidth [",
-                    num10,
+                    foreWidth,
                     "]"
                 }));
                 if (this.expSlider != null)
                 {
-                    this.expSlider.value = num9;
+                    this.expSlider.value = ratio;
                 }
                 else
                 {
                     Vector3 localScale3 = this.expForegroundGauge.gameObject.transform.localScale;
-                    localScale3.x = num9;
+                    localScale3.x = ratio;
                     this.expForegroundGauge.gameObject.transform.localScale = localScale3;
                 }
                 if (this.expAddGauge != null)
