@@ -2723,7 +2723,7 @@ namespace Gallerex.MonsterDash.Race
                 {
                     timeOverTime = 0;
                 }
-                return (float) timeOverTime;
+                return timeOverTime;
             }
             return -1;
         }

@@ -49,7 +49,7 @@ namespace Gallerex.MonsterDash.Race
 
                 if (player.Status == Player.PlayerStatus.Running)
                 {
-                    float speed = (float)player.Runner.Speed;
+                    float speed = player.Runner.Speed;
                     speedParam1.text = string.Format("{0:D2}", (int)((speed - (int)speed) * 100));
                     speedParam2.text = string.Empty + Mathf.FloorToInt(speed);
 

@@ -89,9 +89,9 @@ namespace Gallerex.MonsterDash.Race {
 			float retVal = 0f;
 
 			if (val > 0f) {
-				retVal = (float)Mathf.Floor(val*ten)/ten;
+				retVal = Mathf.Floor(val*ten)/ten;
 			} else {
-				retVal = (float)Mathf.Ceil(val*ten)/ten;
+				retVal = Mathf.Ceil(val*ten)/ten;
 			}
 
 			return retVal;

@@ -34,8 +34,7 @@ namespace Gallerex.MonsterDash.Schedule
         /// <returns>デイリータスクのスケジュール範囲</returns>
         public static ScheduleDate getDailyScheduleDate()
         {
-            var current = DateTime.Now;
-            return getDailyScheduleDate(current);
+            return getDailyScheduleDate(DateTime.Now);
         }
 
         /// <summary>デイリータスクのスケジュール範囲を返す<br/>

@@ -648,8 +648,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 
 		MenuUIInfo menu = MenuUIInfo.getInstance ();
 
-		CrystalEntity crystalEntity = login.crystalEntity;
-		menu.CrystalEntity = crystalEntity;
+		menu.CrystalEntity = login.crystalEntity;
 
 		PlayerExtraMemberResultPacket playerExtraMemberResult = login.playerExtraMemberResultPacket;
 		List<PlayerExtraMemberPacket> extraMemberPlayerSnapshotList = playerExtraMemberResult.playerExtraMemberPacketList;
@@ -662,27 +661,21 @@ namespace Gallerex.MonsterDash.Menu.Common
 		SetPlayerSnapshotAttribute (friendList);
 		menu.PlayerFriend = playerFriend;
 
-		List<PlayerStageRecordPacket> playerStageRecordList = login.playerStageRecordPacketList;
-		menu.PlayerStageRecordList = playerStageRecordList;
+		menu.PlayerStageRecordList = login.playerStageRecordPacketList;
 
-		List<MailPacket> mailList = login.mailPacketList;
-		menu.MailList = mailList;
+		menu.MailList = login.mailPacketList;
 
 		// シーズン結果
 		if (login.seasonResultPacket != null) {
-			SeasonResultPacket seasonResult = login.seasonResultPacket;
-			menu.SeasonResult = seasonResult;
+			menu.SeasonResult = login.seasonResultPacket;
 		}
 
-		PlayerLoginBonusPacket playerLoginBonus = login.playerLoginBonusPacket;
-		menu.PlayerLoginBonus = playerLoginBonus;
+		menu.PlayerLoginBonus = login.playerLoginBonusPacket;
 
-		PlayerMedalExtensionPacket playerMedalExtension = login.playerMedalExtensionPacket;
-		menu.PlayerMedalExtension = playerMedalExtension;
+		menu.PlayerMedalExtension = login.playerMedalExtensionPacket;
 
 		//通常(誰でも)ミッションデータをセット
-		List<PlayerMissionPacket> playerMissionList = login.playerPacket.playerMissionPacketList;
-		menu.PlayerMissionList = playerMissionList;
+		menu.PlayerMissionList = login.playerPacket.playerMissionPacketList;
 
 		//デイリーミッションをセット
 		player.dailyPlayerTermMissionPacketList.ForEach(a => menu.PlayerMissionList.Add((PlayerMissionPacket)a));
@@ -696,14 +689,11 @@ namespace Gallerex.MonsterDash.Menu.Common
 			gpgsManager.PostAchievement(menu.PlayerMissionList, menu.MissionScheduleList);
 		}
 
-		AllPlayerBeastiaryPacket allPlayerBeastiary = login.allPlayerBeastiaryPacket;
-		menu.AllPlayerBeastiary = allPlayerBeastiary;
+		menu.AllPlayerBeastiary = login.allPlayerBeastiaryPacket;
 
-		int parentPlayerId = login.parentPlayerId;
-		menu.ParentPlayerId = parentPlayerId;
+		menu.ParentPlayerId = login.parentPlayerId;
 
-		int inviteNum = login.inviteNum;
-		menu.InviteNum = inviteNum; 
+		menu.InviteNum = login.inviteNum; 
 				
 		Debug.Log 
 		(

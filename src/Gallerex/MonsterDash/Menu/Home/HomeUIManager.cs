@@ -869,12 +869,12 @@ namespace Gallerex.MonsterDash.Menu.Home
 
                 // すばやさ
                 var maxSpeed = monsterMasterPacket.speedEachLevelList[playerMonsterPacket.level - 1];
-                var currentSpeedUpPoint = (float)playerMonsterPacket.speedPowerUp;
+                var currentSpeedUpPoint = playerMonsterPacket.speedPowerUp;
                 monsterSpeedInfo.Initialize(playerMonsterPacket.monsterId, maxSpeed, currentSpeedUpPoint, true);
 
                 // スタミナ
                 var maxStamina = monsterMasterPacket.staminaEachLevelList[playerMonsterPacket.level - 1];
-                var currentStaminaUpPoint = (float)playerMonsterPacket.staminaPowerUp;
+                var currentStaminaUpPoint = playerMonsterPacket.staminaPowerUp;
                 monsterStaminaInfo.Initialize(playerMonsterPacket.monsterId, maxStamina, currentStaminaUpPoint, true);
 
                 // ダッシュレベル
