@@ -1392,7 +1392,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 			if (newMonsterCount > 0)
 			{
 				monsterNoticeObj.SetActive(true);
-				monsterNoticeObj.GetComponentInChildren<UILabel>().text = newMonsterCount > 99 ? "99+" : string.Format("{0}", newMonsterCount);
+				monsterNoticeObj.GetComponentInChildren<UILabel>().text = newMonsterCount > MenuConstants.MAX_BADGE_COUNT ? "99+" : string.Format("{0}", newMonsterCount);
 			} else
 			{
 				monsterNoticeObj.SetActive(false);
@@ -1437,7 +1437,7 @@ namespace Gallerex.MonsterDash.Menu.Common
 				gachaNoticeObj.SetActive(true);
 				var tempGachaLabel = gachaNoticeObj.GetComponentInChildren<UILabel>();
 				if (tempGachaLabel != null)
-					tempGachaLabel.text = availableGachaCount > 99 ? "99+" : string.Format("{0}", availableGachaCount);
+					tempGachaLabel.text = availableGachaCount > MenuConstants.MAX_BADGE_COUNT ? "99+" : string.Format("{0}", availableGachaCount);
 			} else
 			{
 				gachaNoticeObj.SetActive(false);

@@ -84,11 +84,11 @@ public class MonsterFusionResultUIManager : BaseUIManager
 	[SerializeField]
 	private float						minGaugeSize						= 64.0f;
 	[SerializeField]
-	private float						maxGaugeSize						= 300.0f;
+	private float						maxGaugeSize						= Constants.GAUGE_SIZE_MAX;
 	[SerializeField]
-	private float						maxSpeedValue						= 1300.0f;		// ゲージの最大サイズに対応したスピード上昇力
+	private float						maxSpeedValue						= Constants.SPEED_GAUGE_MAX;		// ゲージの最大サイズに対応したスピード上昇力
 	[SerializeField]
-	private float						maxStaminaValue						= 2700.0f;		// ゲージの最大サイズに対応したスタミナ上昇力
+	private float						maxStaminaValue						= Constants.STAMINA_GAUGE_MAX;		// ゲージの最大サイズに対応したスタミナ上昇力
 
 	[SerializeField]
 	private BoxCollider2D				mainCollider;
@@ -195,18 +195,18 @@ public class MonsterFusionResultUIManager : BaseUIManager
 		int												beforeBeforTotalExp					= expTableLevel.expList[beforeLevel-1];
 		int												beforeMyExp							= beforeFusionPlayerMonsterPacket.exp;
 		float											beforSpeedValue						= beforeMonsterMasterPacket.speedEachLevelList[beforeLevel-1];
-		float											beforeSpeedPowerUp					= (float)beforeFusionPlayerMonsterPacket.speedPowerUp;
+		float											beforeSpeedPowerUp					= beforeFusionPlayerMonsterPacket.speedPowerUp;
 		float											beforStaminaValue					= beforeMonsterMasterPacket.staminaEachLevelList[beforeLevel-1];
-		float											beforeStaminaPowerUp				= (float)beforeFusionPlayerMonsterPacket.staminaPowerUp;
+		float											beforeStaminaPowerUp				= beforeFusionPlayerMonsterPacket.staminaPowerUp;
 
 		int												afterLevel							= afterMonsterPacket.level;
 		int												afterBeforTotalExp					= expTableLevel.expList[afterLevel-1];
 		int												afterAfterTotalExp					= ( afterLevel < incSpeedTotalCount )	? expTableLevel.expList[afterLevel] : expTableLevel.expList[afterLevel-1];
 		int												afterMyExp							= afterMonsterPacket.exp;
 		float											afterSpeedValue						= beforeMonsterMasterPacket.speedEachLevelList[afterLevel-1];
-		float											afterSpeedPowerUp					= (float)afterMonsterPacket.speedPowerUp;
+		float											afterSpeedPowerUp					= afterMonsterPacket.speedPowerUp;
 		float											afterStaminaValue					= beforeMonsterMasterPacket.staminaEachLevelList[afterLevel-1];
-		float											afterStaminaPowerUp					= (float)afterMonsterPacket.staminaPowerUp;
+		float											afterStaminaPowerUp					= afterMonsterPacket.staminaPowerUp;
 		
 		isActionSkillUp						= ( afterMonsterPacket.actionSkillLevel - beforeFusionPlayerMonsterPacket.actionSkillLevel > 0 ) ?		true :	false;
 

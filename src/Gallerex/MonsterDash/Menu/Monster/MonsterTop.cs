@@ -351,7 +351,7 @@ namespace Gallerex.MonsterDash.Menu.Monster
 				newMonsterObj.SetActive(true);
 				// 新着数更新
 				UILabel totalTxt = newMonsterObj.GetComponentInChildren<UILabel>();
-				totalTxt.text = (newMonsterTotal > 99) ? "99+" : string.Format("{0}", newMonsterTotal);
+				totalTxt.text = (newMonsterTotal > MenuConstants.MAX_BADGE_COUNT) ? "99+" : string.Format("{0}", newMonsterTotal);
 			}
 			else
 			{

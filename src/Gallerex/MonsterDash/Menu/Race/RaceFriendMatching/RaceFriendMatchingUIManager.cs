@@ -543,7 +543,7 @@ namespace Gallerex.MonsterDash.Menu.Race.RaceFriendMatching
             List<PlayerInfoPacket> entryPlayerInfoList = roomManager.PlayerInfoPacketList;
 
             // 表示の更新
-            for (int i = 0; i < 4; i++) {
+            for (int i = 0; i < RaceConstants.MAX_RACE_USER_NUM; i++) {
                 FriendMatchingPlayerInfo friendMatchingPlayerInfo = friendMatchingPlayerInfoList[i];
                 if (i < count) {
                     PlayerInfoPacket playerInfoPacket = entryPlayerInfoList[i];
