@@ -13,8 +13,8 @@ namespace Gallerex.MonsterDash.Race
     /// </summary>
     public class EffectObjectCacheManager
     {
-        Dictionary<int, UnityEngine.Object> actionSkills;
-        Dictionary<int, GameObject> cashGameObjects;
+        Dictionary<int, UnityEngine.Object> effectPrefabs;
+        Dictionary<int, GameObject> cacheGameObjects;
 
         List<int> cacheList = new List<int>()
         {
@@ -58,8 +58,8 @@ namespace Gallerex.MonsterDash.Race
             ResourceManager resourceManager = ResourceManager.Instance;
             MasterDataContainer mdc = MasterDataContainer.GetInstance();
 
-            actionSkills = new Dictionary<int, UnityEngine.Object>();
-            cashGameObjects = new Dictionary<int, GameObject>();
+            effectPrefabs = new Dictionary<int, UnityEngine.Object>();
+            cacheGameObjects = new Dictionary<int, GameObject>();
             for (int i = 0; i < cacheList.Count; i++)
             {
                 var id = cacheList[i];
@@ -86,12 +86,12 @@ namespace Gallerex.MonsterDash.Race
                 if (res != null)
                 {
                     // 辞書に格納
-                    actionSkills[id] = res;
+                    effectPrefabs[id] = res;
 
                     // キャッシュオブジェクトを生成、キャッシュする
-                    GameObject cash = (GameObject)UnityEngine.Object.Instantiate(res);
-                    cash.SetActive(false);
-                    cashGameObjects[id] = cash;
+                    GameObject cacheObject = (GameObject)UnityEngine.Object.Instantiate(res);
+                    cacheObject.SetActive(false);
+                    cacheGameObjects[id] = cacheObject;
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace Gallerex.MonsterDash.Race
                     var asmp = mdc.ActionSkillDictionary[mmp.actionSkillId];
                     int id = asmp.effectId;
 
-                    if (!actionSkills.ContainsKey(id))
+                    if (!effectPrefabs.ContainsKey(id))
                     {
                         // 無ければロードする
                         string path = string.Format("Effect/Data/effect{0:D3}/", id);
@@ -132,12 +132,12 @@ namespace Gallerex.MonsterDash.Race
                         if (res != null)
                         {
                             // 辞書に格納
-                            actionSkills[id] = res;
+                            effectPrefabs[id] = res;
 
                             // キャッシュオブジェクトを生成、キャッシュする
-                            GameObject cash = (GameObject)UnityEngine.Object.Instantiate(res);
-                            cash.SetActive(false);
-                            cashGameObjects[id] = cash;
+                            GameObject cacheObject = (GameObject)UnityEngine.Object.Instantiate(res);
+                            cacheObject.SetActive(false);
+                            cacheGameObjects[id] = cacheObject;
                         }
                         else
                         {
@@ -152,9 +152,9 @@ namespace Gallerex.MonsterDash.Race
 
         public GameObject GetEffectObj(int effectId)
         {
-            if (actionSkills.ContainsKey(effectId))
+            if (effectPrefabs.ContainsKey(effectId))
             {
-                var inst = (GameObject)UnityEngine.Object.Instantiate(actionSkills[effectId], Vector3.zero, Quaternion.identity);
+                var inst = (GameObject)UnityEngine.Object.Instantiate(effectPrefabs[effectId], Vector3.zero, Quaternion.identity);
                 inst.SetActive(true);
                 return inst;
             }

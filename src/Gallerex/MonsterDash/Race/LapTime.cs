@@ -38,16 +38,16 @@ namespace Gallerex.MonsterDash.Race
         }
 
         /// <summary>
-        /// ミリ秒時間を文字列に変換します
+        /// 秒時間を文字列に変換します
         /// </summary>
-        /// <param name="miliseconds">ミリ秒</param>
+        /// <param name="totalSeconds">秒</param>
         /// <returns>時間を表す文字列[00:00:00]</returns>
-        public static string ConverLapTime(float miliseconds){
-            int seconds = (int)Math.Truncate((double)miliseconds);
+        public static string ConverLapTime(float totalSeconds){
+            int seconds = (int)Math.Truncate((double)totalSeconds);
             int minute = seconds / 60;
             if (minute > 0) seconds %= minute * 60;
-            int milli2 = (int)Math.Truncate((miliseconds % 1.0f)*100.0f);
-            return string.Format("{0:D2}:{1:D2}:{2:D2}", minute, seconds, milli2);
+            int centiseconds = (int)Math.Truncate((totalSeconds % 1.0f)*100.0f);
+            return string.Format("{0:D2}:{1:D2}:{2:D2}", minute, seconds, centiseconds);
         }
 
         /// <summary>

@@ -94,8 +94,8 @@ namespace Gallerex.MonsterDash.Menu.Friend
 						}
 
 						UrlPacket          up = menuUIInfo.URL;
-						PlayerPrefsUtil p2p = new PlayerPrefsUtil();
-						string    playeridStr = p2p.PlayerIdStr;
+						PlayerPrefsUtil playerPrefsUtil = new PlayerPrefsUtil();
+						string    playeridStr = playerPrefsUtil.PlayerIdStr;
 
 						switch(action)
 						{
