@@ -7,7 +7,7 @@ using Gallerex.MonsterDash.Menu.Race.StageSelect;
 namespace Gallerex.MonsterDash.Menu.Common.Data
 {
 	/// <summary>
-	/// メニューの画面間で受け渡す情報のうち、並び順と選んだ画面部品(それらの型がビルドされるまで別ファイル)
+	/// メニューの画面間で受け渡す情報のうち、並び順と選んだ画面部品
 	/// </summary>
 	public partial class MenuUIInfo
 	{
